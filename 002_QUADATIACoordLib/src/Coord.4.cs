@@ -1,0 +1,449 @@
+using System;
+using System.IO;
+using CMathAligorithm;
+
+namespace QUADATIA.CoordLib
+{
+    public partial class Coord
+    {
+        //计算平面坐标(投影面大地坐标)(x,y)至大地坐标(B,L,H)(参心坐标系)方法；
+        public static void xyhtoBLH(QUADATIADatumPar datumPar, QUADATIATempPar tempPar, double x, double y, double h,
+            ref double B, ref double L, ref double H)
+        {
+            // Set only when both latitude and longitude correction grids apply; when true, every
+            // plane fitting, height fitting and datum step below is skipped and the grid-corrected
+            // B, L, H is returned.
+            bool blnUseBLGrid = false;
+            IsEncrypted = datumPar.IsEncrypted;
+            //去除带号
+            DeleteReelNumber((ProjectionEnum)datumPar.ProjModel, datumPar.PPs, ref y);
+            // H01 stays at -1 until the plane height fitting branch stores its result, so -1 means
+            // "no fitted height" and a fitted height of exactly -1 would be ignored later. BB61
+            // and LL61 keep x and y after the zone number is removed but before any grid
+            // correction, for the seven-parameter height fit.
+            double X5 = 0, Y5 = 0, Z5 = 0, H01 = -1, BB61 = x, LL61 = y;
+            H = h;
+            // x00 and y00 keep the same uncorrected plane point; the height fit in processing mode
+            // 1 uses them instead of the corrected x and y.
+            double x00 = x;
+            double y00 = y;
+            //第二个格网修正
+            if (datumPar.IsEnable2ndXYZGrid != 0)
+            {
+                if (datumPar.XYZGridFile2 != "")
+                {
+                    if (File.Exists(datumPar.pXYZGrid2.FilePath))
+                    {
+                        double x02, y02, h02;
+                        x02 = 0;
+                        y02 = 0;
+                        h02 = 0;
+                        double h51;
+                        double x51, y51;
+                        // B, L and H are zeroed only on this path, before any projection has
+                        // written them; they are set again by a later xtoB or XtoB.
+                        B = 0;
+                        L = 0;
+                        H = 0;
+                        x51 = x;
+                        y51 = y;
+                        h51 = h;
+                        datumPar.pXYZGrid2.Model = datumPar.GridCorrectModel;
+                        // The grid returns y before x in its ref arguments, so y02 and x02 are
+                        // passed in that order. A return of -1 means the point is outside the grid
+                        // or has no correction, and the point is left unchanged.
+                        double fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, x, y, ref y02, ref x02, ref h02);
+                        if (fixResult != -1)
+                        {
+                            x51 -= x02;
+                            y51 -= y02;
+                            h51 += h02;
+                        }
+                        // Second lookup at the once-corrected point. The grid is indexed by
+                        // corrected coordinates, so the first pass only estimates where the point
+                        // lands; the correction read there is applied to the original x, y, h. The
+                        // intermediate x51, y51, h51 are never used as the result.
+                        fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, x51, y51, ref y02, ref x02, ref h02);
+                        if (fixResult != -1)
+                        {
+                            x -= x02;
+                            y -= y02;
+                            h += h02;
+                        }
+                    }
+                }
+            }
+            if (datumPar.IsEnable2ndXYGrid != 0)
+            {
+                if (datumPar.XYGridFile2 != "")
+                {
+                    if (File.Exists(datumPar.pXYGrid2.FilePath))
+                    {
+                        //平面格网修正
+                        double x00X2, y00X2;
+                        double x51X2, y51X2;
+                        x51X2 = x;
+                        y51X2 = y;
+                        x00X2 = 0;
+                        y00X2 = 0;
+                        datumPar.pXYGrid2.Model = datumPar.GridCorrectModel;
+                        // Same two-pass inverse as the 3D grid above, but plane only; it runs
+                        // after the 3D grid, so it sees coordinates the 3D grid has already
+                        // corrected.
+                        double fixResult = Grid.GridFixXY(datumPar.pXYGrid2, x, y, ref y00X2, ref x00X2);
+                        if (fixResult != -1)
+                        {
+                            x51X2 -= x00X2;
+                            y51X2 -= y00X2;
+                        }
+                        fixResult = Grid.GridFixXY(datumPar.pXYGrid2, x51X2, y51X2, ref y00X2, ref x00X2);
+                        if (fixResult != -1)
+                        {
+                            x -= x00X2;
+                            y -= y00X2;
+                        }
+                    }
+                }
+            }
+
+
+            if (datumPar.IsEnableBGrid != 0 && datumPar.IsEnableLGrid != 0 && datumPar.BGridFile != "" && datumPar.LGridFile != "")
+            {
+                // Parameter sets of version 17 and later store ellipsoid axis and flattening
+                // directly; older ones look them up by index in the ellipsoid table of tempPar.
+                // This pattern repeats for every projection call below.
+                if (datumPar.nVersion >= 17)
+                    xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                else
+                    xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+
+                blnUseBLGrid = true;
+                string pathRoot = Coord.GetAppPath();
+                // Model 4 selects nearest-neighbour lookup for the latitude and longitude grids,
+                // whatever GridCorrectModel says.
+                datumPar.pBFixGrid.Model = 4;//使用最邻近内插
+                // The grid file is looked for under GeoPath first, then data. If neither exists,
+                // FilePath keeps whatever value it had before.
+                if (File.Exists(pathRoot + "\\GeoPath\\" + datumPar.BGridFile))
+                    datumPar.pBFixGrid.FilePath = pathRoot + "\\GeoPath\\" + datumPar.BGridFile;//纬度格网文件路径
+                else if (File.Exists(pathRoot + "\\data\\" + datumPar.BGridFile))
+                    datumPar.pBFixGrid.FilePath = pathRoot + "\\data\\" + datumPar.BGridFile;
+
+                double B_LngDiff = Grid.GridFixHeight(datumPar.pBFixGrid, B, L);//纬度从格网文件中获取改正值。
+                // The grid value is in units of 1/10000 arc second and is converted to radians;
+                // for example 36000 gives 3.6 seconds, which is about 1.745e-5 rad.
+                B_LngDiff = B_LngDiff / 10000 / 3600 / 180 * Math.PI;
+
+                B = B + B_LngDiff;
+
+                datumPar.pLFixGrid.Model = 4;//使用最邻近内插
+                if (File.Exists(pathRoot + "\\GeoPath\\" + datumPar.LGridFile))
+                    datumPar.pLFixGrid.FilePath = pathRoot + "\\GeoPath\\" + datumPar.LGridFile;
+                else if (File.Exists(pathRoot + "\\data\\" + datumPar.LGridFile))
+                    datumPar.pLFixGrid.FilePath = pathRoot + "\\data\\" + datumPar.LGridFile;
+
+                // Looked up at the already corrected B, so the longitude correction depends on the
+                // latitude correction applied just before; swapping the two steps changes the
+                // result.
+                double L_LngDiff = Grid.GridFixHeight(datumPar.pLFixGrid, B, L);//经度从格网文件中获取改正值。
+                L_LngDiff = L_LngDiff / 10000 / 3600 / 180 * Math.PI;
+
+                L = L + L_LngDiff;
+            }
+            if (blnUseBLGrid == false)
+            {
+                // ConvertModel 3 skips plane and height fitting and applies a Bursa step directly
+                // to the plane coordinates with height, in the else branch at the end.
+                if (datumPar.ConvertModel != 3)
+                {
+                    if (datumPar.PaneModel != 0)
+                    {
+                        if (datumPar.PaneModel == 1)//平面拟合类型为 X，Y (四参数)
+                            xtox_false(datumPar.FPs, ref x, ref y); //平面拟合正算
+                        else if (datumPar.PaneModel == 5)//平面拟合类型为 双多项式
+                            Malaysian.CalPolyFitBackward(ref x, ref y, datumPar.PolyFit);
+                        else if (datumPar.PaneModel == 2)//平面拟合类型为 XYEB(七参数) 
+                            TGO_xtox_false(datumPar.TFPs, ref x, ref y); //平面拟合坐标系统间转换正算
+                        else if (datumPar.PaneModel == 4)//平面拟合类型为 相似性多项式
+                            Free_xtox_false(datumPar.FFPs, ref x, ref y);//相似性多项式改正后的二维坐标正算
+                        else if (datumPar.PaneModel == 6)//面拟合类型为 区域归化法
+                            xtox_LGOOneStep_false(datumPar.KPs, ref x, ref y);//区域归化法发算相似性多项式改正后的二维坐标
+                        else if (datumPar.PaneModel == 3)//平面拟合类型为 格网文件方式
+                        {
+                            if (datumPar.XYGridFile != null)
+                            {
+                                if (File.Exists(datumPar.pXYGrid.FilePath))
+                                {
+                                    double x001, y001;
+                                    x001 = 0;
+                                    y001 = 0;
+                                    datumPar.pXYGrid.Model = datumPar.GridCorrectModel;
+                                    double fixResult = Grid.GridFixXY(datumPar.pXYGrid, x, y, ref y001, ref x001);
+                                    if (fixResult != -1)
+                                    {
+                                        x = x - x001;
+                                        y = y - y001;
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    if ((datumPar.HeightModel == 1) && (datumPar.HFixModel != 0))//高程拟合类型为平面拟合（高程异常）
+                    { //后面的单面拟合和两面拟合在里面计算
+
+                        // In processing mode 0 the height anomaly is evaluated at plane
+                        // coordinates re-projected from B, L on the source ellipsoid, or at the
+                        // fitted x, y when there is no datum conversion. In mode 1 it uses the
+                        // uncorrected x00, y00 and also feeds the fitted height into the later
+                        // steps through h.
+                        if (processingmode == 0)
+                        {
+                            if (datumPar.ConvertModel != 0)
+                            {
+                                double newx01, newy001;
+                                newx01 = 0;
+                                newy001 = 0;
+                                // B and L are read here before this method has computed them on
+                                // this path: they are still the caller's values, or zero if the 3D
+                                // grid branch ran.
+                                if (datumPar.nVersion >= 17)
+                                    Btox((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
+                                else
+                                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
+                                H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, newx01, newy001); //平面拟合高程异常计算
+                            }
+                            else
+                            {
+                                H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, x, y); //平面拟合高程异常计算
+                            }
+                        }
+                        else
+                        {
+                            H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, x00, y00); //平面拟合高程异常计算
+                            h = H;
+                        }
+                        // Saves the fitted height so the datum conversion below cannot overwrite
+                        // it.
+                        H01 = H;
+                    }
+                    else if (datumPar.HeightModel == 2)//七参数拟合（高程异常） 转换参数模块里高程拟合类型为xyeb（xyeb为七参数的意思)
+                    {
+                        // Uses the plane point before grid corrections.
+                        h += TGOHFixCalus(datumPar.THPs, BB61, LL61);
+                        H = h;
+                    }
+
+                    if (datumPar.HeightModel == 4)//高程拟合类型为任意拟合修正计算H（高程异常）
+                    {
+                        if (datumPar.nVersion >= 17)
+                            xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        else
+                            xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        // B and L here come from projecting the fitted x, y on the source
+                        // ellipsoid; the free height fit is a function of latitude and longitude,
+                        // not of plane coordinates.
+                        h += FreeHFixCalus(datumPar.FHPs, B, L);
+                        H = h;
+                    }
+
+                    if ((datumPar.ConvertModel == 1) || (datumPar.ConvertModel == 2) || (datumPar.ConvertModel == 5))
+                    {//////三参数和布尔莎
+                        if (datumPar.nVersion >= 17)
+                            xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        else
+                            xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        // Passes h, not the H returned by xtoB, so the Cartesian point carries the
+                        // fitted height into the datum shift.
+                        if (datumPar.nVersion >= 17)
+                            BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, h, ref X5, ref Y5, ref Z5);
+                        else
+                            BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, h, ref X5, ref Y5, ref Z5);
+
+                        // Model 5 uses the reverse Molodensky-Badekas transform; models 1 and 2
+                        // use Bursa, in the simple or the full inverse form depending on
+                        // helmertformula.
+                        if (datumPar.ConvertModel == 5)
+                            XtoX_MolodenskiBadekas_Reverse(datumPar.SPs, ref X5, ref Y5, ref Z5); //莫洛金斯基-巴德卡算法正向求值
+                        else//85/15布尔莎正算
+                        {
+                            if (helmertformula == 0)
+                                XtoX_Bursa_Simple_False__(datumPar.SPs, ref X5, ref Y5, ref Z5);
+                            else
+                                X2XBursa_Inverse(datumPar.SPs, ref X5, ref Y5, ref Z5);
+                        }
+                        if (datumPar.nVersion >= 17)
+                            XtoB(datumPar.SEAxis, datumPar.SEOblate, X5, Y5, Z5, ref B, ref L, ref H);
+                        else
+                            XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X5, Y5, Z5, ref B, ref L, ref H);
+                        // Restores the height from plane height fitting, so the height that came
+                        // out of the Cartesian datum shift is discarded when a fit was done.
+                        if (H01 != -1)
+                            H = H01;
+                    }
+                    else if (datumPar.ConvertModel == 4)
+                    {
+                        if (datumPar.nVersion >= 17)
+                            xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        else
+                            xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                        // For projection models other than 0, 1 and 2, the height returned by xtoB
+                        // is replaced by the input height before the regression.
+                        if ((datumPar.ProjModel != 0) && (datumPar.ProjModel != 1)
+                            && (datumPar.ProjModel != 2))
+                        {
+                            H = h;
+                        }
+                        Malaysian.CalPolyRegBackward(ref B, ref L, ref H, datumPar.PolyRegression);
+                    }
+                    else
+                    {
+                        // With no datum conversion model, mode 1 goes through local-ellipsoid
+                        // Cartesian coordinates and back on the source ellipsoid. The inner
+                        // processingmode == 0 test cannot be true inside this branch.
+                        if (processingmode == 1)
+                        {
+                            if (datumPar.nVersion >= 17)
+                                xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                            else
+                                xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                            if (datumPar.nVersion >= 17)
+                                BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, H, ref X5, ref Y5, ref Z5);
+                            else
+                                BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, H, ref X5, ref Y5, ref Z5);
+                            if (datumPar.nVersion >= 17)
+                                XtoB(datumPar.SEAxis, datumPar.SEOblate, X5, Y5, Z5, ref B, ref L, ref H);
+                            else
+                                XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X5, Y5, Z5, ref B, ref L, ref H);
+                            if (processingmode == 0)
+                            {
+                                if ((datumPar.HeightModel != 1) || (datumPar.HFixModel == 0))
+                                {
+                                    H = h;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            // Mode 0 projects straight on the source ellipsoid; the projection
+                            // height goes into HH51 and is dropped, so H keeps the value set
+                            // earlier.
+                            double HH51 = 0;
+                            if (datumPar.nVersion >= 17)
+                                xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref HH51, datumPar.PPs.North, datumPar.PPs.Eath);
+                            else
+                                xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref HH51, datumPar.PPs.North, datumPar.PPs.Eath);
+                        }
+                    }
+                }
+                else
+                {
+                    // The Bursa step here changes plane x, y and h in place, before the inverse
+                    // projection.
+                    XtoX_Bursa(datumPar.SPs, ref x, ref y, ref h);
+                    if (datumPar.nVersion >= 17)
+                        xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                    else
+                        xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+                    if ((datumPar.ProjModel != 0) && (datumPar.ProjModel != 1)
+                        && (datumPar.ProjModel != 2))
+                    {
+                        H = h;
+                    }
+                }
+
+            }
+            // The height grid runs last, after every path including the latitude and longitude
+            // grid path. It uses the final B, L and overrides H with the grid anomaly plus h. It
+            // runs only when UserType is below 2 and the grid file exists.
+            if ((datumPar.HeightModel == 3) && (datumPar.UserType < 2))//格网拟合（高程异常）
+            {
+                if (datumPar.pHFixGrid.FilePath != "" && File.Exists(datumPar.pHFixGrid.FilePath))
+                {
+                    double HH1;
+                    HH1 = Grid.GridFixHeight(datumPar.pHFixGrid, B, L);
+                    H = HH1 + h;
+                }
+            }
+        }
+
+        //计算平面坐标(x,y)至局部坐标BLH
+        public static void xyh2LocalXYZBLH(QUADATIADatumPar datumPar, QUADATIATempPar tempPar, double x, double y, double h,
+           ref double B, ref double L, ref double H, ref double X, ref double Y, ref double Z)
+        {
+            double x00 = x;//表示xy投影点
+            double y00 = y;//表示xy投影点
+            // Only the four-parameter plane fit is applied here; other plane models and all datum
+            // transforms are not applied.
+            if (datumPar.PaneModel == 1)
+                xtox_false(datumPar.FPs, ref x, ref y);
+
+            if (datumPar.IsEnable2ndXYZGrid != 0)
+            {
+                if (datumPar.XYZGridFile2 != "")
+                {
+                    if (File.Exists(datumPar.pXYZGrid2.FilePath))
+                    {
+                        double x02, y02, h02;
+                        x02 = 0;
+                        y02 = 0;
+                        h02 = 0;
+                        double h51;//中间量
+                        double x51, y51;
+                        B = 0;
+                        L = 0;
+                        H = 0;
+                        x51 = x;
+                        y51 = y;
+                        h51 = h;
+                        datumPar.pXYZGrid2.Model = datumPar.GridCorrectModel;
+                        double h1 = Grid.GridFixXYZ(datumPar.pXYZGrid2, x, y, ref y02, ref x02, ref h02);
+                        if (h1 != -1)
+                        {
+                            x51 -= x02;
+                            y51 -= y02;
+                            h51 += h02;
+                        }
+                        h1 = Grid.GridFixXYZ(datumPar.pXYZGrid2, x51, y51, ref y02, ref x02, ref h02);
+                        if (h1 != -1)
+                        {
+                            x -= x02;
+                            y -= y02;
+                            h += h02;
+                        }
+                    }
+                }
+            }
+            if (datumPar.nVersion >= 17)
+                xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+            else
+                xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
+            // The projection height is replaced by the input height, after the 3D grid correction,
+            // before the local Cartesian conversion.
+            H = h;
+            if (datumPar.nVersion >= 17)
+                BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, H, ref X, ref Y, ref Z);
+            else
+                BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, H, ref X, ref Y, ref Z);
+        }
+
+        //测距进去的高程需要这样进行转换
+        public static void XYZ2LocalXYZBLH(QUADATIADatumPar datumPar, QUADATIATempPar tempPar, double X84, double Y84, double Z84,
+            ref double X, ref double Y, ref double Z,
+            ref double B, ref double L, ref double H)
+        {
+            double B1 = 0, L1 = 0, H1 = 0;
+            if (datumPar.nVersion >= 17)
+                XtoB(datumPar.SEAxis, datumPar.SEOblate, X84, Y84, Z84, ref B1, ref L1, ref H1);
+            else
+                XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X84, Y84, Z84, ref B1, ref L1, ref H1);
+            double X41 = 0, Y41 = 0, H41 = 0;
+            // Projects the source-datum geodetic point to plane coordinates through the full
+            // forward pipeline. The zone number is removed again because xyh2LocalXYZBLH expects
+            // it already stripped.
+            BLHtoxyh(datumPar, tempPar, B1, L1, H1, ref X41, ref Y41, ref H41);
+            DeleteReelNumber((ProjectionEnum)datumPar.ProjModel, datumPar.PPs, ref Y41);
+            xyh2LocalXYZBLH(datumPar, tempPar, X41, Y41, H41, ref B, ref L, ref H, ref X, ref Y, ref Z);
+        }
+    }
+}

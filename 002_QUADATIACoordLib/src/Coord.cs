@@ -1,0 +1,654 @@
+using System;
+using System.Runtime.InteropServices;
+namespace QUADATIA.CoordLib
+{
+	public partial class Coord
+	{
+
+        /// <summary>
+        /// 计算函式.大地坐标转换为高程
+        /// 
+        /// </summary>
+        /// <param name="Model">模型</param>
+        /// <param name="par_A">长半径</param>
+        /// <param name="par_B">扁率</param>
+        /// <param name="par_C">X平移</param>
+        /// <param name="par_D">Y平移</param>
+        /// <param name="par_E">Z平移</param>
+        /// <param name="par_F">比例尺差</param>
+        /// <param name="isencrypt">是否加密</param>
+        /// <param name="EncryptionPWD">加密码</param>
+        /// <param name="x">N坐标</param>
+        /// <param name="y">E坐标</param>
+        /// <returns>高程</returns>
+        [DllImport("Clib.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+        public static extern double HFixCalus_Tool(int Model, double par_A, double par_B, double par_C, double par_D, double par_E, double par_F, int isencrypt, double EncryptionPWD, double x, double y);
+
+		private const double EPS = 1e-12;
+
+		private const double LOGE = 2.71828182845904;
+
+		/// <summary>
+		/// Projects geodetic latitude/longitude (radians) to grid x (north) and y (east). When
+		/// IsEncrypted is 1, par is decrypted on entry and re-encrypted before return, so par holds
+		/// plain values only during the call; the Hungarian branch returns without re-encrypting.
+		/// </summary>
+		public static void Btox(Coord.ProjectionEnum nModel, double ea, double ef, QUADATIAProjPars par, double dB, double dL, ref double H, ref double dx, ref double dy, bool bNorth, bool bEast)
+		{
+			bool flag = Coord.IsEncrypted == 1;
+			if (flag)
+			{
+				par.Decrypt(par.EncryptionPWD);
+			}
+			// Folds dL into one turn by removing whole multiples of 2π, keeping its sign: 7.0 rad
+			// becomes 7.0 - 6.2832 = 0.7168.
+			bool flag2 = dL > 0.0;
+			int num;
+			if (flag2)
+			{
+				num = (int)(dL / 6.283185307179586);
+				dL -= (double)num * 2.0 * 3.141592653589793;
+			}
+			else
+			{
+				num = (int)(dL / -6.283185307179586);
+				dL += (double)num * 2.0 * 3.141592653589793;
+			}
+			// If the point is more than π from the central meridian, shift by a full turn so L -
+			// Lo stays within ±π; e.g. dL = 3.0 with Lo = -3.0 becomes 3.0 - 2π ≈ -3.283, a
+			// difference of -0.283.
+			bool flag3 = Math.Abs(dL - par.Lo) > 3.141592653589793;
+			if (flag3)
+			{
+				bool flag4 = dL > 0.0;
+				if (flag4)
+				{
+					dL -= 6.283185307179586;
+				}
+				else
+				{
+					dL += 6.283185307179586;
+				}
+			}
+			// The Hungarian case skips Ko, the false offsets and the axis flips; only the call
+			// below sets dx and dy.
+			bool flag5 = nModel == Coord.ProjectionEnum.Hungarian;
+			if (flag5)
+			{
+				dx = 0.0;
+				dy = 0.0;
+				Coord.FromGRS67toGaussstoEOVplane(dB, dL, ref dx, ref dy);
+			}
+			else
+			{
+				bool flag6 = false;
+				switch (nModel)
+				{
+				case Coord.ProjectionEnum.Guas3:
+					flag6 = true;
+					// Zone number for a 3° zone: central meridian 117° gives 117 / 3 = 39.
+					par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 / 3.0);
+					Coord.Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Guass6:
+					flag6 = true;
+					// Zone number for a 6° zone: central meridian 117° gives (117 + 3) / 6 = 20.
+					// The cast to int truncates before the integer division.
+					par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
+					Coord.Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Guass_Userdefine:
+					Coord.Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Mecator:
+					Coord.Mercator_Btox(ea, ef, par.PH, par.Bc, dB, dL, par.Bo, par.Lo, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.UTM:
+					Coord.UTM_Btox(ea, ef, par.PH, par.Bc, dB, dL, par.Lo, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.TM_South:
+					Coord.UTM_South_Btox(ea, ef, par.PH, par.Bc, dB, dL, par.Lo, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Lambert_1CCP:
+					Coord.Lambert_CC1SP_Btox(ea, ef, par.Bo, par.Lo, par.Ko, dB, dL, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Lambert_2CCP:
+					Coord.Lambert_CC2SP_Btox(ea, ef, par.Bo, par.Lo, par.B1, par.B2, dB, dL, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Oblique_Stereo:
+				case Coord.ProjectionEnum.Double_Stereographic:
+					Coord.Stereo_Oblique_Btox(ea, ef, par.Bo, par.Lo, par.Ko, dB, dL, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Mecator_Oblique:
+					Coord.Mecator_Oblique_Btox(ea, ef, par.Bo, par.Lo, par.Ko, par.B1, par.B2, dB, dL, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.Mecator_Hotine_Oblique:
+					Coord.Mecator_HotineOblique_Btox(ea, ef, par.Bo, par.Lo, par.Ko, par.B1, par.B2, dB, dL, ref dx, ref dy);
+					break;
+				case Coord.ProjectionEnum.CassiniSoldner:
+				{
+					CassiniSoldner cassiniSoldner = new CassiniSoldner(par.Bo, par.Lo, ef, ea);
+					cassiniSoldner.TransformValue(dB, dL, ref dx, ref dy);
+					break;
+				}
+				case Coord.ProjectionEnum.Web_Mecator:
+					// Web Mercator takes ea as the sphere radius and a latitude of origin of 0; FN
+					// and FE are added inside, which is why NF/EF below are skipped for it.
+					Coord.Web_Mecator_Btox(0.0, par.Lo, par.FN, par.FE, ea, dB, dL, ref dx, ref dy);
+					break;
+				}
+				// These projections either apply Ko inside their own formula or take no scale
+				// factor, so scaling again here would apply it twice.
+				bool flag7 = nModel != Coord.ProjectionEnum.Mecator_Oblique && nModel != Coord.ProjectionEnum.Mecator_Hotine_Oblique && nModel != Coord.ProjectionEnum.Lambert_1CCP && nModel != Coord.ProjectionEnum.Web_Mecator;
+				if (flag7)
+				{
+					dx *= par.Ko;
+					dy *= par.Ko;
+				}
+				bool flag8 = nModel != Coord.ProjectionEnum.Web_Mecator;
+				if (flag8)
+				{
+					dx += par.NF;
+					dy += par.EF;
+				}
+				// The sign flips come after the false offsets, so a reversed axis also negates NF
+				// or EF.
+				bool flag9 = !bNorth;
+				if (flag9)
+				{
+					dx = -dx;
+				}
+				bool flag10 = !bEast;
+				if (flag10)
+				{
+					dy = -dy;
+				}
+				bool flag11 = Coord.IsEncrypted == 1;
+				if (flag11)
+				{
+					par.Encrypt(par.EncryptionPWD);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Inverse of Btox: grid x/y back to latitude/longitude, undoing the steps in reverse order
+		/// (axis flips, false offsets, then Ko) before the per-projection inverse.
+		/// </summary>
+		public static void xtoB(Coord.ProjectionEnum nModel, double ea, double ef, QUADATIAProjPars par, double dx, double dy, double dh, ref double dB, ref double dL, ref double dH, bool bNorth, bool bEast)
+		{
+			bool flag = Coord.IsEncrypted == 1;
+			if (flag)
+			{
+				par.Decrypt(par.EncryptionPWD);
+			}
+			bool flag2 = nModel == Coord.ProjectionEnum.Hungarian;
+			if (flag2)
+			{
+				dB = 0.0;
+				dL = 0.0;
+				Coord.FromGRS67toGaussstoEOVplane_false(dx, dy, ref dB, ref dL);
+			}
+			else
+			{
+				bool flag3 = false;
+				switch (nModel)
+				{
+				case Coord.ProjectionEnum.Guas3:
+					flag3 = true;
+					// For 3° and 6° zones with no stored zone number, Lo is snapped to the zone's
+					// central meridian; e.g. Lo of 118.5° gives Add 39 and Lo 117°. If Add is
+					// already set, Lo is used as given.
+					bool flag4 = par.Add == 0;
+					if (flag4)
+					{
+						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 / 3.0);
+						par.Lo = (double)par.Add * 3.0 * 3.141592653589793 / 180.0;
+					}
+					break;
+				case Coord.ProjectionEnum.Guass6:
+					flag3 = true;
+					bool flag5 = par.Add == 0;
+					if (flag5)
+					{
+						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
+						par.Lo = (double)par.Add * 6.0 * 3.141592653589793 / 180.0;
+					}
+					break;
+				}
+				bool flag6 = !bNorth;
+				if (flag6)
+				{
+					dx = -dx;
+				}
+				bool flag7 = !bEast;
+				if (flag7)
+				{
+					dy = -dy;
+				}
+				bool flag8 = nModel != Coord.ProjectionEnum.Web_Mecator;
+				if (flag8)
+				{
+					dx -= par.NF;
+					dy -= par.EF;
+				}
+				// Must match the exclusion list in Btox exactly, or the round trip will be off by
+				// a factor of Ko. Ko must not be zero here.
+				bool flag9 = nModel != Coord.ProjectionEnum.Mecator_Oblique && nModel != Coord.ProjectionEnum.Mecator_Hotine_Oblique && nModel != Coord.ProjectionEnum.Lambert_1CCP && nModel != Coord.ProjectionEnum.Web_Mecator;
+				if (flag9)
+				{
+					dx /= par.Ko;
+					dy /= par.Ko;
+				}
+				switch (nModel)
+				{
+				case Coord.ProjectionEnum.Guas3:
+					Coord.Gauss_xtoB(ea, ef, par.PH, par.Bc, dx, dy, dh, par.Lo, ref dB, ref dL, ref dH);
+					break;
+				case Coord.ProjectionEnum.Guass6:
+					Coord.Gauss_xtoB(ea, ef, par.PH, par.Bc, dx, dy, dh, par.Lo, ref dB, ref dL, ref dH);
+					break;
+				case Coord.ProjectionEnum.Guass_Userdefine:
+					Coord.Gauss_xtoB(ea, ef, par.PH, par.Bc, dx, dy, dh, par.Lo, ref dB, ref dL, ref dH);
+					break;
+				case Coord.ProjectionEnum.Mecator:
+					Coord.Mercator_xtoB(ea, ef, par.PH, par.Bc, dx, dy, par.Bo, par.Lo, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.UTM:
+					Coord.UTM_xtoB(ea, ef, par.PH, par.Bc, dx, dy, par.Lo, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.TM_South:
+					Coord.UTM_South_xtoB(ea, ef, par.PH, par.Bc, dx, dy, par.Lo, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.Lambert_1CCP:
+					Coord.Lambert_CC1SP_xtoB(ea, ef, par.Bo, par.Lo, par.Ko, dx, dy, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.Lambert_2CCP:
+					Coord.Lambert_CC2SP_xtoB(ea, ef, par.Bo, par.Lo, par.B1, par.B2, dx, dy, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.Oblique_Stereo:
+				case Coord.ProjectionEnum.Double_Stereographic:
+					Coord.Stereo_Oblique_xtoB(ea, ef, par.Bo, par.Lo, par.Ko, dx, dy, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.Mecator_Oblique:
+					Coord.Mecator_Oblique_xtoB(ea, ef, par.Bo, par.Lo, par.Ko, par.B1, par.B2, dx, dy, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.Mecator_Hotine_Oblique:
+					Coord.Mecator_HotineOblique_xtoB(ea, ef, par.Bo, par.Lo, par.Ko, par.B1, par.B2, dx, dy, ref dB, ref dL);
+					break;
+				case Coord.ProjectionEnum.CassiniSoldner:
+				{
+					CassiniSoldner cassiniSoldner = new CassiniSoldner(par.Bo, par.Lo, ef, ea);
+					cassiniSoldner.ReverseValue(dx, dy, ref dB, ref dL);
+					break;
+				}
+				case Coord.ProjectionEnum.Web_Mecator:
+					Coord.Web_Mecator_xtoB(0.0, par.Lo, par.FN, par.FE, ea, dx, dy, ref dB, ref dL);
+					break;
+				}
+				bool flag10 = Coord.IsEncrypted == 1;
+				if (flag10)
+				{
+					par.Encrypt(par.EncryptionPWD);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gauss-Krüger forward series with no height expansion and no scale or offsets. f is the
+		/// inverse flattening (e.g. 298.257), so 1 - (1 - 1/f)^2 is the first eccentricity squared.
+		/// </summary>
+		public static void Gauss_BL2xy000(double a, double f, double B, double L, double L0, ref double m_x, ref double m_y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			// Coefficients of the meridian-arc series in powers of e², truncated at e⁸; num12
+			// below is the arc length from the equator to B.
+			double num2 = 1.0 + 0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0);
+			double num3 = -0.5 * (0.75 * num + 0.9375 * Math.Pow(num, 2.0) + 1.025390625 * Math.Pow(num, 3.0) + 1.07666015625 * Math.Pow(num, 4.0));
+			double num4 = 0.25 * (0.234375 * Math.Pow(num, 2.0) + 0.41015625 * Math.Pow(num, 3.0) + 0.538330078125 * Math.Pow(num, 4.0));
+			double num5 = -0.16666666666666666 * (0.068359375 * Math.Pow(num, 3.0) + 0.15380859375 * Math.Pow(num, 4.0));
+			double num6 = 0.00240325927734375 * Math.Pow(num, 4.0);
+			double num7 = L - L0;
+			double num8 = Math.Tan(B);
+			double num9 = num7 * Math.Cos(B);
+			double num10 = num / (1.0 - num) * Math.Pow(Math.Cos(B), 2.0);
+			double num11 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
+			double num12 = a * (1.0 - num) * (num2 * B + num3 * Math.Sin(2.0 * B) + num4 * Math.Sin(4.0 * B) + num5 * Math.Sin(6.0 * B) + num6 * Math.Sin(8.0 * B));
+			m_x = num12 + 0.5 * num11 * num8 * Math.Pow(num9, 2.0) + 0.041666666666666664 * (5.0 - Math.Pow(num8, 2.0) + 9.0 * num10 + 4.0 * Math.Pow(num10, 2.0)) * num11 * num8 * Math.Pow(num9, 4.0) + 0.001388888888888889 * (61.0 - 58.0 * Math.Pow(num8, 2.0) + Math.Pow(num8, 4.0)) * num11 * num8 * Math.Pow(num9, 6.0);
+			m_y = num11 * num9 + 0.16666666666666666 * (1.0 - Math.Pow(num8, 2.0) + num10) * num11 * Math.Pow(num9, 3.0) + 0.008333333333333333 * (5.0 - 18.0 * Math.Pow(num8, 2.0) + Math.Pow(num8, 4.0) + 14.0 * num10 - 58.0 * num10 * Math.Pow(num8, 2.0)) * num11 * Math.Pow(num9, 5.0);
+		}
+
+		/// <summary>
+		/// Gauss-Krüger forward. When H0 is non-zero, the ellipsoid is first enlarged for the
+		/// project height: a and f change, and B, L and H are shifted onto the new ellipsoid.
+		/// Because H is passed by ref, the caller's height comes back adjusted.
+		/// </summary>
+		public static void Gauss_Btox(double a, double f, double H0, double B0, double B, double L, ref double H, double L0, ref double m_x, ref double m_y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			// When e2formula is 1, e² is computed from a and the semi-minor axis b = a(f-1)/f.
+			// This equals the default form algebraically, but the rounding differs.
+			if (Coord.e2formula == 1)
+			{
+				double num18 = a * ((f - 1.0) / f);
+				num = (a * a - num18 * num18) / (a * a);
+			}
+			double num2 = 0.0;
+			double num3 = 0.0;
+			
+			// EllipsoidExpand holds state: Init must run before the Get calls, and every call with
+			// non-zero H0 initialises it again.
+			if (H0 != 0.0)
+			{
+				switch (Coord.expandmethod)
+				{
+				case ExpandMethod.expand:
+					EllipsoidExpand.Init(a, f, B0, L0, H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.translation:
+					// The translation method takes the height with its sign reversed.
+					EllipsoidExpand.Init(a, f, B0, L0, -H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.morph:
+					EllipsoidExpand.Init(a, f, B0, L0, H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.unknow:
+					EllipsoidExpand.Init(a, f, B0, L0, H0, Coord.expandmethod);
+					break;
+				}
+				num2 = EllipsoidExpand.GetDeltaA();
+				num3 = EllipsoidExpand.GetDeltaF();
+				// The flattening change is applied to 1/f, then turned back into an inverse
+				// flattening for the e² recomputation below.
+				double num19 = 1.0 / f + num3;
+				a += num2;
+				f = 1.0 / num19;
+				double num18 = a * ((f - 1.0) / f);
+				num = (a * a - num18 * num18) / (a * a);
+				// The deltas are taken at the original B, L and H, before any of the three is
+				// updated.
+				double deltaB = EllipsoidExpand.GetDeltaB(B, L, H);
+				double deltaL = EllipsoidExpand.GetDeltaL(B, L, H);
+				double deltaH = EllipsoidExpand.GetDeltaH(B, L, H);
+				B += deltaB;
+				L += deltaL;
+				H += deltaH;
+			}
+			double num4 = 1.0 + 0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0);
+			double num5 = -0.5 * (0.75 * num + 0.9375 * Math.Pow(num, 2.0) + 1.025390625 * Math.Pow(num, 3.0) + 1.07666015625 * Math.Pow(num, 4.0));
+			double num6 = 0.25 * (0.234375 * Math.Pow(num, 2.0) + 0.41015625 * Math.Pow(num, 3.0) + 0.538330078125 * Math.Pow(num, 4.0));
+			double num7 = -0.16666666666666666 * (0.068359375 * Math.Pow(num, 3.0) + 0.15380859375 * Math.Pow(num, 4.0));
+			double num8 = 0.00240325927734375 * Math.Pow(num, 4.0);
+			double num9 = L - L0;
+			double num10 = Math.Tan(B);
+			double num11 = num9 * Math.Cos(B);
+			double num12 = num / (1.0 - num) * Math.Pow(Math.Cos(B), 2.0);
+			double num13 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
+			double num14 = a * (1.0 - num) * (num4 * B + num5 * Math.Sin(2.0 * B) + num6 * Math.Sin(4.0 * B) + num7 * Math.Sin(6.0 * B) + num8 * Math.Sin(8.0 * B));
+			m_x = num14 + 0.5 * num13 * num10 * Math.Pow(num11, 2.0) + 0.041666666666666664 * (5.0 - Math.Pow(num10, 2.0) + 9.0 * num12 + 4.0 * Math.Pow(num12, 2.0)) * num13 * num10 * Math.Pow(num11, 4.0) + 0.001388888888888889 * (61.0 - 58.0 * Math.Pow(num10, 2.0) + Math.Pow(num10, 4.0)) * num13 * num10 * Math.Pow(num11, 6.0);
+			m_y = num13 * num11 + 0.16666666666666666 * (1.0 - Math.Pow(num10, 2.0) + num12) * num13 * Math.Pow(num11, 3.0) + 0.008333333333333333 * (5.0 - 18.0 * Math.Pow(num10, 2.0) + Math.Pow(num10, 4.0) + 14.0 * num12 - 58.0 * num12 * Math.Pow(num10, 2.0)) * num13 * Math.Pow(num11, 5.0);
+		}
+
+		public static void Mercator_Btox(double a, double f, double h, double Bc, double B, double L, double B0, double L0, ref double m_x, ref double m_y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			// Mercator on an ellipsoid enlarged by h, with the enlargement measured at latitude
+			// Bc: a grows by h(1 - e² sin²Bc)/√(1 - e²).
+			double num2 = h * (1.0 - num * Math.Pow(Math.Sin(Bc), 2.0)) / Math.Sqrt(1.0 - num);
+			a += num2;
+			double num3 = Math.Sqrt(1.0 - Math.Pow(1.0 - 1.0 / f, 2.0));
+			double num4 = a * Math.Cos(B0) / Math.Sqrt(1.0 - Math.Pow(num3 * Math.Sin(B0), 2.0));
+			double num5 = Math.Tan(0.7853981633974483 + B0 / 2.0) * Math.Pow((1.0 - num3 * Math.Sin(B0)) / (1.0 + num3 * Math.Sin(B0)), num3 / 2.0);
+			// log10(t)/log10(e) is the natural logarithm; LOGE is the truncated e, so the value
+			// matches Math.Log only to about 1e-14 relative.
+			num5 = Math.Log10(num5) / Math.Log10(2.71828182845904);
+			double num6 = -num4 * num5;
+			double num7 = Math.Tan(0.7853981633974483 + B / 2.0) * Math.Pow((1.0 - num3 * Math.Sin(B)) / (1.0 + num3 * Math.Sin(B)), num3 / 2.0);
+			num7 = Math.Log10(num7) / Math.Log10(2.71828182845904);
+			// The northing is shifted by the isometric latitude of B0 only when B0 is zero, and
+			// then that shift is itself zero; for any other B0, x is measured from the equator.
+			bool flag = Math.Abs(B0) < 1E-12;
+			if (flag)
+			{
+				m_x = num4 * num7 + num6;
+			}
+			else
+			{
+				m_x = num4 * num7;
+			}
+			m_y = num4 * (L - L0);
+		}
+
+		/// <summary>
+		/// UTM/TM forward series, with x measured as the meridian arc from Bc. The parameter h is
+		/// not used. Ko and the false offsets are applied by the caller.
+		/// </summary>
+		public static void UTM_Btox(double a, double f, double h, double Bc, double B, double L, double L0, ref double m_x, ref double m_y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double num2 = num / (1.0 - num);
+			double num3 = num2 * Math.Pow(Math.Cos(B), 2.0);
+			double num4 = Math.Pow(Math.Tan(B), 2.0);
+			double num5 = (L - L0) * Math.Cos(B);
+			double num6 = 1.0 - num / 4.0 - Math.Pow(num, 2.0) * 3.0 / 64.0 - Math.Pow(num, 3.0) * 5.0 / 256.0;
+			double num7 = num * 3.0 / 8.0 + Math.Pow(num, 2.0) * 3.0 / 32.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
+			double num8 = Math.Pow(num, 2.0) * 15.0 / 256.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
+			double num9 = Math.Pow(num, 3.0) * 35.0 / 3072.0;
+			double num10 = a * (num6 * B - num7 * Math.Sin(2.0 * B) + num8 * Math.Sin(4.0 * B) - num9 * Math.Sin(6.0 * B));
+			double num11 = a * (num6 * Bc - num7 * Math.Sin(2.0 * Bc) + num8 * Math.Sin(4.0 * Bc) - num9 * Math.Sin(6.0 * Bc));
+			double num12 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
+			m_y = num12 * (num5 + (1.0 - num4 + num3) * Math.Pow(num5, 3.0) / 6.0 + (5.0 - 18.0 * num4 + Math.Pow(num4, 2.0) + 72.0 * num3 - 58.0 * num2) * Math.Pow(num5, 5.0) / 120.0);
+			m_x = Math.Pow(num5, 2.0) / 2.0 + (5.0 - num4 + 9.0 * num3 + 4.0 * Math.Pow(num3, 2.0)) * Math.Pow(num5, 4.0) / 24.0 + (61.0 - 58.0 * num4 + Math.Pow(num4, 2.0) + 600.0 * num3 - 330.0 * num2) * Math.Pow(num5, 6.0) / 720.0;
+			m_x = num10 - num11 + num12 * Math.Tan(B) * m_x;
+		}
+
+		/// <summary>
+		/// Same series as UTM_Btox with both axes negated, for a south-oriented TM.
+		/// </summary>
+		public static void UTM_South_Btox(double a, double f, double h, double Bc, double B, double L, double L0, ref double m_x, ref double m_y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double num2 = num / (1.0 - num);
+			double num3 = num2 * Math.Pow(Math.Cos(B), 2.0);
+			double num4 = Math.Pow(Math.Tan(B), 2.0);
+			double num5 = (L - L0) * Math.Cos(B);
+			double num6 = 1.0 - num / 4.0 - Math.Pow(num, 2.0) * 3.0 / 64.0 - Math.Pow(num, 3.0) * 5.0 / 256.0;
+			double num7 = num * 3.0 / 8.0 + Math.Pow(num, 2.0) * 3.0 / 32.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
+			double num8 = Math.Pow(num, 2.0) * 15.0 / 256.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
+			double num9 = Math.Pow(num, 3.0) * 35.0 / 3072.0;
+			double num10 = a * (num6 * B - num7 * Math.Sin(2.0 * B) + num8 * Math.Sin(4.0 * B) - num9 * Math.Sin(6.0 * B));
+			double num11 = a * (num6 * Bc - num7 * Math.Sin(2.0 * Bc) + num8 * Math.Sin(4.0 * Bc) - num9 * Math.Sin(6.0 * Bc));
+			double num12 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
+			m_y = -(num12 * (num5 + (1.0 - num4 + num3) * Math.Pow(num5, 3.0) / 6.0 + (5.0 - 18.0 * num4 + Math.Pow(num4, 2.0) + 72.0 * num3 - 58.0 * num2) * Math.Pow(num5, 5.0) / 120.0));
+			m_x = Math.Pow(num5, 2.0) / 2.0 + (5.0 - num4 + 9.0 * num3 + 4.0 * Math.Pow(num3, 2.0)) * Math.Pow(num5, 4.0) / 24.0 + (61.0 - 58.0 * num4 + Math.Pow(num4, 2.0) + 600.0 * num3 - 330.0 * num2) * Math.Pow(num5, 6.0) / 720.0;
+			m_x = -(num10 - num11 + num12 * Math.Tan(B) * m_x);
+		}
+
+		/// <summary>
+		/// Lambert conformal conic with one standard parallel B0, where the cone constant is sin
+		/// B0. k0 is applied here, which is why Btox skips Ko for this projection. B0 = 0 makes sin
+		/// B0 zero and the division fails.
+		/// </summary>
+		public static void Lambert_CC1SP_Btox(double a, double f, double B0, double L0, double k0, double B, double L, ref double x, ref double y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double num2 = Math.Sqrt(num);
+			double num3 = Math.Cos(B0) / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B0), 2.0));
+			double num4 = Math.Tan(0.7853981633974483 - B0 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B0)) / (1.0 + num2 * Math.Sin(B0)), num2 / 2.0);
+			double num5 = Math.Tan(0.7853981633974483 - B / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B)) / (1.0 + num2 * Math.Sin(B)), num2 / 2.0);
+			double num6 = Math.Sin(B0);
+			double num7 = num3 / (num6 * Math.Pow(num4, num6));
+			double num8 = a * num7 * Math.Pow(num5, num6) * k0;
+			double num9 = 0.0;
+			// At a pole origin the radius to the origin is zero, so x is measured from the apex.
+			bool flag = Math.Abs(B0 - 1.5707963267948966) > 1E-12;
+			if (flag)
+			{
+				num9 = a * num7 * Math.Pow(num4, num6) * k0;
+			}
+			double num10 = num6 * (L - L0);
+			x = num9 - num8 * Math.Cos(num10);
+			y = num8 * Math.Sin(num10);
+		}
+
+		/// <summary>
+		/// Lambert conformal conic with two standard parallels. The cone constant n is
+		/// ln(m1/m2)/ln(t1/t2), so B1 equal to B2 gives 0/0.
+		/// </summary>
+		public static void Lambert_CC2SP_Btox(double a, double f, double B0, double L0, double B1, double B2, double B, double L, ref double x, ref double y)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double num2 = Math.Sqrt(num);
+			double num3 = Math.Cos(B1) / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B1), 2.0));
+			double num4 = Math.Cos(B2) / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B2), 2.0));
+			double num5 = Math.Tan(0.7853981633974483 - B1 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B1)) / (1.0 + num2 * Math.Sin(B1)), num2 / 2.0);
+			double num6 = Math.Tan(0.7853981633974483 - B2 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B2)) / (1.0 + num2 * Math.Sin(B2)), num2 / 2.0);
+			double num7 = Math.Tan(0.7853981633974483 - B0 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B0)) / (1.0 + num2 * Math.Sin(B0)), num2 / 2.0);
+			double num8 = Math.Tan(0.7853981633974483 - B / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B)) / (1.0 + num2 * Math.Sin(B)), num2 / 2.0);
+			double num9 = Math.Log10(num3 / num4) / Math.Log10(num5 / num6);
+			double num10 = num3 / (num9 * Math.Pow(num5, num9));
+			double num11 = a * num10 * Math.Pow(num8, num9);
+			double num12 = 0.0;
+			bool flag = Math.Abs(B0 - 1.5707963267948966) > 1E-12;
+			if (flag)
+			{
+				num12 = a * num10 * Math.Pow(num7, num9);
+			}
+			double num13 = num9 * (L - L0);
+			y = num11 * Math.Sin(num13);
+			x = num12 - num11 * Math.Cos(num13);
+		}
+
+		/// <summary>
+		/// Spherical Mercator with radius R. B0 is not used.
+		/// </summary>
+		public static void Web_Mecator_Btox(double B0, double L0, double FN, double FE, double R, double B, double L, ref double x, ref double y)
+		{
+			x = FN + R * Math.Log(Math.Tan(0.7853981633974483 + B / 2.0));
+			y = FE + R * (L - L0);
+		}
+
+		/// <summary>
+		/// Oblique stereographic on a conformal sphere of radius √(ρN) at B0. k0 is not used here,
+		/// so the caller applies Ko.
+		/// </summary>
+		public static void Stereo_Oblique_Btox(double a, double f, double B0, double L0, double k0, double B, double L, ref double m_x, ref double m_y)
+		{
+			double num;
+			double num2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			num = Math.Sqrt(num2);
+			double num3 = a * (1.0 - num2) / Math.Pow(1.0 - num2 * Math.Pow(Math.Sin(B0), 2.0), 1.5);
+			double num4 = a / Math.Sqrt(1.0 - num2 * Math.Pow(Math.Sin(B0), 2.0));
+			double num5 = Math.Sqrt(num3 * num4);
+			double num6 = Math.Sqrt(1.0 + num2 * Math.Pow(Math.Cos(B0), 4.0) / (1.0 - num2));
+			double num7 = (1.0 + Math.Sin(B0)) / (1.0 - Math.Sin(B0));
+			double num8 = (1.0 - num * Math.Sin(B0)) / (1.0 + num * Math.Sin(B0));
+			// w = [(1+sinB)/(1-sinB) · ((1-e sinB)/(1+e sinB))^e]^n; the conformal latitude is
+			// asin((w-1)/(w+1)). B0 = ±90° divides by zero.
+			double num9 = Math.Pow(num7 * Math.Pow(num8, num), num6);
+			double num10 = (num9 - 1.0) / (num9 + 1.0);
+			double num11 = (num6 + Math.Sin(B0)) * (1.0 - num10) / ((num6 - Math.Sin(B0)) * (1.0 + num10));
+			double num12 = num11 * num9;
+			double num13 = Math.Asin((num12 - 1.0) / (num12 + 1.0));
+			double num14 = L0;
+			double num15 = (1.0 + Math.Sin(B)) / (1.0 - Math.Sin(B));
+			double num16 = (1.0 - num * Math.Sin(B)) / (1.0 + num * Math.Sin(B));
+			double num17 = num11 * Math.Pow(num15 * Math.Pow(num16, num), num6);
+			// Conformal longitude: n·(L - L0) + L0, so the difference from L0 is scaled by n.
+			double num18 = num6 * (L - num14) + num14;
+			double num19 = Math.Asin((num17 - 1.0) / (num17 + 1.0));
+			double num20 = 1.0 + Math.Sin(num19) * Math.Sin(num13) + Math.Cos(num19) * Math.Cos(num13) * Math.Cos(num18 - num14);
+			m_x = 2.0 * num5 * (Math.Sin(num19) * Math.Cos(num13) - Math.Cos(num19) * Math.Sin(num13) * Math.Cos(num18 - num14)) / num20;
+			m_y = 2.0 * num5 * Math.Cos(num19) * Math.Sin(num18 - num14) / num20;
+		}
+
+		/// <summary>
+		/// Gauss-Krüger inverse. x is divided by the meridian-arc factor to give a first latitude,
+		/// which the series corrects to the footpoint latitude; B and L then follow from the y
+		/// series.
+		/// </summary>
+		public static void Gauss_xtoB(double a, double f, double H0, double Bc, double x, double y, double h, double L0, ref double m_B, ref double m_L, ref double m_H)
+		{
+			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			if (Coord.e2formula == 1)
+			{
+				// Exact comparisons of doubles: the stored e² is used only when a and f match
+				// these literals bit for bit, otherwise e² comes from b.
+				if (a == 6378137.0 && f == 298.2572236)
+				{
+					num = 0.0066943799013;
+				}
+				else if (a == 6378245.0 && f == 298.3)
+				{
+					num = 0.006693421622966;
+				}
+				else if (a == 6378140.0 && f == 298.257)
+				{
+					num = 0.006693421622965862;
+				}
+				else
+				{
+					double num16 = a * ((f - 1.0) / f);
+					num = (a * a - num16 * num16) / (a * a);
+				}
+			}
+			double num2 = 0.0;
+			double num3 = 0.0;
+			
+			// The ellipsoid is enlarged as in Gauss_Btox, but with Bc as the centre latitude.
+			// ExpandMethod.unknow has no case here, so Init is skipped and any earlier setup of
+			// EllipsoidExpand stays in effect.
+			if (H0 != 0.0)
+			{
+				switch (Coord.expandmethod)
+				{
+				case ExpandMethod.expand:
+					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.translation:
+					EllipsoidExpand.Init(a, f, Bc, L0, -H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.morph:
+					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
+					break;
+				}
+				num2 = EllipsoidExpand.GetDeltaA();
+				num3 = EllipsoidExpand.GetDeltaF();
+				double num17 = 1.0 / f + num3;
+				a += num2;
+				f = 1.0 / num17;
+				double num16 = a * ((f - 1.0) / f);
+				num = (a * a - num16 * num16) / (a * a);
+			}
+			double num4 = 0.5 * (0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0));
+			double num5 = -0.3333333333333333 * (0.984375 * Math.Pow(num, 2.0) + 2.1640625 * Math.Pow(num, 3.0) + 3.55462646484375 * Math.Pow(num, 4.0));
+			double num6 = 0.3333333333333333 * (1.1796875 * Math.Pow(num, 3.0) + 4.179931640625 * Math.Pow(num, 4.0));
+			double num7 = -0.53564453125 * Math.Pow(num, 4.0);
+			double num8 = 1.0 + 0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0);
+			double num9 = x / (num8 * a * (1.0 - num));
+			double num10 = num9 + Math.Sin(2.0 * num9) * (num4 + Math.Pow(Math.Sin(num9), 2.0) * (num5 + Math.Pow(Math.Sin(num9), 2.0) * (num6 + num7 * Math.Pow(Math.Sin(num9), 2.0))));
+			double num11 = Math.Tan(num10);
+			double num12 = num / (1.0 - num) * Math.Pow(Math.Cos(num10), 2.0);
+			double num13 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(num10), 2.0));
+			double num14 = Math.Sqrt(1.0 + num12);
+			m_B = num10 - 0.5 * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 2.0) + 0.041666666666666664 * (5.0 + 3.0 * Math.Pow(num11, 2.0) + num12 - 9.0 * Math.Pow(num12, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 4.0) - 0.001388888888888889 * (61.0 + 90.0 * Math.Pow(num11, 2.0) + 45.0 * Math.Pow(num12, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 6.0);
+			double num15 = 1.0 / Math.Cos(num10) * y / num13 - 0.16666666666666666 * (1.0 + 2.0 * Math.Pow(num11, 2.0) + num12) * (1.0 / Math.Cos(num10)) * Math.Pow(y / num13, 3.0) + 0.008333333333333333 * (5.0 + 28.0 * Math.Pow(num11, 2.0) + 24.0 * Math.Pow(num11, 4.0) + 6.0 * num12 + 8.0 * num12 * Math.Pow(num11, 2.0)) * (1.0 / Math.Cos(num10)) * Math.Pow(y / num13, 5.0);
+			m_L = num15 + L0;
+			// The shifts are taken at the result point and subtracted, undoing the forward step.
+			// The height passed in is H0, not h, so m_H = h - ΔH.
+			if (H0 != 0.0)
+			{
+				double deltaB = EllipsoidExpand.GetDeltaB(m_B, m_L, H0);
+				double deltaL = EllipsoidExpand.GetDeltaL(m_B, m_L, H0);
+				double deltaH = EllipsoidExpand.GetDeltaH(m_B, m_L, H0);
+				m_B -= deltaB;
+				m_L -= deltaL;
+				m_H = h - deltaH;
+			}
+			else
+			{
+				m_H = h;
+			}
+		}
+	}
+}
