@@ -39,7 +39,7 @@ namespace QUADATIA.CoordLib
                 //X-->B only first
                 Coord.XtoB(A84, F84, X, Y, Z, ref B2, ref L2, ref H2);
 
-                if (datumPar.HeightModel == (int)HeightModelEnum.BasicGrid)
+                if (datumPar.HeightModel == (int)Coord.HighEnum.Grid)
                 {
                     double dDeltaH = GetDeltaH(datumPar, RoverB, RoverL, apppath);
 
@@ -83,7 +83,7 @@ namespace QUADATIA.CoordLib
                 //X-->B only first
                 Coord.XtoB(A, F, X, Y, Z, ref B2, ref L2, ref H2);
 
-                if (datumPar.HeightModel == (int)HeightModelEnum.BasicGrid)
+                if (datumPar.HeightModel == (int)Coord.HighEnum.Grid)
                 {
                     double dDeltaH = GetDeltaH(datumPar, B2, L2, apppath);
 
@@ -163,7 +163,7 @@ namespace QUADATIA.CoordLib
         }
         private static double GetDeltaH(QUADATIADatumPar datumPar, double B84, double L84, string apppath)
         {
-            if (datumPar.HeightModel == (int)QUADATIA.CoordLib.HeightModelEnum.BasicGrid)
+            if (datumPar.HeightModel == (int)Coord.HighEnum.Grid)
             {
                 // The name must be at least five characters long with a dot after its first
                 // character, for example "a.grd". Its last three characters pick the grid format.
@@ -187,9 +187,9 @@ namespace QUADATIA.CoordLib
                     }
                     // GeoPath is searched before data. If neither folder holds the file, FilePath
                     // keeps any earlier value, and that value is still used if its file exists.
-                    if (File.Exists(apppath + "\\GeoPath\\" + datumPar.HGridFile)) datumPar.pHFixGrid.FilePath = apppath + "\\GeoPath\\" + datumPar.HGridFile;
+                    if (File.Exists(Path.Combine(apppath, "GeoPath", datumPar.HGridFile))) datumPar.pHFixGrid.FilePath = Path.Combine(apppath, "GeoPath", datumPar.HGridFile);
                     else
-                        if (File.Exists(apppath + "\\data\\" + datumPar.HGridFile)) datumPar.pHFixGrid.FilePath = apppath + "\\data\\" + datumPar.HGridFile;
+                        if (File.Exists(Path.Combine(apppath, "data", datumPar.HGridFile))) datumPar.pHFixGrid.FilePath = Path.Combine(apppath, "data", datumPar.HGridFile);
                     if (File.Exists(datumPar.pHFixGrid.FilePath))
                     {
                         double dDeltaH = Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);//B84,L84单位：弧度

@@ -1,4 +1,3 @@
-#define DEBUG
 
 using System;
 
@@ -110,14 +109,14 @@ namespace QUADATIA.CoordLib
                 datumPar.pBFixGrid.Model = (int)Grid.GIClass.GpcModelEnum.ModelNew;
 
                 //检查是否存在用户自定义目录的GeoPath文件
-                if (File.Exists(AppPath + "\\GeoPath\\" + datumPar.BGridFile))
+                if (File.Exists(Path.Combine(AppPath, "GeoPath", datumPar.BGridFile)))
                 {
-                    datumPar.pBFixGrid.FilePath = AppPath + "\\GeoPath\\" + datumPar.BGridFile;
+                    datumPar.pBFixGrid.FilePath = Path.Combine(AppPath, "GeoPath", datumPar.BGridFile);
                 }
                 //检查是否存在自定义的Data文件
-                else if (File.Exists(AppPath + "\\data\\" + datumPar.BGridFile))
+                else if (File.Exists(Path.Combine(AppPath, "data", datumPar.BGridFile)))
                 {
-                    datumPar.pBFixGrid.FilePath = AppPath + "\\data\\" + datumPar.BGridFile;
+                    datumPar.pBFixGrid.FilePath = Path.Combine(AppPath, "data", datumPar.BGridFile);
                 }
 
                 //计算格网改正值
@@ -133,14 +132,14 @@ namespace QUADATIA.CoordLib
                 datumPar.pLFixGrid.Model = (int)Grid.GIClass.GpcModelEnum.ModelNew;
 
                 //检查是否存在用户自定义目录的GeoPath文件
-                if (File.Exists(AppPath + "\\GeoPath\\" + datumPar.LGridFile))
+                if (File.Exists(Path.Combine(AppPath, "GeoPath", datumPar.LGridFile)))
                 {
-                    datumPar.pLFixGrid.FilePath = AppPath + "\\GeoPath\\" + datumPar.LGridFile;
+                    datumPar.pLFixGrid.FilePath = Path.Combine(AppPath, "GeoPath", datumPar.LGridFile);
                 }
                 //检查是否存在自定义的Data文件
-                else if (File.Exists(AppPath + "\\data\\" + datumPar.LGridFile))
+                else if (File.Exists(Path.Combine(AppPath, "data", datumPar.LGridFile)))
                 {
-                    datumPar.pLFixGrid.FilePath = AppPath + "\\data\\" + datumPar.LGridFile;
+                    datumPar.pLFixGrid.FilePath = Path.Combine(AppPath, "data", datumPar.LGridFile);
                 }
 
                 double LLCorrect = Grid.GridFixHeight(datumPar.pLFixGrid, BBL, LL);
@@ -202,40 +201,33 @@ namespace QUADATIA.CoordLib
 
 
                     //Synchronize the GeoReceiver's mode and GenerateRaw's mode
-                    if (datumPar.ConvertModel==(int)ConvertEnum.Seven_Para || datumPar.ConvertModel==(int)ConvertEnum.Seven_Para_MisYZ || datumPar.ConvertModel==(int)ConvertEnum.Bursa)
+                    if (datumPar.ConvertModel==(int)ConvertEnum.Modensky || datumPar.ConvertModel==(int)ConvertEnum.MolodenskiBadekas || datumPar.ConvertModel==(int)ConvertEnum.Bursa)
                     {
                         if (datumPar.nVersion >= 17)
                         {
                             BtoX(datumPar.SEAxis, datumPar.SEOblate,//WGS84/GRS80
-                                                        B, L, H, out XX, out YY, out ZZ);
+                                                        B, L, H, ref XX, ref YY, ref ZZ);
                         }
                         else
                         {
                             BtoX(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,//WGS84/GRS80
-                                                        B, L, H, out XX, out YY, out ZZ);
+                                                        B, L, H, ref XX, ref YY, ref ZZ);
                         }
                         // The input is converted to ECEF on the source ellipsoid, transformed with
                         // the seven parameters, then converted back to geographic on the local
                         // ellipsoid. All three steps must use matching ellipsoids.
                         XtoX((ConvertEnum)datumPar.ConvertModel, datumPar.SPs, ref XX, ref YY, ref ZZ);
 
-                        //test
-                        TextWriterTraceListener fileout = new TextWriterTraceListener(@"C:\Users\fielduser\Desktop\XtoX结果.txt");
-                        System.Diagnostics.Debug.Listeners.Add(fileout);
-                        Debug.Write("X:"+XX+"\r\n");
-                        Debug.Write("Y:"+YY+"\r\n");
-                        Debug.Write("Z:"+ZZ+"\r\n");
-                        fileout.Flush();
                         
                         if (datumPar.nVersion >= 17)
                         {
                             XtoB(datumPar.LEAxis, datumPar.LEOblate,//轴长及扁率
-                                                        XX, YY, ZZ, out B, out L, out H);
+                                                        XX, YY, ZZ, ref B, ref L, ref H);
                         }
                         else
                         {
                             XtoB(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,//轴长及扁率
-                                                        XX, YY, ZZ, out B, out L, out H);
+                                                        XX, YY, ZZ, ref B, ref L, ref H);
                         }
 
                         B54 = B;
@@ -261,7 +253,7 @@ namespace QUADATIA.CoordLib
                             h = 0;
                         }
                     }
-                    else if (datumPar.ConvertModel == (int)ConvertEnum.Regression)//2002xy->2000xy also need backward normal eq. --- 2011.9.1
+                    else if (datumPar.ConvertModel == (int)ConvertEnum.PolynomialRegression)//2002xy->2000xy also need backward normal eq. --- 2011.9.1
                     {
                         
                         // The regression works on B, L and H in place. Its results replace both
@@ -319,12 +311,12 @@ namespace QUADATIA.CoordLib
                             if (datumPar.nVersion >= 17)
                             {
                                 BtoX(datumPar.SEAxis, datumPar.SEOblate,//WGS84/GRS80
-                                                            B, L, H, out XX, out YY, out ZZ);
+                                                            B, L, H, ref XX, ref YY, ref ZZ);
                             }
                             else
                             {
                                 BtoX(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,//WGS84/GRS80
-                                                            B, L, H, out XX, out YY, out ZZ);
+                                                            B, L, H, ref XX, ref YY, ref ZZ);
                             }
                             XtoX(ConvertEnum.Bursa, pQUADATIASevenPar, ref XX, ref YY, ref ZZ);
 
@@ -332,12 +324,12 @@ namespace QUADATIA.CoordLib
                             if (datumPar.nVersion >= 17)
                             {
                                 XtoB(datumPar.LEAxis, datumPar.LEOblate,//轴长及扁率
-                                                            XX, YY, ZZ, out B, out L, out H);
+                                                            XX, YY, ZZ, ref B, ref L, ref H);
                             }
                             else
                             {
                                 XtoB(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,//轴长及扁率
-                                                            XX, YY, ZZ, out B, out L, out H);
+                                                            XX, YY, ZZ, ref B, ref L, ref H);
                             }
 
                             B54 = B;
@@ -381,7 +373,7 @@ namespace QUADATIA.CoordLib
                     //投影坐标系转换 
                     if (datumPar.PaneModel != 0)//使用产品网格
                     {
-                        if (datumPar.PaneModel == (int)Tshujia.PTModel.Tshujia_GGO)
+                        if (datumPar.PaneModel == (int)PaneEnum.Four)
                         {
 							//processing mode should not go to there
 							if (processingmode==1 || datumPar.ConvertModel != 0)
@@ -406,13 +398,13 @@ namespace QUADATIA.CoordLib
                         }
 
                         //TGO公众平台产品	
-                        else if (datumPar.PaneModel == (int)Tshujia.PTModel.Tshujia_TGO)
+                        else if (datumPar.PaneModel == (int)PaneEnum.TGO)
                         {
                             TGO_xtox(datumPar.TFPs, ref x, ref y);//东西偏移
                         }
 
                         //自由参数EGM
-                        else if (datumPar.PaneModel == (int)Tshujia.PTModel.Tshujia_Free)
+                        else if (datumPar.PaneModel == (int)PaneEnum.FreeSurvey)
                         {
                             Free_xtox(datumPar.FFPs, ref x, ref y);//东西偏移
                         }
@@ -423,7 +415,7 @@ namespace QUADATIA.CoordLib
 							xtox_LGOOneStep(datumPar.KPs,ref x, ref y);
 						}
 						//ECEF and EnuPlane and ENGDC
-						else if (datumPar.PaneModel == (int)Tshujia.PTModel.Tshujia_XYGrid)
+						else if (datumPar.PaneModel == (int)PaneEnum.Grid)
 						{
                             if (datumPar.XYGridFile != null)
                             {
@@ -435,7 +427,7 @@ namespace QUADATIA.CoordLib
                                     datumPar.pXYGrid.Model = datumPar.GridCorrectModel;
 
                                     //本次求的是东西偏移格网
-                                    double iRet = Grid.GridFixXY(datumPar.pXYGrid, x, y, out dy, out dx);
+                                    double iRet = Grid.GridFixXY(datumPar.pXYGrid, x, y, ref dy, ref dx);
                                     if (iRet != -1)
                                     {
                                         x = x + dx;
@@ -453,24 +445,24 @@ namespace QUADATIA.CoordLib
                             // stored geographic position matches the final x and y. HH1 is
                             // discarded.
                             xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate,
-                                                        datumPar.PPs, x, y, h, out B54, out L54, out HH1, datumPar.PPs.North, datumPar.PPs.Eath);
+                                                        datumPar.PPs, x, y, h, ref B54, ref L54, ref HH1, datumPar.PPs.North, datumPar.PPs.Eath);
                         }
                         else
                         {
                             xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
-                                                        datumPar.PPs, x, y, h, out B54, out L54, out HH1, datumPar.PPs.North, datumPar.PPs.Eath);
+                                                        datumPar.PPs, x, y, h, ref B54, ref L54, ref HH1, datumPar.PPs.North, datumPar.PPs.Eath);
                         }
                     }
 
                     //高程转换 
-                    if (datumPar.HeightModel == (int)HeightEnum.GeoidAndFix && datumPar.HFixModel != (int)HFixEnum.None)
+                    if (datumPar.HeightModel == (int)HighEnum.HFix && datumPar.HFixModel != (int)HFixEnum.None)
                     {
                         if (processingmode == 0)
                         {
                             // In this mode, the height restarts from the original ellipsoidal
                             // height R, and any height set by the datum step is discarded.
                             h = R;
-                            if (datumPar.HFixModel == (int)HFixEnum.PlaneFix)
+                            if (datumPar.HFixModel == (int)HFixEnum.Pane)
                             {
                                 // For the plane fix, coordinates are rounded to 0.1 mm before
                                 // evaluation. For example, 3456789.123456 becomes 3456789.1235.
@@ -492,12 +484,12 @@ namespace QUADATIA.CoordLib
 
                     }
                     //TGO公众平台产品	
-                    else if (datumPar.HeightModel == (int)HeightEnum.TG)
+                    else if (datumPar.HeightModel == (int)HighEnum.TGO)
                     {
                         h = h - TGOHFixCalus(datumPar.THPs, x, y);      //TGO平滑面改正
                     }
 					//Free Method
-					else if (datumPar.HeightModel == (int)HeightEnum.Free)
+					else if (datumPar.HeightModel == (int)HighEnum.FreeSurvey)
 					{
                         // The Free model is evaluated at B and L, which may already have been
                         // replaced by the datum step.
@@ -533,7 +525,7 @@ namespace QUADATIA.CoordLib
                     string AppPath = GetAppPath();
 					// The second grids are looked up only in the GeoPath folder. If the file is
 					// missing, the step is silently skipped.
-					datumPar.pXYGrid2.FilePath = AppPath + "\\GeoPath\\" + datumPar.XYGridFile2;
+					datumPar.pXYGrid2.FilePath = Path.Combine(AppPath, "GeoPath", datumPar.XYGridFile2);
 					
 	                if (File.Exists(datumPar.pXYGrid2.FilePath))
 	                {
@@ -543,7 +535,7 @@ namespace QUADATIA.CoordLib
 	                    datumPar.pXYGrid2.Model = datumPar.GridCorrectModel;
 
 	                    //本次求的是东西偏移格网
-	                    double iRet = Grid.GridFixXY(datumPar.pXYGrid2, x, y, out dy, out dx);
+	                    double iRet = Grid.GridFixXY(datumPar.pXYGrid2, x, y, ref dy, ref dx);
 	                    if (iRet != -1)
 	                    {
 	                        x = x + dx;
@@ -558,7 +550,7 @@ namespace QUADATIA.CoordLib
                 if (datumPar.XYZGridFile2 != "")
                 {
                     string AppPath = GetAppPath();
-					datumPar.pXYZGrid2.FilePath = AppPath + "\\GeoPath\\" + datumPar.XYZGridFile2;
+					datumPar.pXYZGrid2.FilePath = Path.Combine(AppPath, "GeoPath", datumPar.XYZGridFile2);
 	                if (File.Exists(datumPar.pXYZGrid2.FilePath))
 	                {
 	                    double dx = 0;
@@ -573,7 +565,7 @@ namespace QUADATIA.CoordLib
 	                    x1 = Math.Round(x, 4);
 	                    y1 = Math.Round(y, 4);
 
-	                    double iRet = Grid.GridFixXYZ(datumPar.pXYZGrid2, x1, y1, out dy, out dx, out dz);//重要!!
+	                    double iRet = Grid.GridFixXYZ(datumPar.pXYZGrid2, x1, y1, ref dy, ref dx, ref dz);//重要!!
 	                    if (iRet != -1)
 	                    {
 	                        x = x + dx;
@@ -587,7 +579,7 @@ namespace QUADATIA.CoordLib
 
             // The height grid overrides every height computed above with R minus the grid value,
             // evaluated at the original latitude and longitude.
-            if (datumPar.HeightModel == (int)HeightEnum.HGrid && datumPar.UserType <= UserType_General)
+            if (datumPar.HeightModel == (int)HighEnum.Grid && datumPar.UserType <= UserType_General)
             {
                 if (datumPar.HGridFile != "" &&
                    datumPar.HGridFile.Length > 4 &&
@@ -620,14 +612,14 @@ namespace QUADATIA.CoordLib
                     #endregion
 
                     //检查是否存在用户自定义目录的GeoPath文件
-                    if (File.Exists(AppPath + "\\GeoPath\\" + datumPar.HGridFile))
+                    if (File.Exists(Path.Combine(AppPath, "GeoPath", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = AppPath + "\\GeoPath\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = Path.Combine(AppPath, "GeoPath", datumPar.HGridFile);
                     }
                     //检查是否存在自定义的Data文件
-                    else if (File.Exists(AppPath + "\\data\\" + datumPar.HGridFile))
+                    else if (File.Exists(Path.Combine(AppPath, "data", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = AppPath + "\\data\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = Path.Combine(AppPath, "data", datumPar.HGridFile);
                     }
 
 
@@ -757,18 +749,17 @@ namespace QUADATIA.CoordLib
         public static string GetAppPath()
         {
             string codeBase = "";
-            // The codebase URI has its slashes turned into backslashes first. The regex then drops
-            // a leading "file:\\\" and the last path segment, which is the assembly file name,
-            // leaving only its folder.
-            Match mc = Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("/", "\\"),
-                @"(?<=file:\\\\\\|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
+            // The codebase URI is turned into a local path. The regex then drops the last path
+            // segment, which is the assembly file name, leaving only its folder.
+            Match mc = Regex.Match(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath,
+                @"^.*(?=[\\/][^\\/]+$)");
             // If no directory part is found, this throws instead of returning an empty path,
             // because callers concatenate this result with grid file names.
             if (!mc.Success)
                 throw new Exception("Get execute path error.Can not run on this system.");
 
-            // A trailing backslash is added to the folder path before it is returned.
-            codeBase = mc.Value + "\\";
+            // A trailing directory separator is added to the folder path before it is returned.
+            codeBase = mc.Value + Path.DirectorySeparatorChar;
              
             return codeBase;
         }

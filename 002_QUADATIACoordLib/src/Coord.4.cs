@@ -124,10 +124,10 @@ namespace QUADATIA.CoordLib
                 datumPar.pBFixGrid.Model = 4;//使用最邻近内插
                 // The grid file is looked for under GeoPath first, then data. If neither exists,
                 // FilePath keeps whatever value it had before.
-                if (File.Exists(pathRoot + "\\GeoPath\\" + datumPar.BGridFile))
-                    datumPar.pBFixGrid.FilePath = pathRoot + "\\GeoPath\\" + datumPar.BGridFile;//纬度格网文件路径
-                else if (File.Exists(pathRoot + "\\data\\" + datumPar.BGridFile))
-                    datumPar.pBFixGrid.FilePath = pathRoot + "\\data\\" + datumPar.BGridFile;
+                if (File.Exists(Path.Combine(pathRoot, "GeoPath", datumPar.BGridFile)))
+                    datumPar.pBFixGrid.FilePath = Path.Combine(pathRoot, "GeoPath", datumPar.BGridFile);//纬度格网文件路径
+                else if (File.Exists(Path.Combine(pathRoot, "data", datumPar.BGridFile)))
+                    datumPar.pBFixGrid.FilePath = Path.Combine(pathRoot, "data", datumPar.BGridFile);
 
                 double B_LngDiff = Grid.GridFixHeight(datumPar.pBFixGrid, B, L);//纬度从格网文件中获取改正值。
                 // The grid value is in units of 1/10000 arc second and is converted to radians;
@@ -137,10 +137,10 @@ namespace QUADATIA.CoordLib
                 B = B + B_LngDiff;
 
                 datumPar.pLFixGrid.Model = 4;//使用最邻近内插
-                if (File.Exists(pathRoot + "\\GeoPath\\" + datumPar.LGridFile))
-                    datumPar.pLFixGrid.FilePath = pathRoot + "\\GeoPath\\" + datumPar.LGridFile;
-                else if (File.Exists(pathRoot + "\\data\\" + datumPar.LGridFile))
-                    datumPar.pLFixGrid.FilePath = pathRoot + "\\data\\" + datumPar.LGridFile;
+                if (File.Exists(Path.Combine(pathRoot, "GeoPath", datumPar.LGridFile)))
+                    datumPar.pLFixGrid.FilePath = Path.Combine(pathRoot, "GeoPath", datumPar.LGridFile);
+                else if (File.Exists(Path.Combine(pathRoot, "data", datumPar.LGridFile)))
+                    datumPar.pLFixGrid.FilePath = Path.Combine(pathRoot, "data", datumPar.LGridFile);
 
                 // Looked up at the already corrected B, so the longitude correction depends on the
                 // latitude correction applied just before; swapping the two steps changes the

@@ -111,13 +111,13 @@ namespace QUADATIA.CoordLib
 
                     // The GeoPath folder is searched before the data folder. If the file is in
                     // neither, FilePath keeps whatever value it already held.
-                    if (File.Exists(apppath + "\\GeoPath\\" + datumPar.BGridFile))
+                    if (File.Exists(Path.Combine(apppath, "GeoPath", datumPar.BGridFile)))
                     {
-                        datumPar.pBFixGrid.FilePath = apppath + "\\GeoPath\\" + datumPar.BGridFile;
+                        datumPar.pBFixGrid.FilePath = Path.Combine(apppath, "GeoPath", datumPar.BGridFile);
                     }
-                    else if (File.Exists(apppath + "\\data\\" + datumPar.BGridFile))
+                    else if (File.Exists(Path.Combine(apppath, "data", datumPar.BGridFile)))
                     {
-                        datumPar.pBFixGrid.FilePath = apppath + "\\data\\" + datumPar.BGridFile;
+                        datumPar.pBFixGrid.FilePath = Path.Combine(apppath, "data", datumPar.BGridFile);
                     }
                     // Both grids are sampled at the uncorrected B and L.
                     double GeoB = QUADATIA.CoordLib.Grid.GridFixHeight(datumPar.pBFixGrid, B, L);
@@ -129,13 +129,13 @@ namespace QUADATIA.CoordLib
 
                     datumPar.pLFixGrid.Model = 4; //BIL
 
-                    if (File.Exists(apppath + "\\GeoPath\\" + datumPar.LGridFile))
+                    if (File.Exists(Path.Combine(apppath, "GeoPath", datumPar.LGridFile)))
                     {
-                        datumPar.pLFixGrid.FilePath = apppath + "\\GeoPath\\" + datumPar.LGridFile;
+                        datumPar.pLFixGrid.FilePath = Path.Combine(apppath, "GeoPath", datumPar.LGridFile);
                     }
-                    else if (File.Exists(apppath + "\\data\\" + datumPar.LGridFile))
+                    else if (File.Exists(Path.Combine(apppath, "data", datumPar.LGridFile)))
                     {
-                        datumPar.pLFixGrid.FilePath = apppath + "\\data\\" + datumPar.LGridFile;
+                        datumPar.pLFixGrid.FilePath = Path.Combine(apppath, "data", datumPar.LGridFile);
                     }
                     double GeoL = QUADATIA.CoordLib.Grid.GridFixHeight(datumPar.pLFixGrid, B, L);
                     GeoL = GeoL / 10000.0 / 3600/180*Math.PI;
@@ -245,7 +245,7 @@ namespace QUADATIA.CoordLib
                         }
                     }
                     #region 其他转换模型
-                    else if (datumPar.ConvertModel == (int)ConvertEnum.MalayPolyRegress)
+                    else if (datumPar.ConvertModel == (int)ConvertEnum.PolynomialRegression)
                     {
                         double x1 = B;
                         double y1 = L;
@@ -365,7 +365,7 @@ namespace QUADATIA.CoordLib
                     //平转转换
                     if (datumPar.PaneModel != 0)
                     {
-                        if (datumPar.PaneModel == (int)PaneTranEnum.All)
+                        if (datumPar.PaneModel == (int)PaneEnum.Four)
                         {
                             // Mode 1 fits the plane to the transformed x and y. Mode 0 fits it to
                             // the raw source projection and replaces x and y with that result.
@@ -383,7 +383,7 @@ namespace QUADATIA.CoordLib
                         }
                         // This check is a separate if, not an else-if, so it runs after the All
                         // branch has been tested.
-                        if (datumPar.PaneModel == (int)PaneTranEnum.MalayPolyFit)
+                        if (datumPar.PaneModel == (int)PaneEnum.PolynomialFitting)
                         {
                             double x1 = x;
                             double y1 = y;
@@ -393,16 +393,16 @@ namespace QUADATIA.CoordLib
                             x = x1;
                             y = y1;
                         }
-                        else if (datumPar.PaneModel == (int)PaneTranEnum.TGO)
+                        else if (datumPar.PaneModel == (int)PaneEnum.TGO)
                         {
                             QUADATIA.CoordLib.Coord.TGO_xtox(datumPar.TFPs, ref x, ref y);
                         }
-                        else if (datumPar.PaneModel == (int)PaneTranEnum.Free)
+                        else if (datumPar.PaneModel == (int)PaneEnum.FreeSurvey)
                         {
                             QUADATIA.CoordLib.Coord.Free_xtox(datumPar.FFPs, ref x, ref y);
 
                         }
-                        else if (datumPar.PaneModel == (int)PaneTranEnum.Grid)
+                        else if (datumPar.PaneModel == (int)PaneEnum.Grid)
                         {
                             // The existence check uses pXYGrid.FilePath. XYGridFile only gates
                             // entry here.
@@ -431,7 +431,7 @@ namespace QUADATIA.CoordLib
                     // In processing mode 0 the V15 fix starts again from the original height and
                     // evaluates at the source projection coordinates. Mode 1 corrects the
                     // transformed height at the final x and y.
-                    if (datumPar.HeightModel == (int)HeightTranEnum.Fix && datumPar.HFixModel != (int)HeightFixEnum.None)
+                    if (datumPar.HeightModel == (int)HighEnum.HFix && datumPar.HFixModel != (int)HFixEnum.None)
                     {
                         #region V15版本的校正模型
                         if (processingmode == 0)
@@ -445,11 +445,11 @@ namespace QUADATIA.CoordLib
                         }
                         #endregion
                     }
-                    else if (datumPar.HeightModel == (int)HeightTranEnum.TGO)
+                    else if (datumPar.HeightModel == (int)HighEnum.TGO)
                     {
                         h = h - QUADATIA.CoordLib.Coord.TGOHFixCalus(datumPar.THPs, x, y);
                     }
-                    else if (datumPar.HeightModel == (int)HeightTranEnum.Free)
+                    else if (datumPar.HeightModel == (int)HighEnum.FreeSurvey)
                     {
                         // The Free height model evaluates at B and L, which may already have been
                         // converted to the local ellipsoid.
@@ -502,7 +502,7 @@ namespace QUADATIA.CoordLib
             #region 二次高格网改正
             // This is applied only for UserType 1 or lower, and it runs last, so it overrides any
             // height computed above.
-            if (datumPar.HeightModel == (int)HeightTranEnum.Grid && datumPar.UserType <= 1)
+            if (datumPar.HeightModel == (int)HighEnum.Grid && datumPar.UserType <= 1)
             {
                 // A length above 3 guarantees the three-character extension read by Substring
                 // exists.
@@ -528,13 +528,13 @@ namespace QUADATIA.CoordLib
                             datumPar.pHFixGrid.Model = 4;
                             break;
                     }
-                    if (File.Exists(apppath + "\\GeoPath\\" + datumPar.HGridFile))
+                    if (File.Exists(Path.Combine(apppath, "GeoPath", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = apppath + "\\GeoPath\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = Path.Combine(apppath, "GeoPath", datumPar.HGridFile);
                     }
-                    else if (File.Exists(apppath + "\\data\\" + datumPar.HGridFile))
+                    else if (File.Exists(Path.Combine(apppath, "data", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = apppath + "\\data\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = Path.Combine(apppath, "data", datumPar.HGridFile);
                     }
                     // The grid is sampled at the original input latitude and longitude. The result
                     // is the original height minus the grid value, for example 45.2 - 12.7 = 32.5.

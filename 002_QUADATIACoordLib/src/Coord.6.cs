@@ -1,4 +1,4 @@
-using QUADATIA.Algorithm;
+using Algorithm;
 using System;
 using System.Collections.Generic;
 using System.Text;

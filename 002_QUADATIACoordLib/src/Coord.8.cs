@@ -133,6 +133,9 @@ namespace QUADATIA.CoordLib
         public static int e2formula = 0;
         public static bool IsMsgBoxShowed = false;
         public static int processingmode = 0;
+        // datumPar.UserType: 1 general user; 3 and above (ALICE) take no height into the plane fit.
+        public const int UserType_General = 1;
+        public const int UserType_Eng_ALICE = 3;
 
         /// <summary>
         /// Fits a free four-parameter plane transform about the centroids of both point sets. At

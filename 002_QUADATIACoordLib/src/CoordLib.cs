@@ -313,15 +313,15 @@ namespace QUADATIA.CoordLib
                 datumPar.pBFixGrid.Model = 4;
                 // The grid file is looked for first under GeoPath, then under data; if neither
                 // holds it, FilePath keeps its earlier value.
-                if (System.IO.File.Exists(path + "\\GeoPath\\" + datumPar.BGridFile))
+                if (System.IO.File.Exists(System.IO.Path.Combine(path, "GeoPath", datumPar.BGridFile)))
                 {
-                    datumPar.pBFixGrid.FilePath = path + "\\GeoPath\\" + datumPar.BGridFile;
+                    datumPar.pBFixGrid.FilePath = System.IO.Path.Combine(path, "GeoPath", datumPar.BGridFile);
                 }
                 else
                 {
-                    if (System.IO.File.Exists(path + "\\data\\" + datumPar.BGridFile))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(path, "data", datumPar.BGridFile)))
                     {
-                        datumPar.pBFixGrid.FilePath = path + "\\data\\" + datumPar.BGridFile;
+                        datumPar.pBFixGrid.FilePath = System.IO.Path.Combine(path, "data", datumPar.BGridFile);
                     }
                 }
 
@@ -332,15 +332,15 @@ namespace QUADATIA.CoordLib
                 delB = delB / 10000 / 3600 / 180 * Math.PI;
                 Bdel = Bx - delB;
                 datumPar.pLFixGrid.Model = 4;
-                if (System.IO.File.Exists(path + "\\GeoPath\\" + datumPar.LGridFile))
+                if (System.IO.File.Exists(System.IO.Path.Combine(path, "GeoPath", datumPar.LGridFile)))
                 {
-                    datumPar.pLFixGrid.FilePath = path + "\\GeoPath\\" + datumPar.LGridFile;
+                    datumPar.pLFixGrid.FilePath = System.IO.Path.Combine(path, "GeoPath", datumPar.LGridFile);
                 }
                 else
                 {
-                    if (System.IO.File.Exists(path + "\\data\\" + datumPar.LGridFile))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(path, "data", datumPar.LGridFile)))
                     {
-                        datumPar.pLFixGrid.FilePath = path + "\\data\\" + datumPar.LGridFile;
+                        datumPar.pLFixGrid.FilePath = System.IO.Path.Combine(path, "data", datumPar.LGridFile);
                     }
                 }
 
@@ -750,15 +750,15 @@ namespace QUADATIA.CoordLib
 
 
 
-                    if (System.IO.File.Exists(path + "\\GeoPath\\" + datumPar.HGridFile))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(path, "GeoPath", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = path + "\\GeoPath\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(path, "GeoPath", datumPar.HGridFile);
                     }
                     else
                     {
-                        if (System.IO.File.Exists(path + "\\data\\" + datumPar.HGridFile))
+                        if (System.IO.File.Exists(System.IO.Path.Combine(path, "data", datumPar.HGridFile)))
                         {
-                            datumPar.pHFixGrid.FilePath = path + "\\data\\" + datumPar.HGridFile;
+                            datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(path, "data", datumPar.HGridFile);
                         }
                     }
 

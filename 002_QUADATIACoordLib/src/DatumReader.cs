@@ -55,7 +55,7 @@ namespace QUADATIA.CoordLib
                 // Ellipse.csv.
                 if (nModelVer < 17)
                 {
-                    string Ellipseszpath = GeoPath + "\\Ellipse.csv";
+                    string Ellipseszpath = System.IO.Path.Combine(GeoPath, "Ellipse.csv");
                     // ReadEllipses returns null on failure, which throws here and lands in the
                     // catch, so the whole read fails.
                     QUADATIAEllipser[] Ellipses = ReadEllipses(Ellipseszpath);
@@ -111,7 +111,7 @@ namespace QUADATIA.CoordLib
                         default:
                             break;
                     }
-                    string GridFilePath = GeoPath + "\\" + datumPar.XYGridFile;
+                    string GridFilePath = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile);
                     ZHDBINHead.ReadXYGridFileHead(GridFilePath, FileType, ref datumPar.pXYGrid);
                     datumPar.pXYGrid.FilePath = GridFilePath;
      
@@ -141,7 +141,7 @@ namespace QUADATIA.CoordLib
                         default:
                             break;
                     }
-                    string GridFilePath = GeoPath + "\\" + datumPar.XYGridFile2;
+                    string GridFilePath = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile2);
                     ZHDBINHead.ReadXYGridFileHead(GridFilePath, FileType, ref datumPar.pXYGrid2);
                     datumPar.pXYGrid2.FilePath = GridFilePath;
                 }
@@ -157,7 +157,7 @@ namespace QUADATIA.CoordLib
                     {
                         FileType = 5;
                     }
-                    string GridFilePath = GeoPath + "\\" + datumPar.XYZGridFile2;
+                    string GridFilePath = System.IO.Path.Combine(GeoPath, datumPar.XYZGridFile2);
                     ZHDBINHead.ReadXYGridFileHead(GridFilePath, FileType, ref datumPar.pXYZGrid2);
                     datumPar.pXYZGrid2.FilePath = GridFilePath;
                 }
@@ -188,7 +188,7 @@ namespace QUADATIA.CoordLib
                             default:
                                 break;
                         }
-                        string HGridFilePath = GeoPath + "\\" + datumPar.HGridFile;
+                        string HGridFilePath = System.IO.Path.Combine(GeoPath, datumPar.HGridFile);
                         ZHDBINHead.ReadHGridFileHead(HGridFilePath, FileType, ref datumPar.pHFixGrid);
                         datumPar.pHFixGrid.FilePath = HGridFilePath;
                     }
@@ -199,7 +199,7 @@ namespace QUADATIA.CoordLib
                 if (datumPar.BGridFile != "" && datumPar.IsEnableBGrid != 0 && datumPar.BGridFile.Length > 3)
                 {
                     int FileType = 4;
-                    string BGridFilePath = GeoPath + "\\" + datumPar.BGridFile;
+                    string BGridFilePath = System.IO.Path.Combine(GeoPath, datumPar.BGridFile);
                     ZHDBINHead.ReadHGridFileHead(BGridFilePath, FileType, ref datumPar.pBFixGrid);
                     datumPar.pBFixGrid.FilePath = BGridFilePath;
                 }
@@ -207,7 +207,7 @@ namespace QUADATIA.CoordLib
                 if (datumPar.LGridFile != "" && datumPar.IsEnableLGrid != 0 && datumPar.LGridFile.Length > 3)
                 {
                     int FileType = 4;
-                    string LGridFilePath = GeoPath + "\\" + datumPar.LGridFile;
+                    string LGridFilePath = System.IO.Path.Combine(GeoPath, datumPar.LGridFile);
                     ZHDBINHead.ReadHGridFileHead(LGridFilePath, FileType, ref datumPar.pLFixGrid);
                     datumPar.pLFixGrid.FilePath = LGridFilePath;
                 }
@@ -231,7 +231,7 @@ namespace QUADATIA.CoordLib
         public static QUADATIADatumPar ReadProjectDatumPar(string GeoPath, string ProjPath, string DatumName,ref bool succeed)
         {
             QUADATIADatumPar datum = new QUADATIADatumPar();
-            string szFile = ProjPath + "\\" + DatumName+ ".dam";
+            string szFile = System.IO.Path.Combine(ProjPath, DatumName + ".dam");
             succeed = false;
             if (!System.IO.Directory.Exists(ProjPath))
             {
@@ -252,7 +252,7 @@ namespace QUADATIA.CoordLib
         {
             if (datumPar.XYGridFile == "" || datumPar.XYGridFile.Length < 3) 
                 return;
-            string GridFilePath = GeoPath+"\\" + datumPar.XYGridFile;
+            string GridFilePath = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile);
             string strExten = datumPar.XYGridFile.Substring(datumPar.XYGridFile.Length - 3, 3);
             strExten = strExten.ToUpper();
 
@@ -282,7 +282,7 @@ namespace QUADATIA.CoordLib
         {
             if (datumPar.XYGridFile2 == "" || datumPar.XYGridFile2.Length < 3)
                 return;
-            string GridFilePath = GeoPath+"\\" + datumPar.XYGridFile2;
+            string GridFilePath = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile2);
             string strExten = datumPar.XYGridFile2.Substring(datumPar.XYGridFile2.Length - 3, 3);
             strExten = strExten.ToUpper();
 
@@ -315,7 +315,7 @@ namespace QUADATIA.CoordLib
         {
 
             if (datumPar.HGridFile == "") return false;
-            string GridFilePath = GeoPath+"\\" + datumPar.HGridFile;
+            string GridFilePath = System.IO.Path.Combine(GeoPath, datumPar.HGridFile);
             string strExten = datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3);
             strExten = strExten.ToUpper();
 
@@ -520,7 +520,7 @@ namespace QUADATIA.CoordLib
             try
             {
                 List<QUADATIAEllipser> ellipses = new List<QUADATIAEllipser>();
-                bool isChinese = CultureInfo.CurrentUICulture.Name.Substring(0, 2) == "zh";
+                bool isChinese = CultureInfo.CurrentUICulture.Name.StartsWith("zh");
                 Encoding my_encoding = Encoding.ASCII;
                 try
                 {
@@ -586,7 +586,7 @@ namespace QUADATIA.CoordLib
             try
             {
                 List<string> countryNames = new List<string>();
-                bool isChinese = CultureInfo.CurrentUICulture.Name.Substring(0, 2) == "zh";
+                bool isChinese = CultureInfo.CurrentUICulture.Name.StartsWith("zh");
                 Encoding my_encoding = Encoding.ASCII;
                 try
                 {

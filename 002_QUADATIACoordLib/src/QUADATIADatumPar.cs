@@ -559,12 +559,11 @@ namespace QUADATIA.CoordLib
         {
             string tmpFile="";
             //get assemble directory
-            Match m=Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("/","\\")
-                ,@"(?<=file:\\{3}|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
+            Match m=Regex.Match(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath
+                ,@"^.*(?=[\\/][^\\/]+$)");
             if(!m.Success)throw new System.Exception("Get execute path error.Can not run on this system.");
             //put the temp file in the path
-            tmpFile=m.Value +"\\";
-            tmpFile +="\\Temp.dll";
+            tmpFile=Path.Combine(m.Value,"Temp.dll");
             StreamWriter sw=new StreamWriter(tmpFile);
             sw.Write(strData);
             sw.Close();
