@@ -118,6 +118,10 @@ namespace QUADATIA.CoordLib
             // Solves A2·Y + DX2 = A1·X + DX1 for Y, giving Y = A2⁻¹·A1·X + A2⁻¹·(DX1 − DX2), and
             // repacks the result as seven parameters.
             QUADATIASevenPar par_12 = new QUADATIASevenPar();
+            // An encrypted datum's set is decrypted here, and the result is encrypted with the same
+            // password so that XtoX decrypts it as it does the datum's own set.
+            if (Coord.IsEncrypted == 1)
+                Par0.Decrypt(Par0.EncryptionPWD);
 
             Algorithm.Matrix A1 = GetA(Par0);
             Algorithm.Matrix A2 = GetA(Par2);
@@ -135,6 +139,11 @@ namespace QUADATIA.CoordLib
             par_12.WY = (-dT[0, 2] + dT[2, 0]) / 2.0;
             par_12.WZ = (-dT[1, 0] + dT[0, 1]) / 2.0;
             par_12.K = ((dT[0, 0] + dT[1, 1] + dT[2, 2]) / 3.0 - 1.0) * 1e6;
+            if (Coord.IsEncrypted == 1)
+            {
+                par_12.EncryptionPWD = Par0.EncryptionPWD;
+                par_12.Encrypt(par_12.EncryptionPWD);
+            }
             return par_12;
         }
         private static Algorithm.Matrix GetA(QUADATIASevenPar sPar)

@@ -42,9 +42,9 @@ namespace QUADATIA.CoordLib
             i = (x - k) / e;
             // This reverses the logarithm above by raising 10 to a value rescaled by Log10(LOGE).
             i = Math.Pow(10, (i * Math.Log10(LOGE)));
-            // The latitude is searched on [0, π/2] with step 0.2 and tolerance EPS, and the result
-            // is read from A[0].
-            Coord.Ddhrt(b, i, 0, Math.PI / 2, 0.2, EPS, A, 1);
+            // The latitude is searched on [-π/2, π/2] with step 0.2 and tolerance EPS, and the
+            // result is read from A[0].
+            Coord.Ddhrt(b, i, -Math.PI / 2, Math.PI / 2, 0.2, EPS, A, 1);
             m_B = A[0];
         }
         #endregion
@@ -423,11 +423,6 @@ namespace QUADATIA.CoordLib
             // The u,v coordinates are rotated by angle B2 into the grid axes.
             y = IL_BcL * cos(B2) + JL_BcL * sin(B2);
             x = JL_BcL * cos(B2) - IL_BcL * sin(B2);
-
-            // The result is divided by Kc while a_c already holds Kc, so Kc does not scale the
-            // output grid.
-            x = x / Kc;
-            y = y / Kc;
         }
 
         /// <summary>
@@ -479,11 +474,6 @@ namespace QUADATIA.CoordLib
             else
                 B_cur_Bc = a_c / k * atan(sqrt(h * h - 1) / cos(B1)) * SIGN(B0);
 
-            // The grid coordinates are multiplied by Kc first to match the scale held in a_c.
-            x *= Kc;
-            y *= Kc;
-
-
             double BcL = y * cos(B2) - x * sin(B2);
             // The centre offset is added back before the rotation is undone.
             double JL_BcL = x * cos(B2) + y * sin(B2) + fabs(B_cur_Bc) * SIGN(B0);
@@ -502,7 +492,7 @@ namespace QUADATIA.CoordLib
                 + sin( ( 4 * B0P)) * ( ( 7.0 / 48) * pow(e, 2) + ( 29.0 / 240) * pow(e, 3) + ( 811.0 / 11520) * pow(e, 4))
                 + sin( ( 6 * B0P)) * ( ( 7.0 / 120) * pow(e, 3) + ( 81.0 / 1120) * pow(e, 4))
                 + sin( ( 8 * B0P)) * ( ( 4279.0 / 161280) * pow(e, 4));
-            L = L0P - atan((m1 * cos(B2) - f1 * sin(B2)) / cos(k * JL_BcL / a_c)) / k;
+            L = L0P - atan((m1 * cos(B01) - f1 * sin(B01)) / cos(k * JL_BcL / a_c)) / k;
 
         }
 
@@ -593,8 +583,7 @@ namespace QUADATIA.CoordLib
             double f1 = sin(K1 * (L - L0P));
 
             double g = (-1 * f1 * cos(B01) + n1 * sin(B01)) / n2;
-            // Unlike the Oblique variant, no centre offset is taken off the v coordinate and no
-            // division by Kc is applied.
+            // Unlike the Oblique variant, no centre offset is taken off the v coordinate.
             double iL_BcL = a_c * System.Math.Log((1 - g) / (1 + g)) / (2 * K1);
             double jL_BcL = a_c / K1 * atan((n1 * cos(B01) + f1 * sin(B01)) / cos(K1 * (L - L0P)));
             y = iL_BcL * cos(B2) + jL_BcL * sin(B2);
@@ -686,8 +675,7 @@ namespace QUADATIA.CoordLib
             else
                 B_cur_Bc = a_c / K1 * atan(sqrt(h * h - 1) / cos(B1)) * SIGN(B0);
 
-            // Unlike Mecator_Oblique_xtoB, no Kc scaling and no centre offset are applied before
-            // the inverse.
+            // Unlike Mecator_Oblique_xtoB, no centre offset is added before the inverse.
             double BcL = y * cos(B2) - x * sin(B2);
             double JL_BcL = x * cos(B2) + y * sin(B2);
             double w2 = pow(LOGE, -1 * K1 * BcL / a_c);
@@ -702,7 +690,7 @@ namespace QUADATIA.CoordLib
                 + sin( ( 4 * B0P)) * ( ( 7.0 / 48) * pow(e, 2) + ( 29.0 / 240) * pow(e, 3) + ( 811.0 / 11520) * pow(e, 4))
                 + sin( ( 6 * B0P)) * ( ( 7.0 / 120) * pow(e, 3) + ( 81.0 / 1120) * pow(e, 4))
                 + sin( ( 8 * B0P)) * ( ( 4279.0 / 161280) * pow(e, 4));
-            L = L0P - atan( (m1 * cos(B2) - f1 * sin(B2)) / cos(K1 * JL_BcL / a_c)) / K1;
+            L = L0P - atan( (m1 * cos(B01) - f1 * sin(B01)) / cos(K1 * JL_BcL / a_c)) / K1;
 
         }
         #endregion

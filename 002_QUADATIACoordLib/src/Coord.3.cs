@@ -185,7 +185,7 @@ namespace QUADATIA.CoordLib
             if (!IsGeodentric)
             {
                 //如果目标参考系存在，依照目标参考系进行
-                if (datumPar.ConvertModel != (int)ConvertEnum.None)
+                if (datumPar.ConvertModel != (int)ConvertEnum.Onetouch)
                 {
                     double HTempXyh = H;
                     if (datumPar.nVersion >= 17)
@@ -302,9 +302,10 @@ namespace QUADATIA.CoordLib
 
                             if (datumPar.IsEncrypted==1)
                             {
-                                // For encrypted parameter files, the parameter set is encrypted
-                                // first, presumably so that XtoX reads it in the same form as
-                                // stored parameters.
+                                // For encrypted parameter files, the parameter set takes the file
+                                // password and is encrypted, so that XtoX reads it in the same
+                                // form as stored parameters.
+                                pQUADATIASevenPar.EncryptionPWD = datumPar.EncryptionPWD;
                                 pQUADATIASevenPar.Encrypt(datumPar.EncryptionPWD);
                             }
 

@@ -300,6 +300,7 @@ namespace QUADATIA.CoordLib
                             // password first, so that decryption yields zeros again.
                             if (datumPar.IsEncrypted == 1)
                             {
+                                par.EncryptionPWD = datumPar.EncryptionPWD;
                                 par.Encrypt(datumPar.EncryptionPWD);
                             }
 

@@ -212,7 +212,7 @@ namespace QUADATIA.CoordLib
 					if (flag5)
 					{
 						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
-						par.Lo = (double)par.Add * 6.0 * 3.141592653589793 / 180.0;
+						par.Lo = ((double)par.Add * 6.0 - 3.0) * 3.141592653589793 / 180.0;
 					}
 					break;
 				}
@@ -631,7 +631,7 @@ namespace QUADATIA.CoordLib
 			double num12 = num / (1.0 - num) * Math.Pow(Math.Cos(num10), 2.0);
 			double num13 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(num10), 2.0));
 			double num14 = Math.Sqrt(1.0 + num12);
-			m_B = num10 - 0.5 * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 2.0) + 0.041666666666666664 * (5.0 + 3.0 * Math.Pow(num11, 2.0) + num12 - 9.0 * Math.Pow(num12, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 4.0) - 0.001388888888888889 * (61.0 + 90.0 * Math.Pow(num11, 2.0) + 45.0 * Math.Pow(num12, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 6.0);
+			m_B = num10 - 0.5 * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 2.0) + 0.041666666666666664 * (5.0 + 3.0 * Math.Pow(num11, 2.0) + num12 - 9.0 * num12 * Math.Pow(num11, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 4.0) - 0.001388888888888889 * (61.0 + 90.0 * Math.Pow(num11, 2.0) + 45.0 * Math.Pow(num12, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 6.0);
 			double num15 = 1.0 / Math.Cos(num10) * y / num13 - 0.16666666666666666 * (1.0 + 2.0 * Math.Pow(num11, 2.0) + num12) * (1.0 / Math.Cos(num10)) * Math.Pow(y / num13, 3.0) + 0.008333333333333333 * (5.0 + 28.0 * Math.Pow(num11, 2.0) + 24.0 * Math.Pow(num11, 4.0) + 6.0 * num12 + 8.0 * num12 * Math.Pow(num11, 2.0)) * (1.0 / Math.Cos(num10)) * Math.Pow(y / num13, 5.0);
 			m_L = num15 + L0;
 			// The shifts are taken at the result point and subtracted, undoing the forward step.

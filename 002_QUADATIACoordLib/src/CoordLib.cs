@@ -478,6 +478,7 @@ namespace QUADATIA.CoordLib
                             // encrypted, so XtoX receives it in the same form as other parameters.
                             if (datumPar.IsEncrypted == 1)
                             {
+                                sP.EncryptionPWD = datumPar.EncryptionPWD;
                                 sP.Encrypt(datumPar.EncryptionPWD);
                             }
                             if (datumPar.nVersion >= 17)

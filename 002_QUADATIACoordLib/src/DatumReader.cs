@@ -546,7 +546,7 @@ namespace QUADATIA.CoordLib
                         {
                             if (strRec[i] == ',' || strRec[i] == '\r')
                             {
-                                if (field >= 24)
+                                if (field >= txt.Length)
                                     break;
                                 txt[field++] = strRec.Substring(begin, i - begin);
                                 begin = i + 1;

@@ -195,7 +195,7 @@ namespace QUADATIA.CoordLib
                 double M = (A * (1 - E1)) / Math.Sqrt(Math.Pow(1 - E1 * Math.Sin(B) * Math.Sin(B), 3));
                 double deltaA = GetDeltaA();
                 double deltaF = GetDeltaF();
-                double deltaH = (N * (E1 * Math.Sin(B) * Math.Sin(B) - 1) / A) * deltaA + (M*(1 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B)*Math.Sin(B)/(1 - F)) * deltaF;
+                double deltaH = (N * (E1 * Math.Sin(B) * Math.Sin(B) - 1) / A) * deltaA + (M*(1 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B)*Math.Sin(B)/(1 - 1 / F)) * deltaF;
                 return deltaH;
             }
             else if (expandmethod == ExpandMethod.unknow)

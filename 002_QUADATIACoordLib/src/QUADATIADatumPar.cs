@@ -781,6 +781,8 @@ namespace QUADATIA.CoordLib
         public object Clone()
         {
             QUADATIADatumPar datumpar= new QUADATIADatumPar();
+            datumpar.nVersion = nVersion;
+            datumpar.nHFixGridRefType = nHFixGridRefType;
 
             datumpar.PolyRegression = (ParaPolyRegression)PolyRegression.Clone();
             datumpar.PolyFit = (ParaPolyFit)PolyFit.Clone();

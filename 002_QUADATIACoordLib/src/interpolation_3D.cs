@@ -143,7 +143,7 @@ namespace QUADATIA.CoordLib
         }
 
         /// <summary>
-        /// method 1 gives bilinear E and N only, leaving Z unset; any other value uses
+        /// method 1 interpolates all three channels bilinearly; any other value uses
         /// BSplineInterpolation for all three channels. Returns 0 on success and -1 on failure.
         /// </summary>
         public int doInterpolation(int method)
@@ -204,6 +204,7 @@ namespace QUADATIA.CoordLib
                     {
                         shift_value_E = GetBiLinear(ff, az);
                         shift_value_N = GetBiLinear(ff, cz);
+                        shift_value_Z = GetBiLinear(ff, dz);
                     }
                     else
                     {

@@ -137,14 +137,17 @@ namespace CoordLib.Tests
             LibraryJobTests.Near(ShiftN(x, y), dx, 1e-9);
         }
 
-        [Fact]
-        public void XYZGrid_Shift()
+        // GridCorrectModel 3 (bilinear) and 0 (B-spline) both give the up shift too.
+        [Theory]
+        [InlineData(3)]
+        [InlineData(0)]
+        public void XYZGrid_Shift(int correctModel)
         {
             ZHDBINHead head = new ZHDBINHead();
             string file = Path.Combine(dir, "xyz.gsf");
             WriteShiftGrid(file, true);
             Assert.True(ZHDBINHead.ReadXYGridFileHead(file, 5, ref head));
-            head.Model = 0;
+            head.Model = correctModel;
             double dy = 0, dx = 0, dh = 0;
             Assert.Equal(0, Grid.GridFixXYZ(head, 3504321.0, 405678.0, ref dy, ref dx, ref dh));
             LibraryJobTests.Near(ShiftE(3504321.0, 405678.0), dy, 1e-9);

@@ -18,10 +18,7 @@ namespace CoordLib.Tests
 
         public LibraryJobTests()
         {
-            // The library keeps its settings in statics; every test starts from the defaults.
-            Coord.IsEncrypted = 0; Coord.helmertformula = 0; Coord.e2formula = 0; Coord.processingmode = 0;
-            Coord.expandmethod = ExpandMethod.unknow; Coord.ReceiverID = ""; Coord.IsMsgBoxShowed = false;
-            Coord.Now_Year = 2000; Coord.Now_Month = 7; Coord.Now_Day = 6;
+            ResetStatics();
             dir = Path.Combine(Path.GetTempPath(), "coordlib-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
         }
@@ -29,6 +26,14 @@ namespace CoordLib.Tests
         public void Dispose()
         {
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>The library keeps its settings in statics; every test starts from the defaults.</summary>
+        internal static void ResetStatics()
+        {
+            Coord.IsEncrypted = 0; Coord.helmertformula = 0; Coord.e2formula = 0; Coord.processingmode = 0;
+            Coord.expandmethod = ExpandMethod.unknow; Coord.ReceiverID = ""; Coord.IsMsgBoxShowed = false;
+            Coord.Now_Year = 2000; Coord.Now_Month = 7; Coord.Now_Day = 6;
         }
 
         internal static double Rad(double d, double m = 0, double s = 0)
@@ -43,7 +48,7 @@ namespace CoordLib.Tests
         }
 
         /// <summary>Pairs of expected, actual values, all within tol.</summary>
-        static void Near(double tol, params double[] pairs)
+        internal static void Near(double tol, params double[] pairs)
         {
             for (int i = 0; i < pairs.Length; i += 2)
                 Near(pairs[i], pairs[i + 1], tol);
@@ -65,21 +70,22 @@ namespace CoordLib.Tests
 
         // EPSG Guidance Note 7-2 worked examples, through the Btox/xtoB dispatcher (Ko, false
         // offsets) and back. Angles in decimal degrees; lat0 goes to both Bo and Bc. Gauss counts x
-        // from the equator, so its false northing takes in the meridian arc to 49 N (EPSG M0); its
-        // inverse this far from the meridian is left to the slip tests (Coord.cs:634). EPSG's own TM
-        // series is 1 cm off an exact Krueger series here, hence the 15 mm.
+        // from the equator, so its false northing takes in the meridian arc to 49 N (EPSG M0); 2.5
+        // degrees off the meridian its inverse needs the 9 eta^2 t^2 term. Mercator is variant A,
+        // south of the equator. EPSG's own TM series is 1 cm off an exact Krueger series here,
+        // hence the 15 mm.
         [Theory]
         [InlineData(Coord.ProjectionEnum.UTM, 6377563.396, 299.3249646, 49.0, -2.0, 0, 0, 0.9996012717, -100000.0, 400000.0, 50.5, 0.5, 69740.50, 577274.99)]
-        [InlineData(Coord.ProjectionEnum.Guass_Userdefine, 6377563.396, 299.3249646, 49.0, -2.0, 0, 0, 0.9996012717, -5527063.8152, 400000.0, 50.5, 0.5, 69740.50, 577274.99, false)]
+        [InlineData(Coord.ProjectionEnum.Guass_Userdefine, 6377563.396, 299.3249646, 49.0, -2.0, 0, 0, 0.9996012717, -5527063.8152, 400000.0, 50.5, 0.5, 69740.50, 577274.99)]
         [InlineData(Coord.ProjectionEnum.TM_South, 6378137.0, 298.257223563, 0.0, 29.0, 0, 0, 1.0, 0.0, 0.0, -25.732028333, 28.282633056, 2847342.74, 71984.49)]
-        [InlineData(Coord.ProjectionEnum.Mecator, 6378245.0, 298.3, 42.0, 51.0, 0, 0, 1.0, 0.0, 0.0, 53.0, 53.0, 5171848.07, 165704.29)]
+        [InlineData(Coord.ProjectionEnum.Mecator, 6377397.155, 299.15281, 0.0, 110.0, 0, 0, 0.997, 900000.0, 3900000.0, -3.0, 120.0, 569150.82, 5009726.58)]
         [InlineData(Coord.ProjectionEnum.Lambert_1CCP, 6378206.4, 294.9786982, 18.0, -77.0, 0, 0, 1.0, 150000.0, 250000.0, 17.932166667, -76.943683333, 142493.51, 255966.58)]
         [InlineData(Coord.ProjectionEnum.Lambert_2CCP, 6378206.4, 294.9786982, 27.833333333, -99.0, 28.383333333, 30.283333333, 1.0, 0.0, 609601.2192, 28.5, -96.0, 77650.94, 903277.80)]
         [InlineData(Coord.ProjectionEnum.Oblique_Stereo, 6377397.155, 299.1528128, 52.156160556, 5.387638889, 0, 0, 0.9999079, 463000.0, 155000.0, 53.0, 6.0, 557057.739, 196105.283)]
         [InlineData(Coord.ProjectionEnum.Web_Mecator, 6378137.0, 298.257223563, 0.0, 0.0, 0, 0, 1.0, 0.0, 0.0, 24.381786944, -100.333333333, 2800000.00, -11169055.58)]
         [InlineData(Coord.ProjectionEnum.CassiniSoldner, 31706587.88, 294.2606764, 10.441666667, -61.333333333, 0, 0, 1.0, 325000.0, 430000.0, 10.0, -62.0, 82536.22, 66644.94)]
         public void Projection_EpsgExample_ForwardAndInverse(Coord.ProjectionEnum proj, double a, double f, double lat0, double lon0,
-            double lat1, double lat2, double k0, double fn, double fe, double lat, double lon, double north, double east, bool inverse = true)
+            double lat1, double lat2, double k0, double fn, double fe, double lat, double lon, double north, double east)
         {
             QUADATIAProjPars par = new QUADATIAProjPars(true);
             par.Bo = par.Bc = lat0 * Math.PI / 180; par.Lo = lon0 * Math.PI / 180;
@@ -88,8 +94,6 @@ namespace CoordLib.Tests
             double H = 0, x = 0, y = 0, B = 0, L = 0, h = 0;
             Coord.Btox(proj, a, f, par, lat * Math.PI / 180, lon * Math.PI / 180, ref H, ref x, ref y, true, true);
             Near(0.015, north, x, east, y);
-            if (!inverse)
-                return;
             Coord.xtoB(proj, a, f, par, x, y, 0, ref B, ref L, ref h, true, true);
             Near(1e-8, lat, B * 180 / Math.PI, lon, L * 180 / Math.PI);
         }
@@ -334,18 +338,22 @@ namespace CoordLib.Tests
             Near(z(du, dv), bs.getShift_value(), 1e-12);
         }
 
-        // Ellipsoid enlargement for a projection height of 500 m: the latitude and height changes
-        // match re-expressing the point on the ellipsoid with the larger axis.
-        [Fact]
-        public void EllipsoidExpand_MatchesRigorousReprojection()
+        // Ellipsoid enlargement for a projection height of 500 m, by a larger axis (expand) or a
+        // larger axis and changed flattening (morph): the latitude and height changes match
+        // re-expressing the point on the changed ellipsoid.
+        [Theory]
+        [InlineData(ExpandMethod.expand)]
+        [InlineData(ExpandMethod.morph)]
+        public void EllipsoidExpand_MatchesRigorousReprojection(ExpandMethod method)
         {
             double B = Rad(35.2), L = Rad(113.5), H = 120;
-            EllipsoidExpand.Init(WgsA, WgsF, Rad(35), Rad(113), 500, ExpandMethod.expand);
-            double dA = EllipsoidExpand.GetDeltaA();
-            Near(500 * (1 - 0.00669438 * Math.Pow(Math.Sin(Rad(35)), 2)) / Math.Sqrt(1 - 0.00669438), dA, 1e-3);
+            EllipsoidExpand.Init(WgsA, WgsF, Rad(35), Rad(113), 500, method);
+            double dA = EllipsoidExpand.GetDeltaA(), f = 1 / (1 / WgsF + EllipsoidExpand.GetDeltaF());
+            if (method == ExpandMethod.expand)
+                Near(500 * (1 - 0.00669438 * Math.Pow(Math.Sin(Rad(35)), 2)) / Math.Sqrt(1 - 0.00669438), dA, 1e-3);
             double X = 0, Y = 0, Z = 0, B2 = 0, L2 = 0, H2 = 0;
             Coord.BtoX(WgsA, WgsF, B, L, H, ref X, ref Y, ref Z);
-            Coord.XtoB(WgsA + dA, WgsF, X, Y, Z, ref B2, ref L2, ref H2);
+            Coord.XtoB(WgsA + dA, f, X, Y, Z, ref B2, ref L2, ref H2);
             Near(B2 - B, EllipsoidExpand.GetDeltaB(B, L, H), 1e-9);
             Near(0, EllipsoidExpand.GetDeltaL(B, L, H), 0);
             Near(H2 - H, EllipsoidExpand.GetDeltaH(B, L, H), 1e-3);
@@ -507,9 +515,10 @@ namespace CoordLib.Tests
                 Assert.Equal(0, d.DataTextOut(sw, null, true));
         }
 
+        // Rows carry two columns past the four that are read (year, semi-minor axis).
         static void WriteEllipseCsv(string file)
         {
-            File.WriteAllText(file, "中文名,Name,a,1/f,\r\n克拉索夫斯基,Krassovsky,6378245,298.3,\r\nWGS84,WGS84,6378137,298.257223563,\r\n",
+            File.WriteAllText(file, "中文名,Name,a,1/f,年份,b,\r\n克拉索夫斯基,Krassovsky,6378245,298.3,1940,6356863.019,\r\nWGS84,WGS84,6378137,298.257223563,1984,6356752.314,\r\n",
                 System.Text.Encoding.GetEncoding(936));
         }
 
