@@ -22,7 +22,7 @@ namespace CoordTool
             bool ok = true;
 			
             //椭球
-            string ellipsefilename = SysPath + "\\Ellipse.csv";
+            string ellipsefilename = Path.Combine(SysPath, "Ellipse.csv");
             // The ellipsoid table is indexed by SouceEllips/LocalEllips for datums older than
             // version 17, so it must be loaded before any conversion.
             Document.Instance.myTempPar.pEllipser = DatumReader.ReadEllipses(ellipsefilename);
@@ -83,13 +83,11 @@ namespace CoordTool
 			InitializeComponent();
 			// When Document.lang is 1, the language list is disabled at startup.
 			if (Document.lang == 1) cbLanguage.Enabled = false;
-            string fileName = System.Windows.Forms.Application.ExecutablePath;
-            // Cuts the executable path back to its folder, keeping the trailing backslash, so the
-            // file names below can be appended directly.
-            fileName = fileName.Substring(0, fileName.LastIndexOf("\\") + 1);
-			GeoPath = fileName + @"GeoPath\";
-			SysPath = fileName + @"GeoPath\";
-			ProjectPath = fileName + @"GeoPath\";
+            // The GeoPath folder beside the program, kept with a trailing separator.
+            string fileName = AppDomain.CurrentDomain.BaseDirectory;
+			GeoPath = Path.Combine(fileName, "GeoPath") + Path.DirectorySeparatorChar;
+			SysPath = Path.Combine(fileName, "GeoPath") + Path.DirectorySeparatorChar;
+			ProjectPath = Path.Combine(fileName, "GeoPath") + Path.DirectorySeparatorChar;
 			LoadEllipsoidnDatum();
 		}
 		#endregion constructor and distructor
@@ -829,14 +827,13 @@ namespace CoordTool
 			int angletype1 = 0; int angletype2 = 0;
 
 			//读取坐标设置
-            string fn=System.Windows.Forms.Application.ExecutablePath;
-            fn=fn.Substring(0,fn.LastIndexOf("\\")+1);
-            if (!File.Exists(fn+@"CoordSettings.txt"))
+            string fn=AppDomain.CurrentDomain.BaseDirectory;
+            if (!File.Exists(Path.Combine(fn, "CoordSettings.txt")))
             {
                 Formloading = false;
                 return;
             }
-            StreamReader sr = new StreamReader(fn+@"CoordSettings.txt");
+            StreamReader sr = new StreamReader(Path.Combine(fn, "CoordSettings.txt"));
             try
             {
                 // CoordSettings.txt is read in a fixed order: the Document block, the source form,
@@ -872,11 +869,11 @@ namespace CoordTool
 
                 // The named datum is loaded only when its .dam file exists. Otherwise the
                 // parameters from the constructor's LoadEllipsoidnDatum stay in place.
-                if (File.Exists(GeoPath + "\\" + Document.Instance.DatumName + ".dam"))
+                if (File.Exists(Path.Combine(GeoPath, Document.Instance.DatumName + ".dam")))
                 {
 
                     bool ok = true;
-                    Document.Instance.myDatumPar = DatumReader.ReadDatumPar(GeoPath + "\\" + Document.Instance.DatumName + ".dam", ref ok, GeoPath);
+                    Document.Instance.myDatumPar = DatumReader.ReadDatumPar(Path.Combine(GeoPath, Document.Instance.DatumName + ".dam"), ref ok, GeoPath);
                     // If the read fails, the parameters fall back to an empty set and the name is
                     // cleared, so the next save does not record a datum that cannot be read.
                     if (!ok)
@@ -961,18 +958,22 @@ namespace CoordTool
 			// H2 starts from the projected height h2 before xtoB runs, because xtoB refines
 			// B2/L2/H2 in place as ref arguments.
 			H2 = h2;
+            // xtoB takes the easting without the zone number that BLHtoxyh adds (PPs.bAdd on a 3 or
+            // 6 degree Gauss datum); y2 keeps it for the xyh display.
+            double y2Plain = y2;
+            Coord.DeleteReelNumber((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myDatumPar.PPs, ref y2Plain);
             // From datum format version 17 on, the ellipsoid axis and flattening are stored in the
             // datum itself (LEAxis/LEOblate). Older files index the ellipsoid table through
             // LocalEllips. Every branch on nVersion in this file follows the same rule.
             if (Document.Instance.myDatumPar.nVersion >= 17)
             {
-                Coord.xtoB((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myDatumPar.LEAxis, Document.Instance.myDatumPar.LEOblate, Document.Instance.myDatumPar.PPs, x2, y2, h2,
+                Coord.xtoB((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myDatumPar.LEAxis, Document.Instance.myDatumPar.LEOblate, Document.Instance.myDatumPar.PPs, x2, y2Plain, h2,
                     ref B2, ref L2, ref H2,
                     Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
             }
             else
             {
-                Coord.xtoB((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].F, Document.Instance.myDatumPar.PPs, x2, y2, h2,
+                Coord.xtoB((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].F, Document.Instance.myDatumPar.PPs, x2, y2Plain, h2,
                     ref B2, ref L2, ref H2,
                     Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
             }
@@ -1136,6 +1137,8 @@ namespace CoordTool
                         ref x2, ref y2,
                         Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
                 }
+                // xyhtoBLH takes y with the zone number, as BLHtoxyh gives it.
+                Coord.AddReelNumber((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myDatumPar.PPs, ref y2);
 				h2 = H2;
 			}
 			else if (rbBLH2.Checked)
@@ -1155,6 +1158,8 @@ namespace CoordTool
                         ref x2, ref y2,
                         Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
                 }
+                // xyhtoBLH takes y with the zone number, as BLHtoxyh gives it.
+                Coord.AddReelNumber((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myDatumPar.PPs, ref y2);
 				h2 = H2;
 			}
 			else
@@ -1485,7 +1490,7 @@ namespace CoordTool
 					tbConverFileInputPath.Text = of.FileName;
                     // The default output name appends _output.txt to the full input name. For
                     // example, pts.txt gives pts.txt_output.txt in the same folder.
-                    tbConverFileOutputPath.Text = Path.GetDirectoryName(of.FileName)+"\\"+Path.GetFileName(of.FileName)+"_output.txt";
+                    tbConverFileOutputPath.Text = Path.Combine(Path.GetDirectoryName(of.FileName), Path.GetFileName(of.FileName)+"_output.txt");
 				}
 			}
 		}
@@ -1506,11 +1511,10 @@ namespace CoordTool
 		{
 			try
 			{
-                string fn = System.Windows.Forms.Application.ExecutablePath;
-                fn = fn.Substring(0, fn.LastIndexOf("\\") + 1);
+                string fn = AppDomain.CurrentDomain.BaseDirectory;
                 // Writes the same line order that Form1_Load reads back. The whole save is
                 // skipped, with a message, if the folder cannot be written.
-                StreamWriter sw = new StreamWriter(fn+@"CoordSettings.txt");
+                StreamWriter sw = new StreamWriter(Path.Combine(fn, "CoordSettings.txt"));
                 Document.Instance.Save(sw);
 
                 // Form codes are 1 for XYZ, 2 for BLH and 3 for xyh; Form1_Load treats any value
@@ -1809,7 +1813,7 @@ namespace CoordTool
                 if (of.FileName != "")
                 {
                     tbConverFileInputPath2.Text = of.FileName;
-                    tbConverFileOutputPath2.Text = Path.GetDirectoryName(of.FileName) + "\\" + Path.GetFileName(of.FileName) + "_output.txt";
+                    tbConverFileOutputPath2.Text = Path.Combine(Path.GetDirectoryName(of.FileName), Path.GetFileName(of.FileName) + "_output.txt");
                 }
             }
         }
