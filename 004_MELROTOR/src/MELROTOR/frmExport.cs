@@ -1048,12 +1048,19 @@ namespace MELROTOR
                 ProjectReportBuilder.isOutputbsresult = false;
                 ProjectReportBuilder.isOutputrtbsloop = true;
                 ProjectReportBuilder.isOutputnetadjust = false;
-                ProjectReportBuilder.OutPutReport(2, Properties.Resources.strRtbsandLoop, Document.ProcessMain, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
-                ProjectReportBuilder.isOutputProjectPro = true;
-                ProjectReportBuilder.isOutputObsfile = true;
-                ProjectReportBuilder.isOutputbsresult = true;
-                ProjectReportBuilder.isOutputrtbsloop = true;
-                ProjectReportBuilder.isOutputnetadjust = true;
+                try
+                {
+                    ProjectReportBuilder.OutPutReport(2, Properties.Resources.strRtbsandLoop, Document.ProcessMain, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
+                }
+                finally
+                {
+                    // restored also when the report fails, so later project reports keep their sections
+                    ProjectReportBuilder.isOutputProjectPro = true;
+                    ProjectReportBuilder.isOutputObsfile = true;
+                    ProjectReportBuilder.isOutputbsresult = true;
+                    ProjectReportBuilder.isOutputrtbsloop = true;
+                    ProjectReportBuilder.isOutputnetadjust = true;
+                }
             }
             else
             {
@@ -1144,7 +1151,8 @@ namespace MELROTOR
 
         private void frmExport_Activated(object sender, EventArgs e)
         {
-            this.listViewObs.Items[0].Selected = true;
+            if (this.listViewObs.SelectedItems.Count == 0)
+                this.listViewObs.Items[0].Selected = true;
             this.listViewObs.Focus();
         }
 

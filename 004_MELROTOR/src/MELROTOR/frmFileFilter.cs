@@ -116,6 +116,7 @@ namespace MELROTOR
                 }
             }
             SelectedFilter = Selected + "|" + Filter;
+            this.mode = cbStaticorDynamic.SelectedIndex;
             this.DialogResult = DialogResult.OK;
         }
 
@@ -169,9 +170,9 @@ namespace MELROTOR
                     string sSelectedPath = dialog.SelectedPath;
                     //拷贝
                     CopyDirectory(sSelectedPath, Document.ProcessMain.ProInfo.ProMainDirect);//拷贝到处理目录中去
-                    string temp = sSelectedPath.Substring(sSelectedPath.LastIndexOf("\\") + 1);
-                    string dirpath = Document.ProcessMain.ProInfo.ProMainDirect + "\\" + temp;
-                    if (Document.ProcessMain.ProInfo.ProMainDirect.LastIndexOf("\\") == Document.ProcessMain.ProInfo.ProMainDirect.Length - 1)
+                    string temp = sSelectedPath.Substring(sSelectedPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                    string dirpath = Document.ProcessMain.ProInfo.ProMainDirect + Path.DirectorySeparatorChar + temp;
+                    if (Document.ProcessMain.ProInfo.ProMainDirect.LastIndexOf(Path.DirectorySeparatorChar) == Document.ProcessMain.ProInfo.ProMainDirect.Length - 1)
                     {
                         dirpath = Document.ProcessMain.ProInfo.ProMainDirect + temp;
                     }
@@ -183,7 +184,7 @@ namespace MELROTOR
                             string damFilename = files[0];
                             bool localWGS84Diff = false;
                             string executablePath = System.Windows.Forms.Application.ExecutablePath;
-                            executablePath = executablePath.Substring(0, executablePath.LastIndexOf("\\") + 1);
+                            executablePath = executablePath.Substring(0, executablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                             string geoPath = executablePath + "//GeoPath";
                             Document.ProcessMain.ProInfo.myDatumPar = QUADATIA.CoordLib.DatumReader.ReadDatumPar(damFilename, ref localWGS84Diff, geoPath);
                             Document.ProcessMain.ProInfo.datumName = System.IO.Path.GetFileNameWithoutExtension(damFilename);
@@ -228,9 +229,9 @@ namespace MELROTOR
         private void CopyDirectory(string srcdir, string desdir)
         {
             //复制到desdir目录下的tempDir目录中
-            string tempdir = srcdir.Substring(srcdir.LastIndexOf("\\") + 1);
-            string temppath=desdir+"\\"+tempdir;
-            if (desdir.LastIndexOf("\\") == desdir.Length - 1)
+            string tempdir = srcdir.Substring(srcdir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            string temppath=desdir+Path.DirectorySeparatorChar+tempdir;
+            if (desdir.LastIndexOf(Path.DirectorySeparatorChar) == desdir.Length - 1)
             {
                 temppath = desdir + tempdir;
             }
@@ -239,7 +240,7 @@ namespace MELROTOR
             {
                 if (Directory.Exists(file))
                 {
-                    string dirPath = temppath + "\\" + file.Substring(file.LastIndexOf("\\") + 1);
+                    string dirPath = temppath + Path.DirectorySeparatorChar + file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                     if (!System.IO.Directory.Exists(dirPath))
                     {
@@ -251,8 +252,8 @@ namespace MELROTOR
                 }
                 else
                 {
-                    string filename = file.Substring(file.LastIndexOf("\\") + 1); ;
-                    string destfile = temppath + "\\" + filename;
+                    string filename = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1); ;
+                    string destfile = temppath + Path.DirectorySeparatorChar + filename;
                     if (!System.IO.Directory.Exists(temppath))
                     {
                         System.IO.Directory.CreateDirectory(temppath);

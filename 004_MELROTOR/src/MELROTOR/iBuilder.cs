@@ -1,0 +1,9 @@
+namespace MELROTOR
+{
+    /// <summary>
+    /// A report builder.
+    /// </summary>
+    public interface iBuilder
+    {
+    }
+}

@@ -1,0 +1,302 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using GPSData;
+using MELROTOR;
+using PostProcess;
+using Position;
+using Xunit;
+
+namespace MELROTOR.Tests
+{
+    public class ReportTests : IDisposable
+    {
+        private static readonly double Deg = Math.PI / 180;
+        private const string Title = "Project report";
+
+        public void Dispose()
+        {
+            SetFlags(true, true, true, true, true, true);
+            ProjectReportBuilder.ProjectName = ProjectReportBuilder.Company = "";
+            Graphic.Unit.CurrentUnit = "m";
+        }
+
+        private static void SetFlags(bool pro, bool obs, bool bs, bool loop, bool adjust, bool detail)
+        {
+            ProjectReportBuilder.isOutputProjectPro = pro;
+            ProjectReportBuilder.isOutputObsfile = obs;
+            ProjectReportBuilder.isOutputbsresult = bs;
+            ProjectReportBuilder.isOutputrtbsloop = loop;
+            ProjectReportBuilder.isOutputnetadjust = adjust;
+            ProjectReportBuilder.isOutputAllDetailInfo = detail;
+        }
+
+        private static StaticLine Line(string from, string to, double dx, double dy, double dz, double variance)
+        {
+            StaticLine l = new StaticLine();
+            l.StartStation = from;
+            l.EndStation = to;
+            l.LineName = from + "-" + to;
+            l.StartObsFile = from + ".24O";
+            l.EndObsFile = to + ".24O";
+            l.DX = dx;
+            l.DY = dy;
+            l.DZ = dz;
+            for (int k = 0; k < 3; k++)
+            {
+                l.Covariance[k, k] = variance;
+            }
+            l.IsHaveSolved = true;
+            return l;
+        }
+
+        /// <summary>
+        /// Stations A, B, C; baselines A-B, B-C, A-C (closure -3, 0, 4 mm, the worst line) and A-B again as B-A
+        /// (2 mm longer); the free network adjusted.
+        /// </summary>
+        private static PostProjectDoc Triangle()
+        {
+            PostProjectDoc doc = ImportTests.NewProject();
+            foreach (string name in new[] { "A", "B", "C" })
+            {
+                Station st = new Station();
+                st.StationName = name;
+                st.WGSGeoPosition = new GeoPosition(30 * Deg, 114 * Deg, 50);
+                doc.StationList.Add(st);
+            }
+            doc.BaselineList.Add(Line("A", "B", 100, 0, 0, 1e-6));
+            doc.BaselineList.Add(Line("B", "C", 0, 100, 0, 1e-6));
+            doc.BaselineList.Add(Line("A", "C", 100.003, 100, -0.004, 2.5e-5));
+            doc.BaselineList.Add(Line("B", "A", -100.002, 0, 0, 1e-6));
+            Document.AjustMain.Adjust(doc);
+            return doc;
+        }
+
+        /// <summary>The texts of the table cells of a document the Word stand-in saved.</summary>
+        private static string[] Cells(string path)
+        {
+            return File.ReadAllLines(path).Where(l => l.StartsWith("CELL\t")).Select(l => l.Split('\t')[4]).ToArray();
+        }
+
+        [Theory]
+        [InlineData(0, ".txt", true)]
+        [InlineData(1, ".htm", false)]
+        [InlineData(2, ".doc", true)]
+        [InlineData(3, ".pdf", false)]
+        public void ProjectReportHoldsTheSectionsTheFlagsSwitchOn(int type, string ext, bool first)
+        {
+            PostProjectDoc doc = Triangle();
+            SetFlags(first, !first, first, !first, first, first);
+            string path;
+            ProjectReportBuilder.OutPutReport(type, Title, doc, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
+
+            Assert.Equal(doc.ProInfo.ReportDirect + Title + ext, path);
+            string text = File.ReadAllText(path);
+            var expected = new[]
+            {
+                Tuple.Create("Project properties", first), Tuple.Create("WGS-84 and local grid", first),
+                Tuple.Create("Observation files", !first), Tuple.Create("Approximate positions", false),
+                Tuple.Create("Baseline results", first), Tuple.Create("Worst baseline: A-C", first), Tuple.Create("Baseline observations:", first),
+                Tuple.Create("Repeated baselines and loops", !first), Tuple.Create("Baselines of the loops:", false),
+                Tuple.Create("Network adjustment", first), Tuple.Create("Worst point: ", first), Tuple.Create("Adjusted geodetic positions", first),
+            };
+            foreach (var e in expected)
+            {
+                Assert.True(text.Contains(e.Item1) == e.Item2, e.Item1);
+            }
+            if (type == 3)
+            {
+                Assert.StartsWith("%PDF-1.4", text);
+                Assert.Empty(Directory.GetFiles(doc.ProInfo.ReportDirect, "*.doc"));
+            }
+        }
+
+        [Fact]
+        public void RepeatedBaselinesAndLoopsReportGivesDifferencesAndClosures()
+        {
+            PostProjectDoc doc = Triangle();
+            using (frmExport form = new frmExport())
+            {
+                UiDriver.Call(form, "ExportRtBslineAndLoopsReport");
+            }
+            string path = doc.ProInfo.ReportDirect + Properties.Resources.strRtbsandLoop + ".doc";
+            string text = File.ReadAllText(path);
+            Assert.Contains("Project properties", text);
+            Assert.DoesNotContain("Baseline results", text);
+            Assert.DoesNotContain("Network adjustment", text);
+
+            string[] cells = Cells(path);
+            int rep = Array.IndexOf(cells, "Relative (ppm)") + 1;
+            Assert.Equal(new[] { "A - B", "A.24O / B.24O", "B.24O / A.24O", "0.0020" }, cells.Skip(rep).Take(4));
+            Assert.Equal(new[] { "0.0020", "100.0000", "20.00" }, cells.Skip(rep + 6).Take(3));
+            // loop 1 takes A-B, B-C, A-C: closure (-3, 0, 4) mm; loop 2 takes B-A instead
+            int loop = Array.LastIndexOf(cells, "Relative (ppm)") + 1;
+            Assert.Equal(new[] { "1", "A - B - C" }, cells.Skip(loop).Take(2));
+            Assert.Equal(new[] { "-0.0030", "0.0000", "0.0040", "0.0050" }, cells.Skip(loop + 3).Take(4));
+            Assert.Equal(new[] { "2", "0.0041" }, new[] { cells[loop + 9], cells[loop + 15] });
+            Assert.True(ProjectReportBuilder.isOutputObsfile && ProjectReportBuilder.isOutputbsresult && ProjectReportBuilder.isOutputnetadjust);
+        }
+
+        [Fact]
+        public void FailedLoopsReportStillRestoresTheSections()
+        {
+            PostProjectDoc doc = Triangle();
+            // the report cannot be saved over a folder of its name
+            Directory.CreateDirectory(doc.ProInfo.ReportDirect + Properties.Resources.strRtbsandLoop + ".doc");
+            using (frmExport form = new frmExport())
+            {
+                Assert.ThrowsAny<Exception>(() => UiDriver.Call(form, "ExportRtBslineAndLoopsReport"));
+            }
+            Assert.True(ProjectReportBuilder.isOutputObsfile && ProjectReportBuilder.isOutputbsresult && ProjectReportBuilder.isOutputnetadjust);
+        }
+
+        [Fact]
+        public void DialogsSetTheSectionsAndTheTitlePart()
+        {
+            PostProjectDoc doc = Triangle();
+            using (UiDriver ui = new UiDriver())
+            {
+                ui.OnForm = f =>
+                {
+                    if (f is frmExportWordOption)
+                    {
+                        ((CheckBox)UiDriver.Field(f, "cbNetAdjust")).Checked = false;
+                    }
+                    else
+                    {
+                        ((TextBox)UiDriver.Field(f, "tbCompany")).Text = "ACME Survey";
+                    }
+                    ((Button)UiDriver.Field(f, "btOK")).PerformClick();
+                };
+                Assert.Equal(DialogResult.OK, new frmExportWordOption().ShowDialog());
+                Assert.Equal(DialogResult.OK, new frmExportWordProjectSetting().ShowDialog());
+            }
+            string path;
+            ProjectReportBuilder.OutPutReport(0, Title, doc, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
+            string text = File.ReadAllText(path);
+            Assert.Contains("Project name: " + Path.GetFileName(doc.ProInfo.ProMainDirect) + "\n", text.Replace("\r", ""));
+            Assert.Contains("Company: ACME Survey", text);
+            Assert.Contains("Baseline results", text);
+            Assert.DoesNotContain("Network adjustment", text);
+        }
+
+        [Theory]
+        [InlineData("ExportProjectReport", true)]
+        [InlineData("ExportRtBslineAndLoopsReport", false)]
+        public void ProjectWithoutStationsOrBaselinesIsInvalid(string export, bool withStations)
+        {
+            PostProjectDoc doc = withStations ? Triangle() : ImportTests.NewProject();
+            doc.BaselineList.Clear();
+            using (UiDriver ui = new UiDriver())
+            using (frmExport form = new frmExport())
+            {
+                UiDriver.Call(form, export, export == "ExportProjectReport" ? new object[] { 0 } : new object[0]);
+                Assert.Equal(new[] { Properties.Resources.strProjectInvalid }, ui.Messages);
+            }
+            Assert.Empty(Directory.GetFiles(doc.ProInfo.ReportDirect));
+        }
+
+        private static DynamicLine Kinematic(DynamicSloveMode mode)
+        {
+            OneRTKResult e = new OneRTKResult();
+            e.Gt = new GPStime(new DateTime(2024, 3, 5, 12, 3, 4, 250));
+            e.b = 30.5 * Deg;
+            e.l = -114.25 * Deg;
+            e.h = 50.123;
+            e.N = 3377000.1234;
+            e.E = 500000.5678;
+            e.U = 50.1234;
+            e.Std_Hori = 30;
+            e.Std_Ver = 40;
+            e.Status = 4;
+            e.Dop = 15;
+            e.SateNum = 9;
+            DynamicLine line = new DynamicLine();
+            line.SolveResultManage.SolveMode = mode;
+            if (mode == DynamicSloveMode.RTD)
+            {
+                DynamicSloveRTDResult rtd = new DynamicSloveRTDResult();
+                rtd.EpochResults.Add(e);
+                line.SolveResultManage.DynamicResultList.Add(rtd);
+            }
+            else
+            {
+                DynamicSlovePPKResult ppk = new DynamicSlovePPKResult();
+                ppk.GoResults.Add(e);
+                line.SolveResultManage.DynamicResultList.Add(ppk);
+            }
+            return line;
+        }
+
+        [Fact]
+        public void DynamicInfoTextHasOneLinePerEpoch()
+        {
+            string path = Path.Combine(UiDriver.NewFolder(), "line.txt");
+            Assert.True(GisDynamicInfoExport.ExportDynamicInfo(path, Kinematic(DynamicSloveMode.PPK)));
+            Assert.Equal(new[] { "Ver:1.0",
+                "    0,20240305,12030425,  30.50000000N, 114.25000000W,  50.123,     3377000.123,      500000.568,  50.123,   0.005," },
+                File.ReadAllLines(path));
+        }
+
+        [Theory]
+        [InlineData(DynamicSloveMode.RTD, 3, 40, 8)]
+        [InlineData(DynamicSloveMode.PPK, 1, 15, 9)]
+        public void DynamicInfoHiRTKWritesFixedBinaryRecords(DynamicSloveMode mode, int type, int dop, int satellites)
+        {
+            string path = Path.Combine(UiDriver.NewFolder(), "line.bin");
+            Assert.True(GisDynamicInfoExport.ExportDynamicInfoHiRTK(path, Kinematic(mode)));
+            byte[] bytes = File.ReadAllBytes(path);
+            int header = Encoding.ASCII.GetByteCount("Ver:1.1" + Environment.NewLine);
+            Assert.Equal("Ver:1.1" + Environment.NewLine, Encoding.ASCII.GetString(bytes, 0, header));
+            Assert.Equal(header + 64, bytes.Length);
+            using (BinaryReader r = new BinaryReader(new MemoryStream(bytes, header, 64)))
+            {
+                Assert.Equal(type, r.ReadInt32());
+                Assert.Equal(new[] { 2024, 3, 5, 12, 3, 4 }, Enumerable.Range(0, 6).Select(i => r.ReadInt32()).ToArray());
+                Assert.Equal(new[] { 30.5 * Deg, -114.25 * Deg, 50.123 }, new[] { r.ReadDouble(), r.ReadDouble(), r.ReadDouble() });
+                Assert.Equal(dop, r.ReadUInt16());
+                Assert.Equal(satellites, r.ReadInt16());
+                Assert.Equal(new[] { 30f, 40f }, new[] { r.ReadSingle(), r.ReadSingle() });
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DynamicExportThatThrowsReturnsFalse(bool binary)
+        {
+            string path = Path.Combine(UiDriver.NewFolder(), "missing", "line.txt");
+            DynamicLine line = Kinematic(DynamicSloveMode.PPK);
+            Assert.False(binary ? GisDynamicInfoExport.ExportDynamicInfoHiRTK(path, line) : GisDynamicInfoExport.ExportDynamicInfo(path, line));
+        }
+
+        [Theory]
+        [InlineData("m", 1.0)]
+        [InlineData("ft", 0.3048)]
+        public void SppLogGivesTheAveragePositionInTheDisplayUnit(string unit, double metres)
+        {
+            Graphic.Unit.CurrentUnit = unit;
+            SinglePosResult spp = new SinglePosResult();
+            spp.StartTime = new GPStime(new DateTime(2024, 3, 5, 0, 0, 0));
+            spp.EndTime = new GPStime(new DateTime(2024, 3, 5, 0, 0, 1));
+            spp.UsedSystem = new[] { 1, 0, 1, 0 };
+            spp.AverageResult.l = 90 * Deg;
+            spp.AverageResult.h = 100;
+            spp.EpochPosResultList.Add(spp.StartTime, new EpochPosResult { usedNum = 7, PDOP = 1.6, clk = 12.3, StdX = 1.5, StdY = 2, StdZ = 3, StdClk = 4 });
+            string path = Path.Combine(UiDriver.NewFolder(), "spp.log");
+            SPPReportBuilder.OutputLogFile(path, "BASE0650.24O", spp);
+
+            string[] lines = File.ReadAllLines(path);
+            Assert.Equal("     Total Epochs num: 1", lines[3]);
+            Assert.Equal("         Used Systems:  GPS   BDS ", lines[4]);
+            Assert.Equal("Average Position X(" + unit + "):         0.0000", lines[5]);
+            Assert.Equal("Average Position Y(" + unit + "): " + (6378237 / metres).ToString("f4").PadLeft(14), lines[6]);
+            Assert.Equal("Average Position Z(" + unit + "):         0.0000", lines[7]);
+            Assert.Contains("X(" + unit + ")", lines[9]);
+            Assert.StartsWith("2024/03/05 00:00:00       7        1.6        " + (6378137 / metres).ToString("f4").PadLeft(14), lines[10]);
+            Assert.Equal(11, lines.Length);
+        }
+    }
+}
