@@ -4,6 +4,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using NetTopologySuite.Geometries;
+using NetTopologySuite.IO.Esri;
+using NetTopologySuite.IO.Esri.Dbf.Fields;
+using NetTopologySuite.IO.Esri.Shapefiles.Writers;
 using QUADATIA.CoordLib;
 
 namespace MELROTOR
@@ -57,7 +61,20 @@ namespace MELROTOR
         /// </summary>
         public static void rawToShp(GPSRawdataCollection col, string path, QUADATIADatumPar datumPar)
         {
-            throw new NotImplementedException("issue 10: SHP waits for its package");
+            DbfCharacterField name = new DbfCharacterField("NAME", FieldLength(col.Select(p => p.Name)));
+            DbfCharacterField code = new DbfCharacterField("CODE", FieldLength(col.Select(p => p.Code)));
+            ShapefileWriterOptions options = new ShapefileWriterOptions(ShapeType.PointZM, name, code);
+            options.Encoding = new UTF8Encoding(false);
+            using (ShapefileWriter writer = Shapefile.OpenWrite(path, options))
+            {
+                foreach (GPSRawData p in col)
+                {
+                    writer.Geometry = new Point(p.y, p.x, p.h);
+                    name.StringValue = p.Name;
+                    code.StringValue = p.Code;
+                    writer.Write();
+                }
+            }
         }
 
         /// <summary>

@@ -93,11 +93,12 @@ namespace MELROTOR
             }
             else
             {
+                this.tabControl1.SelectedTab = tabPage4;//Mono shows no page when the selected one is removed
                 this.tabControl1.TabPages.Remove(tabPage1);
                 this.tabControl1.TabPages.Remove(tabPage2);
                 this.tabControl1.TabPages.Remove(tabPage3);
-                foldPath = Document.ProcessMain.rawfile.Substring(0, Document.ProcessMain.rawfile.LastIndexOf("\\"));
-                OutputCPFilePath = foldPath + "\\Result\\";
+                foldPath = Document.ProcessMain.rawfile.Substring(0, Document.ProcessMain.rawfile.LastIndexOf(Path.DirectorySeparatorChar));
+                OutputCPFilePath = foldPath + Path.DirectorySeparatorChar + "Result" + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(OutputCPFilePath))
                 {
                     Directory.CreateDirectory(OutputCPFilePath);

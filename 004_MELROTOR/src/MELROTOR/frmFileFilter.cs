@@ -202,6 +202,7 @@ namespace MELROTOR
                         {
                             Document.ProcessMain.rawfile = allrawfile[0];
                             Document.ProcessMain.rawdata.loadFile(Document.ProcessMain.rawfile);
+                            Document.ProcessMain.ImportPPKSolutions(dirpath);
                         }
 
                         frmWorkSpace.Instance.UPdateRawFile();
