@@ -1749,13 +1749,13 @@ namespace CoordTool
                 {
                     string Path = GetAppPath();
                     //修正DataSet文件路径
-                    if (File.Exists(Path + "\\GeoPath\\" + datumPar.HGridFile))
+                    if (File.Exists(System.IO.Path.Combine(Path, "GeoPath", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = Path + "\\GeoPath\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(Path, "GeoPath", datumPar.HGridFile);
                     }
-                    else if (File.Exists(Path + "\\data\\" + datumPar.HGridFile))
+                    else if (File.Exists(System.IO.Path.Combine(Path, "data", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = Path + "\\data\\" + datumPar.HGridFile;
+                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(Path, "data", datumPar.HGridFile);
                     }
                     // The grid format is chosen from the last three letters of the file name,
                     // case-insensitive: ZGF=1, GGF=2, BIN=3, GRD=4. Any other ending leaves Model
@@ -1795,12 +1795,12 @@ namespace CoordTool
             string path = "";
             // Pulls the folder from the assembly's file: URI, dropping the file name. If the path
             // cannot be matched it throws instead of returning an empty path.
-            Match match = Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace(@"/", @"\"),
-                                      @"(?<=file:\\\\\\|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
+            Match match = Regex.Match(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath,
+                                      @"^.*(?=[\\/][^\\/]+$)");
             if (!match.Success)
                 throw new Exception("Get execute path error.Can not run on this system.");
             else
-                path = match.Value + "\\";
+                path = match.Value + System.IO.Path.DirectorySeparatorChar;
             return path;
         }
 
