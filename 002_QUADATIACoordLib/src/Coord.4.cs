@@ -361,6 +361,15 @@ namespace QUADATIA.CoordLib
                 if (datumPar.pHFixGrid.FilePath != "" && File.Exists(datumPar.pHFixGrid.FilePath))
                 {
                     double HH1;
+                    // The grid format comes from the last three letters of the file name, as in the
+                    // forward conversion: the header read leaves a datum code in Model.
+                    switch (datumPar.HGridFile.Length > 3 ? datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3).ToUpper() : "")
+                    {
+                        case "ZGF": datumPar.pHFixGrid.Model = 1; break;
+                        case "GGF": datumPar.pHFixGrid.Model = 2; break;
+                        case "BIN": datumPar.pHFixGrid.Model = 3; break;
+                        case "GRD": datumPar.pHFixGrid.Model = 4; break;
+                    }
                     HH1 = Grid.GridFixHeight(datumPar.pHFixGrid, B, L);
                     H = HH1 + h;
                 }

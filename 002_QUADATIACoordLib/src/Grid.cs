@@ -39,7 +39,11 @@ namespace QUADATIA.CoordLib
                     return 0.0;
             }
             double value;
-            if (!GetBiLinear(grid, B * 180.0 / Math.PI, L * 180.0 / Math.PI, 1, 1, out value))
+            double l = L * 180.0 / Math.PI;
+            // NGS grids give longitudes from 0 to 360 east.
+            if (l < grid.GLOMN)
+                l += 360.0;
+            if (!GetBiLinear(grid, B * 180.0 / Math.PI, l, 1, 1, out value))
                 return 0.0;
             return value;
         }
@@ -120,9 +124,6 @@ namespace QUADATIA.CoordLib
             value = 0.0;
             if (grid.NLA < 2 || grid.NLO < 2 || grid.DLA <= 0.0 || grid.DLO <= 0.0)
                 return false;
-            // NGS grids give longitudes from 0 to 360 east.
-            if (l < grid.GLOMN)
-                l += 360.0;
             double r = (b - grid.GLAMN) / grid.DLA;
             double c = (l - grid.GLOMN) / grid.DLO;
             if (r < 0.0 || c < 0.0 || r > grid.NLA - 1 || c > grid.NLO - 1)

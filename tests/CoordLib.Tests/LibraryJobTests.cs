@@ -453,17 +453,21 @@ namespace CoordLib.Tests
         }
 
         // Height model 3: the geoid grid is found in the GeoPath folder beside the library and
-        // the local height is the ellipsoidal height minus the anomaly.
-        [Fact]
-        public void DatumPipeline_GeoidGridFromGeoPath()
+        // the local height is the ellipsoidal height minus the anomaly; the inverse of a datum read
+        // from its .dam adds it back, whatever the grid format.
+        [Theory]
+        [InlineData(4, ".grd")]
+        [InlineData(3, ".bin")]
+        public void DatumPipeline_GeoidGridFromGeoPath(int format, string ext)
         {
             string geo = Path.Combine(Coord.GetAppPath(), "GeoPath");
             bool made = !Directory.Exists(geo);
             Directory.CreateDirectory(geo);
-            string file = Path.Combine(geo, "test-geoid-" + Guid.NewGuid().ToString("N") + ".grd");
+            string file = Path.Combine(geo, "test-geoid-" + Guid.NewGuid().ToString("N") + ext);
+            string dam = Path.ChangeExtension(file, ".dam");
             try
             {
-                GridTests.WriteHeightGrid(file, 4);
+                GridTests.WriteHeightGrid(file, format);
                 QUADATIADatumPar d = BursaGaussDatum();
                 d.ConvertModel = 0; d.HeightModel = (int)Coord.HighEnum.Grid; d.HGridFile = Path.GetFileName(file);
                 double x = 0, y = 0, h = 0, B54 = 0, L54 = 0, H54 = 0;
@@ -472,10 +476,18 @@ namespace CoordLib.Tests
                 Coord.BLHtoxyh(d, Ellipsoids(), Rad(31.2), Rad(101.3), 100, ref x, ref y, ref h, ref B54, ref L54, ref H54);
                 Near(100 - GridTests.Zeta(31.2, 101.3), h, 1e-4);
                 Assert.Equal(file, d.pHFixGrid.FilePath);
+
+                WriteDam(d, dam);
+                bool ok = false;
+                QUADATIADatumPar read = DatumReader.ReadDatumPar(dam, ref ok, geo);
+                double rb = 0, rl = 0, rh = 0;
+                Coord.xyhtoBLH(read, Ellipsoids(), x, y, h, ref rb, ref rl, ref rh);
+                Near(100, rh, 0.01);
             }
             finally
             {
                 File.Delete(file);
+                File.Delete(dam);
                 if (made) Directory.Delete(geo);
             }
         }
