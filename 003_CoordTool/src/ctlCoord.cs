@@ -293,7 +293,13 @@ namespace CoordTool
         public bool LoadDatum(string fileName)
         {
             bool ok = true;
+            // Reading a .dam sets the library's shared settings; they stay those of the live datum
+            // until OK sets them from the edited one.
+            int helmert = Coord.helmertformula, e2 = Coord.e2formula, mode = Coord.processingmode, encrypted = Coord.IsEncrypted;
+            ExpandMethod expand = Coord.expandmethod;
             QUADATIADatumPar dp = DatumReader.ReadDatumPar(fileName, ref ok, GeoPath);
+            Coord.helmertformula = helmert; Coord.e2formula = e2; Coord.processingmode = mode; Coord.IsEncrypted = encrypted;
+            Coord.expandmethod = expand;
             if (!ok)
             {
                 MessageBox.Show(Path.GetFileNameWithoutExtension(fileName) + CoordTool.Properties.Resources.strFailedtoRead);

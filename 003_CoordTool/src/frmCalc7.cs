@@ -125,6 +125,8 @@ namespace CoordTool
                 {
                     QUADATIACalusSeven pt = GetPoint(row);
                     pt.ID = r.Index + 1;
+                    // The target y as the file conversions write it, with the zone number when the datum adds one.
+                    Coord.DeleteReelNumber((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myDatumPar.PPs, ref pt.y);
                     pts.Add(pt);
                 }
                 catch (Exception)
@@ -157,7 +159,14 @@ namespace CoordTool
         /// </summary>
         public void Apply()
         {
-            Document.Instance.myDatumPar.SPs = SPs;
+            QUADATIASevenPar sp = SPs;
+            // An encrypted datum keeps its parameters encrypted with its password.
+            if (Document.Instance.myDatumPar.IsEncrypted == 1)
+            {
+                sp.Encrypt(Document.Instance.myDatumPar.EncryptionPWD);
+                sp.EncryptionPWD = Document.Instance.myDatumPar.EncryptionPWD;
+            }
+            Document.Instance.myDatumPar.SPs = sp;
             Document.Instance.myDatumPar.ConvertModel = (int)Coord.ConvertEnum.Bursa;
         }
 

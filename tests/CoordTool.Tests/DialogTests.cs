@@ -122,7 +122,12 @@ namespace CoordTool.Tests
         {
             Start();
             QUADATIADatumPar live = Document.Instance.myDatumPar;
-            Assert.Empty(Dialog(SetBursaDX, "btCancel"));
+            QUADATIADatumPar other = new QUADATIADatumPar();
+            other.processingmode = 1; other.helmertformula = 1;
+            using (StreamWriter sw = new StreamWriter(dir + "Other.dam")) other.DataTextOut(sw, null, true);
+            Coord.processingmode = 0; Coord.helmertformula = 0;
+            Assert.Empty(Dialog(c => { Assert.True(c.LoadDatum(dir + "Other.dam")); SetBursaDX(c); }, "btCancel"));
+            Assert.Equal(new[] { 0, 0 }, new[] { Coord.processingmode, Coord.helmertformula });
             Assert.Same(live, Document.Instance.myDatumPar);
             Assert.Equal(0, live.ConvertModel);
             Assert.Equal(0.0, live.SPs.DX);
@@ -148,7 +153,9 @@ namespace CoordTool.Tests
         {
             Start();
             Document.Instance.myDatumPar = new QUADATIADatumPar();
+            Document.Instance.myDatumPar.PPs.bAdd = true;   // the file's y carries the zone number
             QUADATIADatumPar known = new QUADATIADatumPar();
+            known.PPs.bAdd = true;
             known.ConvertModel = 1;
             known.SPs.DX = -120.5; known.SPs.DY = 65.25; known.SPs.DZ = 30.75;
             known.SPs.sWX = 1.5; known.SPs.sWY = -2.25; known.SPs.sWZ = 3.0; known.SPs.K = 4.5;
