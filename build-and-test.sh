@@ -3,6 +3,8 @@
 # Prints the runner's output and ends with the line "N passed, N failed".
 set -u
 cd "$(dirname "$0")"
+# the tests expect a culture with a '.' decimal separator, as the programs set for themselves
+export LANG=C.UTF-8 LC_ALL=C.UTF-8
 dotnet build Geodesy.sln -nologo -v q || exit 2
 pkgs=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 runner="$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

@@ -123,9 +123,11 @@ namespace NetAdjust
                 else
                 {
                     pt.WGS84PosAjusted = new SpatialPosition(coord[0][k - 1], coord[1][k - 1], coord[2][k - 1]);
-                    pt.StdX = result.Sigma0 * Math.Sqrt(q[0][k - 1]);
-                    pt.StdY = result.Sigma0 * Math.Sqrt(q[1][k - 1]);
-                    pt.StdZ = result.Sigma0 * Math.Sqrt(q[2][k - 1]);
+                    // from the a priori precision of the baselines (weights 1/variance in m2): the stand-in's vectors
+                    // come from header positions, so the a posteriori sigma0 is only rounding noise
+                    pt.StdX = Math.Sqrt(q[0][k - 1]);
+                    pt.StdY = Math.Sqrt(q[1][k - 1]);
+                    pt.StdZ = Math.Sqrt(q[2][k - 1]);
                 }
                 GeoPosition geo = pt.WGS84PosAjusted.ConvertToGeoPosition();
                 double x = 0, y = 0, h = 0;

@@ -86,6 +86,7 @@ namespace MELROTOR.Tests
             doc.ProStepMsg += (s, e) => { lock (steps) steps.Add(e); };
             string outDir = Path.Combine(UiDriver.NewFolder(), "rnx");
             RinexBuilder.RnxPath = outDir;
+            new frmImportFiles().Dispose();   // loaded before the conversion thread's 200 ms start delay runs out
             try
             {
                 using (frmExport f = new frmExport())

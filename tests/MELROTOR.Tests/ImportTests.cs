@@ -194,7 +194,7 @@ namespace MELROTOR.Tests
             Assert.Equal("BASE", free.UsedPoints[0].PName);
             AdjustedPoint rov1 = free.UsedPoints.Single(p => p.PName == "ROV1");
             Assert.Equal(obsRov1.ApproxPosition.y, rov1.WGS84PosAjusted.y, 6);
-            Assert.True(rov1.StdX > 0);
+            Assert.True(rov1.StdX > 0.001);
             Assert.Equal(3, free.Freedom);
 
             ProStepEventArgs last = steps.Last();
