@@ -3,6 +3,7 @@
 // least squares of the baseline vectors with the first connected station held at its header position.
 using System;
 using System.Collections.Generic;
+using Algorithm;
 using PostProcess;
 using Position;
 using QUADATIA.CoordLib;
@@ -88,7 +89,7 @@ namespace NetAdjust
                     if (j >= 0) { n[j, j] += p; w[j] += p * rhs; }
                     if (i >= 0 && j >= 0) { n[i, j] -= p; n[j, i] -= p; }
                 }
-                double[,] inv = Invert(n);
+                Matrix inv = new Matrix(n).InvertGaussJordan();
                 coord[axis] = new double[u];
                 q[axis] = new double[u];
                 for (int i = 0; i < u; i++)
@@ -136,40 +137,6 @@ namespace NetAdjust
                 result.UsedPoints.Add(pt);
             }
             return result;
-        }
-
-        /// <summary>Inverse of a symmetric positive definite matrix (Gauss-Jordan).</summary>
-        private static double[,] Invert(double[,] a)
-        {
-            int n = a.GetLength(0);
-            double[,] m = (double[,])a.Clone();
-            double[,] inv = new double[n, n];
-            for (int i = 0; i < n; i++)
-            {
-                inv[i, i] = 1;
-            }
-            for (int c = 0; c < n; c++)
-            {
-                double pivot = m[c, c];
-                for (int k = 0; k < n; k++)
-                {
-                    m[c, k] /= pivot;
-                    inv[c, k] /= pivot;
-                }
-                for (int r = 0; r < n; r++)
-                {
-                    if (r != c && m[r, c] != 0)
-                    {
-                        double f = m[r, c];
-                        for (int k = 0; k < n; k++)
-                        {
-                            m[r, k] -= f * m[c, k];
-                            inv[r, k] -= f * inv[c, k];
-                        }
-                    }
-                }
-            }
-            return inv;
         }
     }
 }

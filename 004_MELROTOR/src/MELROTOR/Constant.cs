@@ -10,9 +10,6 @@ namespace MELROTOR
     {
         /// <summary>UTM scale factor on the central meridian.</summary>
         public const double UTM_K0 = 0.9996;
-        /// <summary>WGS-84 semi-major axis (m) and first eccentricity squared.</summary>
-        public const double WGS84_A = 6378137.0;
-        public const double WGS84_E2 = 0.00669437999014;
 
         /// <summary>
         /// Point scale factor of the UTM projection at p (b, l in radians); ep2 is the second eccentricity squared
@@ -35,7 +32,8 @@ namespace MELROTOR
         public static double GetUTMEleFactor(GeoPosition p)
         {
             double sinB = Math.Sin(p.b);
-            double r = WGS84_A * Math.Sqrt(1.0 - WGS84_E2) / (1.0 - WGS84_E2 * sinB * sinB);
+            double e2 = 1.0 - Math.Pow(1.0 - 1.0 / SpatialPosition.WGS84_F, 2.0);
+            double r = SpatialPosition.WGS84_A * Math.Sqrt(1.0 - e2) / (1.0 - e2 * sinB * sinB);
             return r / (r + p.h);
         }
     }
