@@ -4,7 +4,8 @@ using Xunit;
 namespace MELROTOR.Tests
 {
     /// <summary>
-    /// The managed code functions of RegisterCode: hardware-id compression, the product code and its decoding.
+    /// RegisterCode: hardware-id compression, the product code and its decoding, the machine fingerprint, and the
+    /// native library's functions (its stand-in refuses every register code).
     /// </summary>
     public class RegisterCodeTests
     {
@@ -28,8 +29,26 @@ namespace MELROTOR.Tests
             Assert.Equal("EHWUZOK4434M", code);
             RegisterCode.softwareIDdecoder(code.Substring(0, code.Length - 1), out decoded);
             Assert.Equal("BETRWLH1101", decoded);
-            RegisterCode.Digital_decode("0123456789", out decoded);
-            Assert.Equal("5678901234", decoded);
+        }
+
+        [Fact]
+        public void EncodingWrapsWithinEachRangeAndDecodesBack()
+        {
+            string code, decoded;
+            RegisterCode.SoftwareID_encode("xyZ9a0", 'P', out code);
+            Assert.Equal("abC2d3P", code);
+            RegisterCode.softwareIDdecoder("abC2d3", out decoded);
+            Assert.Equal("xyZ9a0", decoded);
+            RegisterCode.softwareIDdecoder(null, out decoded);
+            Assert.Null(decoded);
+        }
+
+        [Fact]
+        public void DigitDecodingShiftsDigitsOnly()
+        {
+            string decoded;
+            RegisterCode.Digital_decode("0123456789Ab", out decoded);
+            Assert.Equal("5678901234Ab", decoded);
         }
 
         [Fact]
@@ -39,6 +58,44 @@ namespace MELROTOR.Tests
             Assert.False(RegisterCode.Decrypt("ABCD-1234", out id, out time, out hd, out soft, out module));
             Assert.Null(time);
             Assert.Null(hd);
+        }
+
+        [Fact]
+        public void HardIdIsThisMachinesProcessorThenDiskId()
+        {
+            Encryption.MachineCode machine = new Encryption.MachineCode();
+            string id = RegisterCode.GetHardID();
+            Assert.NotEqual("", id);
+            Assert.Equal(machine.GetCInfo() + machine.GetHDid(), id);
+        }
+
+        [Fact]
+        public void MachineIdentifierTakesTheDefaultForAnEmptyHardId()
+        {
+            string uuid = RegisterCode.GetHardIDCom("");
+            Assert.Equal(RegisterCode.GetHardIDCom(RegisterCode.hardIDDefault), uuid);
+            Assert.NotEqual(uuid, RegisterCode.GetHardIDCom(RegisterCode.GetHardID()));
+        }
+
+        [Fact]
+        public void SerialNumberFollowsTheMachineIdentifier()
+        {
+            string uuid = RegisterCode.GetHardIDCom("");
+            string serial = RegisterCode.GetSerialnumber(uuid);
+            Assert.NotEqual("", serial);
+            Assert.Equal(serial, RegisterCode.GetSerialnumber(uuid));
+            Assert.NotEqual(serial, RegisterCode.GetSerialnumber(RegisterCode.GetHardIDCom("BFEBFBFF000506E3")));
+        }
+
+        [Fact]
+        public void RegisterCodeIsRefusedAndLeavesTheResultsUnset()
+        {
+            string expireDate = "none", hardIDcom = "none";
+            int identification = 0, module = 0;
+            string serial = RegisterCode.GetSerialnumber(RegisterCode.GetHardIDCom(""));
+            Assert.Equal(0, RegisterCode.RegistCodeDec(serial, "ABCDE-FGHIJ-KLMNO-PQRST", ref expireDate, ref hardIDcom, ref identification, ref module));
+            Assert.Equal("none", expireDate);
+            Assert.Equal("none", hardIDcom);
         }
     }
 }
