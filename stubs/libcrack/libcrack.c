@@ -1,6 +1,6 @@
 /* Stand-in for libcrack.dll, the native licence library that RegisterGenerator.RegisterCode calls through DllImport.
  * It is not that library and holds none of its algorithms: it can't be had, so this small replacement lets the
- * functions run. GenerateUUID and GenerateSerialNumberOfSoftware derive a stable identifier from their input (a 128-bit
+ * functions run. GenerateUUID and GenerateSerialNumberOfSoftware derive a stable identifier from their input (an
  * FNV-1a hash of it, in hex); DecryptRegisterCodeOfSoftware accepts no code and always returns 0, so every register
  * code is refused. Built by RegisterGenerator.csproj into libcrack.so, which Mono finds for "libcrack.dll". */
 #include <stdio.h>
