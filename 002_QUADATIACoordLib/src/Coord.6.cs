@@ -508,11 +508,10 @@ namespace QUADATIA.CoordLib
 
                     case 5://DDD.MMSSssss
                         // Packed DDD.MMSS: for 12.3045, 12 is the degrees, 30 the minutes, and
-                        // 0.45·100 = 45 seconds. Floating-point error can lose the last digit
-                        // here.
-                        dD = (int)double.Parse(strDMS);
-                        dM = ((int)((double.Parse(strDMS)) * 100)) - (dD * 100);
-                        dS = (double.Parse(strDMS) * 100) - ((int)((double.Parse(strDMS)) * 100));
+                        // 0.45·100 = 45 seconds.
+                        dD = (int)decimal.Parse(strDMS);
+                        dM = ((int)((decimal.Parse(strDMS)) * 100)) - (dD * 100);
+                        dS = (double)((decimal.Parse(strDMS) * 100) - ((int)((decimal.Parse(strDMS)) * 100)));
                         dS *= 100;
                         dD = dD + dM / 60.0 + dS / 3600.0;
                         return Symbol * dD / 180 * Math.PI;

@@ -383,20 +383,20 @@ namespace QUADATIA.CoordLib
                                 double B1 = double.Parse(strLine.Substring(116 + 1, 16)) * Math.PI / 180;
                                 double B2 = double.Parse(strLine.Substring(132 + 1, 16)) * Math.PI / 180;
                                 // The file's method numbers are mapped to the library's ProjModel
-                                // codes, for example file 4 (Gauss) becomes model 3.
+                                // codes, for example file 4 (Gauss) becomes Guass_Userdefine.
                                 switch (ProjMethod)
                                 {
-                                    case 3: datum.ProjModel = 4;        //Mercator
+                                    case 3: datum.ProjModel = (int)Coord.ProjectionEnum.Mecator;        //Mercator
                                         break;
-                                    case 4: datum.ProjModel = 3;        //Gauss
+                                    case 4: datum.ProjModel = (int)Coord.ProjectionEnum.Guass_Userdefine;        //Gauss
                                         break;
-                                    case 5: datum.ProjModel = 6;        // UTMN
+                                    case 5: datum.ProjModel = (int)Coord.ProjectionEnum.UTM;        // UTMN
                                         break;
-                                    case 6: datum.ProjModel = 7;        //UTMS
+                                    case 6: datum.ProjModel = (int)Coord.ProjectionEnum.TM_South;        //UTMS
                                         break;
-                                    case 10: datum.ProjModel = 8;       //LCCBI
+                                    case 10: datum.ProjModel = (int)Coord.ProjectionEnum.Lambert_2CCP;       //LCCBI
                                         break;
-                                    case 19: datum.ProjModel = 11;      //localGauss
+                                    case 19: datum.ProjModel = (int)Coord.ProjectionEnum.Guass_Userdefine;      //localGauss
                                         break;
                                     case 7: break;                      //piece mercator
                                     case 8: break;                      //AzimuthEqualArea

@@ -639,6 +639,14 @@ namespace CoordLib.Tests
             Assert.Equal(2, d.HeightModel);
             Near(0, 3500000, d.THPs.N0, 400000, d.THPs.E0, 1.5, d.THPs.H0);
             Near(1e-6, 0.2e6, d.THPs.Kb, -0.3e6, d.THPs.Kl);
+            // Method 4 is a Gauss (transverse Mercator) projection with the record's own parameters:
+            // without the transforms and the projection height, 30N 117.5E is projected on the
+            // source ellipsoid (WGS 84) where Krueger's series puts it.
+            Assert.Equal((int)Coord.ProjectionEnum.Guass_Userdefine, d.ProjModel);
+            d.ConvertModel = d.PaneModel = d.HeightModel = 0; d.PPs.PH = 0;
+            double x = 0, y = 0, hh = 0;
+            Coord.BLHtoxyh(d, t, Rad(30), Rad(117.5), 0, ref x, ref y, ref hh);
+            Near(0.01, 3319896.629, x, 548238.624, y);
         }
 
         // CORS antenna shift: the datum's and the base's seven parameters are merged into one

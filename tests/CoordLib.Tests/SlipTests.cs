@@ -148,5 +148,15 @@ namespace CoordLib.Tests
             Near(1e-6, x, cx, y, cy, h, ch);
             Assert.Equal(1, c.HFixGridRefType);
         }
+
+        // Packed DDD.MMSS: whole minutes that floating point stores just below a whole number
+        // are read as printed, not a minute short.
+        [Fact]
+        public void PackedAngle_WholeMinutesReadAsPrinted()
+        {
+            string printed = Coord.RadianStrOut(5, Rad(39, 30), true);
+            Assert.Equal("39.3000000000N", printed);
+            Near(Rad(39, 30), Coord.DMSParser(5, printed), 1e-12);
+        }
     }
 }
