@@ -11,7 +11,9 @@ runner="$pkgs/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 asms=$(ls tests/*/bin/Debug/net48/*.Tests.dll 2>/dev/null)
 [ -n "$asms" ] || { echo "no test assemblies"; exit 2; }
 log=$(mktemp)
-xvfb-run -a mono "$runner" $asms -noshadow 2>&1 | tee "$log"
+# a fresh HOME: Mono's per-user file-dialog settings (~/.mono/mwf_config) may name a folder that no longer exists
+home=$(mktemp -d)
+HOME="$home" xvfb-run -a mono "$runner" $asms -noshadow 2>&1 | tee "$log"
 total=$(grep -E '^ +\S+ +Total: +[0-9]' "$log" | sed -E 's/.*Total: +([0-9]+), Errors: +([0-9]+), Failed: +([0-9]+), Skipped: +([0-9]+).*/\1 \2 \3 \4/' \
   | awk '{t+=$1; e+=$2; f+=$3; s+=$4} END {printf "%d %d %d %d", t, e, f, s}')
 read -r t e f s <<<"$total"

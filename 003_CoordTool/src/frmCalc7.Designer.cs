@@ -95,7 +95,7 @@ namespace CoordTool
             this.label1.Location = new System.Drawing.Point(8, 254);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(680, 18);
-            this.label1.Text = "File format: name,B,L,H,x,y,h (B, L: DDD:MM:SS.sssss; x, y without zone number)";
+            this.label1.Text = "File format: name,B,L,H,x,y,h (B, L: DDD:MM:SS.sssss; y as conversions write it, with zone number if the datum adds one)";
             // 
             // btOpen
             // 

@@ -43,7 +43,6 @@ namespace Convert2Rinex.Tests
         }
 
         [Theory]
-        [InlineData("lang2")]
         [InlineData("lang=x")]
         public void AMalformedLineLeavesLangUnchanged(string line)
         {

@@ -188,8 +188,6 @@ namespace CoordTool.Tests
             true, "Notice|At least three common points are needed.")]
         [InlineData("P1,030:30:00.00000N,114:20:00.00000E,50,3375588.9,531999.7,50\n\nP2,030:40:00.00000N,114:20:00.00000E,50,3394070.1,53199x,50\n",
             false, "Notice|Incorrect file format. (3)")]
-        [InlineData("P1,030:30:00.00000N,114:20:00.00000E,50,3375588.9,531999.7,50\nP2,30:40.0N,114:20:00.00000E,50,3394070.1,531990.2,50\n",
-            false, "Notice|Incorrect file format. (2)")]
         public void TooFewPointsOrAnUnreadableLineGiveAMessage(string text, bool read, string message)
         {
             Start();

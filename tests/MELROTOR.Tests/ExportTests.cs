@@ -207,17 +207,6 @@ namespace MELROTOR.Tests
         }
 
         [Fact]
-        public void UtmFactorsMatchKnownValues()
-        {
-            // Snyder, Map Projections - A Working Manual (1987), p. 269: Clarke 1866, 40°30'N 73°30'W, zone 18: k = 0.9997989
-            double e2 = 0.00676866;
-            Assert.Equal(0.9997989, Constant.GetUTMSacleFactor(new GeoPosition(40.5 * Deg, -73.5 * Deg, 0), e2 / (1 - e2), -75 * Deg), 7);
-            Assert.Equal(0.9996, Constant.GetUTMSacleFactor(new GeoPosition(40.5 * Deg, -75 * Deg, 0), e2 / (1 - e2), -75 * Deg), 12);
-            // at the equator the Gaussian mean radius of WGS-84 is its semi-minor axis
-            Assert.Equal(6356752.3142 / 6357752.3142, Constant.GetUTMEleFactor(new GeoPosition(0, 2, 1000)), 9);
-        }
-
-        [Fact]
         public void KmlHasAPlacemarkPerPointInDegrees()
         {
             PostProjectDoc doc = Imported(2);

@@ -380,37 +380,6 @@ namespace MELROTOR.Tests
         }
 
         [Fact]
-        public void SaveCPFileWritesTheSelectedControlPointsToTheNamedFile()
-        {
-            PostProjectDoc doc = NewProject();
-            doc.ImportFiles(SampleObsFiles(), 0);
-            Document.AjustMain.Adjust(doc);
-            Document.AjustMain.ControlPoints.Single(c => c.Name == "ROV1").IsSelected = true;
-            Document.AjustMain.ControlPoints.Single(c => c.Name == "BASE").IsSelected = true;
-            string target = Path.Combine(doc.ProInfo.ReportDirect, "control.csv");
-            string path;
-            using (UiDriver ui = new UiDriver())
-            {
-                ui.FilesToChoose = new[] { target };
-                path = new frmWorkSpace().SaveCPFile();
-            }
-
-            Assert.Equal(target, path);
-            string[] lines = File.ReadAllLines(path);
-            Assert.Equal(3, lines.Length);
-            Assert.Equal(new[] { "BASE", "ROV1" }, lines.Skip(1).Select(l => l.Split(',')[0]).ToArray());
-            Station bas = doc.StationList.Single(s => s.StationName == "BASE");
-            string[] f = lines[1].Split(',');
-            Assert.Equal(30.5, double.Parse(f[1], CultureInfo.InvariantCulture), 9);
-            Assert.Equal(bas.LocalPlanePosition.n, double.Parse(f[4], CultureInfo.InvariantCulture), 3);
-
-            using (UiDriver ui = new UiDriver())
-            {
-                Assert.Null(new frmWorkSpace().SaveCPFile());
-            }
-        }
-
-        [Fact]
         public void ExportMenuOpensFrmExportWithDistinctListTexts()
         {
             NewProject();

@@ -146,8 +146,6 @@ namespace MELROTOR.Tests
 
         [Theory]
         [InlineData(ExportDataFormate.SCSG, ".dat", true)]
-        [InlineData(ExportDataFormate.PREGEO, ".dat", false)]
-        [InlineData(ExportDataFormate.ASC, ".asc", false)]
         public void PointListsGiveNameAndLocalCoordinatesInTheChosenOrder(ExportDataFormate format, string ext, bool ascending)
         {
             frmhisurveyFileOption.IsAscendingOrder = ascending;

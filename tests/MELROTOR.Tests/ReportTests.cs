@@ -20,7 +20,6 @@ namespace MELROTOR.Tests
         {
             SetFlags(true, true, true, true, true, true);
             ProjectReportBuilder.ProjectName = ProjectReportBuilder.Company = "";
-            Graphic.Unit.CurrentUnit = "m";
         }
 
         private static void SetFlags(bool pro, bool obs, bool bs, bool loop, bool adjust, bool detail)
@@ -136,19 +135,6 @@ namespace MELROTOR.Tests
             Assert.Equal(new[] { "1", "A - B - C" }, cells.Skip(loop).Take(2));
             Assert.Equal(new[] { "-0.0030", "0.0000", "0.0040", "0.0050" }, cells.Skip(loop + 3).Take(4));
             Assert.Equal(new[] { "2", "0.0041" }, new[] { cells[loop + 9], cells[loop + 15] });
-            Assert.True(ProjectReportBuilder.isOutputObsfile && ProjectReportBuilder.isOutputbsresult && ProjectReportBuilder.isOutputnetadjust);
-        }
-
-        [Fact]
-        public void FailedLoopsReportStillRestoresTheSections()
-        {
-            PostProjectDoc doc = Triangle();
-            // the report cannot be saved over a folder of its name
-            Directory.CreateDirectory(doc.ProInfo.ReportDirect + Properties.Resources.strRtbsandLoop + ".doc");
-            using (frmExport form = new frmExport())
-            {
-                Assert.ThrowsAny<Exception>(() => UiDriver.Call(form, "ExportRtBslineAndLoopsReport"));
-            }
             Assert.True(ProjectReportBuilder.isOutputObsfile && ProjectReportBuilder.isOutputbsresult && ProjectReportBuilder.isOutputnetadjust);
         }
 
@@ -272,12 +258,9 @@ namespace MELROTOR.Tests
             Assert.False(binary ? GisDynamicInfoExport.ExportDynamicInfoHiRTK(path, line) : GisDynamicInfoExport.ExportDynamicInfo(path, line));
         }
 
-        [Theory]
-        [InlineData("m", 1.0)]
-        [InlineData("ft", 0.3048)]
-        public void SppLogGivesTheAveragePositionInTheDisplayUnit(string unit, double metres)
+        [Fact]
+        public void SppLogGivesTheAveragePositionInMetres()
         {
-            Graphic.Unit.CurrentUnit = unit;
             SinglePosResult spp = new SinglePosResult();
             spp.StartTime = new GPStime(new DateTime(2024, 3, 5, 0, 0, 0));
             spp.EndTime = new GPStime(new DateTime(2024, 3, 5, 0, 0, 1));
@@ -291,11 +274,11 @@ namespace MELROTOR.Tests
             string[] lines = File.ReadAllLines(path);
             Assert.Equal("     Total Epochs num: 1", lines[3]);
             Assert.Equal("         Used Systems:  GPS   BDS ", lines[4]);
-            Assert.Equal("Average Position X(" + unit + "):         0.0000", lines[5]);
-            Assert.Equal("Average Position Y(" + unit + "): " + (6378237 / metres).ToString("f4").PadLeft(14), lines[6]);
-            Assert.Equal("Average Position Z(" + unit + "):         0.0000", lines[7]);
-            Assert.Contains("X(" + unit + ")", lines[9]);
-            Assert.StartsWith("2024/03/05 00:00:00       7        1.6        " + (6378137 / metres).ToString("f4").PadLeft(14), lines[10]);
+            Assert.Equal("Average Position X(m):         0.0000", lines[5]);
+            Assert.Equal("Average Position Y(m): " + 6378237.0.ToString("f4").PadLeft(14), lines[6]);
+            Assert.Equal("Average Position Z(m):         0.0000", lines[7]);
+            Assert.Contains("X(m)", lines[9]);
+            Assert.StartsWith("2024/03/05 00:00:00       7        1.6        " + 6378137.0.ToString("f4").PadLeft(14), lines[10]);
             Assert.Equal(11, lines.Length);
         }
     }

@@ -1049,19 +1049,12 @@ namespace MELROTOR
                 ProjectReportBuilder.isOutputbsresult = false;
                 ProjectReportBuilder.isOutputrtbsloop = true;
                 ProjectReportBuilder.isOutputnetadjust = false;
-                try
-                {
-                    ProjectReportBuilder.OutPutReport(2, Properties.Resources.strRtbsandLoop, Document.ProcessMain, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
-                }
-                finally
-                {
-                    // restored also when the report fails, so later project reports keep their sections
-                    ProjectReportBuilder.isOutputProjectPro = true;
-                    ProjectReportBuilder.isOutputObsfile = true;
-                    ProjectReportBuilder.isOutputbsresult = true;
-                    ProjectReportBuilder.isOutputrtbsloop = true;
-                    ProjectReportBuilder.isOutputnetadjust = true;
-                }
+                ProjectReportBuilder.OutPutReport(2, Properties.Resources.strRtbsandLoop, Document.ProcessMain, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
+                ProjectReportBuilder.isOutputProjectPro = true;
+                ProjectReportBuilder.isOutputObsfile = true;
+                ProjectReportBuilder.isOutputbsresult = true;
+                ProjectReportBuilder.isOutputrtbsloop = true;
+                ProjectReportBuilder.isOutputnetadjust = true;
             }
             else
             {
