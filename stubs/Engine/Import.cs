@@ -1,6 +1,7 @@
 // Plain stand-in for the missing processing engine (assembly PostProcess): the import of RINEX 2.11 observation
-// files (*.yyO, *.OBS) and GPS navigation files (*.yyN), the stations they give and a static baseline for each
-// pair of stations whose observations overlap. Not the engine's code, and not a GNSS solver: a baseline's vector
+// files (*.yyO, *.OBS) and GPS navigation files (*.yyN), the stations they give, a static baseline for each
+// pair of stations whose observations overlap, and for a kinematic or stop-and-go file the solved line that
+// its PPK solution file (<name>.ppk beside it, PPKSolution.cs) gives. Not the engine's code, and not a GNSS solver: a baseline's vector
 // is the difference of the two files' header positions, with the a priori precision 5 mm + 1 ppm.
 using System;
 using System.Collections.Generic;
@@ -306,7 +307,8 @@ namespace PostProcess
 
         /// <summary>
         /// Imports one observation file: writes its epochs to FileProjectPath, attaches its ephemerides and adds it
-        /// to its station. False when it was imported before or holds no epoch.
+        /// to its station; a kinematic or stop-and-go file adds its solved line. False when it was imported before
+        /// or holds no epoch.
         /// </summary>
         private bool ImportRinexObs(string path, int mode, List<GPSEphemeris> listedEphemeris)
         {
@@ -383,6 +385,25 @@ namespace PostProcess
             station.ObsFiles.Add(name);
             ObsFileList.Add(obs);
             PostInfo("Imported " + name + ": station " + obs.StationName + ", " + epochs.Count + " epochs, " + obs.EphInfo.GPSEphemeris.Count + " ephemerides", path);
+
+            // a kinematic or stop-and-go file takes its solution from the PPK solution file of the same name beside it
+            if (mode == 1 || mode == 2)
+            {
+                string solution = Path.ChangeExtension(path, ".ppk");
+                if (!File.Exists(solution))
+                {
+                    PostInfo("No solution for " + name + ": no " + Path.GetFileName(solution) + " beside it", path);
+                }
+                else
+                {
+                    DynamicLine line = AddSolvedLine(solution, mode == 1 ? DynamicSloveMode.PPK : DynamicSloveMode.STOP_AND_GO);
+                    if (line != null)
+                    {
+                        line.EndStation = obs.StationName;
+                        line.EndObsFile = name;
+                    }
+                }
+            }
             return true;
         }
 

@@ -1,6 +1,7 @@
-// Plain stand-in for the missing processing engine (assembly PostProcess): instead of solving the kinematic
-// baselines of a Hisurvey project, it reads their PPK solutions from text files (*.ppk) in the imported folder
-// into solved PPK_POST DynamicLines. Not the engine's code: written from the callers in 004_MELROTOR/src.
+// Plain stand-in for the missing processing engine (assembly PostProcess): instead of solving kinematic
+// baselines, it reads their PPK solutions from text files (*.ppk): those in an imported Hisurvey folder into
+// solved PPK_POST DynamicLines, the one beside a kinematic or stop-and-go observation file into a PPK or
+// STOP_AND_GO line (Import.cs). Not the engine's code: written from the callers in 004_MELROTOR/src.
 //
 // File layout (plain text, invariant culture, one epoch per line, fields separated by blanks; lines starting
 // with '%' or '#' and blank lines are skipped):
@@ -17,6 +18,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using GPSData;
+using QUADATIA.CoordLib;
 
 namespace PostProcess
 {
@@ -34,30 +36,57 @@ namespace PostProcess
             int added = 0;
             foreach (string file in files)
             {
-                try
+                if (AddSolvedLine(file, DynamicSloveMode.PPK_POST) != null)
                 {
-                    DynamicLine line = new DynamicLine();
-                    line.LineName = Path.GetFileNameWithoutExtension(file);
-                    DynamicSlovePPKResult result = new DynamicSlovePPKResult();
-                    result.GoResults.AddRange(ReadPPKSolution(file));
-                    line.SolveResultManage.IsHaveSolved = true;
-                    line.SolveResultManage.IsSolveCorrect = true;
-                    line.SolveResultManage.SolveMode = DynamicSloveMode.PPK_POST;
-                    line.SolveResultManage.DynamicResultList.Add(result);
-                    BaselineList.Add(line);
                     added++;
-                }
-                catch (Exception ex)
-                {
-                    PostProinfoMsg(new ProcessInfoEventArgs("Error in PPK solution file " + Path.GetFileName(file) + ": " + ex.Message,
-                        ProInfoType.ImportFile, ProInfoSourceType.DataImport, file));
                 }
             }
             return added;
         }
 
-        /// <summary>The epochs of a PPK solution file (layout at the top of this file).</summary>
-        private static List<OneRTKResult> ReadPPKSolution(string file)
+        /// <summary>
+        /// Adds the PPK solution file as a solved DynamicLine named after the file, in the given solve mode
+        /// (a DynamicSloveStopAndGoResult for STOP_AND_GO, else a DynamicSlovePPKResult). A file with a line that
+        /// is not an epoch is refused with an info message and gives null.
+        /// </summary>
+        private DynamicLine AddSolvedLine(string file, DynamicSloveMode mode)
+        {
+            try
+            {
+                List<OneRTKResult> epochs = ReadPPKSolution(file);
+                DynamicLine line = new DynamicLine();
+                line.LineName = Path.GetFileNameWithoutExtension(file);
+                if (mode == DynamicSloveMode.STOP_AND_GO)
+                {
+                    DynamicSloveStopAndGoResult result = new DynamicSloveStopAndGoResult();
+                    result.GoResults.AddRange(epochs);
+                    line.SolveResultManage.DynamicResultList.Add(result);
+                }
+                else
+                {
+                    DynamicSlovePPKResult result = new DynamicSlovePPKResult();
+                    result.GoResults.AddRange(epochs);
+                    line.SolveResultManage.DynamicResultList.Add(result);
+                }
+                line.SolveResultManage.IsHaveSolved = true;
+                line.SolveResultManage.IsSolveCorrect = true;
+                line.SolveResultManage.SolveMode = mode;
+                BaselineList.Add(line);
+                return line;
+            }
+            catch (Exception ex)
+            {
+                PostProinfoMsg(new ProcessInfoEventArgs("Error in PPK solution file " + Path.GetFileName(file) + ": " + ex.Message,
+                    ProInfoType.ImportFile, ProInfoSourceType.DataImport, file));
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The epochs of a PPK solution file (layout at the top of this file), with N, E, U in the project datum
+        /// and the standard deviations also as Std_Hori, Std_Ver and Rms (0.1 mm).
+        /// </summary>
+        private List<OneRTKResult> ReadPPKSolution(string file)
         {
             CultureInfo inv = CultureInfo.InvariantCulture;
             double deg = Math.PI / 180.0;
@@ -90,6 +119,10 @@ namespace PostProcess
                 r.basel = double.Parse(f[11], inv) * deg;
                 r.baseh = double.Parse(f[12], inv);
                 r.roverAntHeight = double.Parse(f[13], inv);
+                Coord.BLHtoxyh(ProInfo.myDatumPar, ProInfo.myTempPar, r.b, r.l, r.h, ref r.N, ref r.E, ref r.U);
+                r.Std_Hori = (float)(Math.Sqrt(r.sdx * r.sdx + r.sdy * r.sdy) * 1e4);
+                r.Std_Ver = (float)(r.sdz * 1e4);
+                r.Rms = (float)(Math.Sqrt(r.sdx * r.sdx + r.sdy * r.sdy + r.sdz * r.sdz) * 1e4);
                 epochs.Add(r);
             }
             return epochs;

@@ -216,19 +216,63 @@ namespace MELROTOR.Tests
             return line;
         }
 
-        [Fact]
-        public void DynamicInfoTextHasOneLinePerEpoch()
+        /// <summary>Runs the tree's context command on the node that holds item, saving to path with the filter given; returns the log.</summary>
+        private static string[] TreeCommand(frmWorkSpace ws, object item, string command, string path, int filter)
         {
-            string path = Path.Combine(UiDriver.NewFolder(), "line.txt");
-            Assert.True(GisDynamicInfoExport.ExportDynamicInfo(path, Kinematic(DynamicSloveMode.PPK)));
-            Assert.Equal(new[] { "Ver:1.0",
-                "    0,20240305,12030425,  30.50000000N, 114.25000000W,  50.123,     3377000.123,      500000.568,  50.123,   0.005," },
-                File.ReadAllLines(path));
+            TreeView tree = (TreeView)UiDriver.Field(ws, "treeViewProject");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Tag == item);
+            using (UiDriver ui = new UiDriver())
+            {
+                ui.FilesToChoose = new[] { path };
+                ui.FilterToChoose = filter;
+                UiDriver.Call(ws, command, ws, EventArgs.Empty);
+            }
+            return ((ListBox)UiDriver.Field(ws, "listBoxLog")).Items.Cast<string>().ToArray();
+        }
+
+        // A kinematic (1) or stop-and-go (2) import: ROV1 with the sample PPK solution beside it, ROV2 without one.
+        [Theory]
+        [InlineData(1, false)]
+        [InlineData(2, false)]
+        [InlineData(1, true)]
+        public void KinematicImportGivesASolvedLineWhoseTrackIsExported(int mode, bool binary)
+        {
+            PostProjectDoc doc = ImportTests.NewProject();
+            string folder = UiDriver.NewFolder();
+            foreach (string name in new[] { "ROV10650.24O", "rov20650.24o" })
+            {
+                File.Copy(Path.Combine(UiDriver.DataDir, name), Path.Combine(folder, name));
+            }
+            File.Copy(Path.Combine(UiDriver.DataDir, "hisurvey", "Site.ppk"), Path.Combine(folder, "ROV10650.ppk"));
+            frmWorkSpace ws = new frmWorkSpace();
+            Assert.Equal(2, ws.ImportFiles(Directory.GetFiles(folder, "*.24?"), mode));
+
+            DynamicLine line = doc.BaselineList.Cast<DynamicLine>().Single();
+            Assert.Equal(new object[] { "ROV10650", "ROV1", mode == 1 ? DynamicSloveMode.PPK : DynamicSloveMode.STOP_AND_GO },
+                new object[] { line.LineName, line.EndStation, line.SolveResultManage.SolveMode });
+            Assert.IsType(mode == 1 ? typeof(DynamicSlovePPKResult) : typeof(DynamicSloveStopAndGoResult), line.SolveResultManage.DynamicResultList[0]);
+            string path = Path.Combine(doc.ProInfo.ReportDirect, binary ? "track.bin" : "track.txt");
+            string[] log = TreeCommand(ws, line, "menuExportTrack_Click", path, binary ? 2 : 1);
+            Assert.Contains(log, m => m.EndsWith("No solution for rov20650.24o: no rov20650.ppk beside it"));
+            Assert.EndsWith("Track of ROV10650 written to " + path, log.Last());
+            if (binary)
+            {
+                byte[] bytes = File.ReadAllBytes(path);
+                int header = Encoding.ASCII.GetByteCount("Ver:1.1" + Environment.NewLine);
+                Assert.Equal(header + 5 * 64, bytes.Length);
+                Assert.Equal(new[] { 1, 2024, 3, 5, 9, 59, 18 }, Enumerable.Range(0, 7).Select(i => BitConverter.ToInt32(bytes, header + 4 * i)));
+                Assert.Equal(12, BitConverter.ToInt16(bytes, header + 54));
+            }
+            else
+            {
+                string[] rows = File.ReadAllLines(path);
+                Assert.Equal(6, rows.Length);
+                Assert.Equal("    2,20240305,10014800,  30.00000000N, 114.00000000E,  25.000,     3320113.398,      500000.000,  25.000,   0.010,", rows[3]);
+            }
         }
 
         [Theory]
         [InlineData(DynamicSloveMode.RTD, 3, 40, 8)]
-        [InlineData(DynamicSloveMode.PPK, 1, 15, 9)]
         public void DynamicInfoHiRTKWritesFixedBinaryRecords(DynamicSloveMode mode, int type, int dop, int satellites)
         {
             string path = Path.Combine(UiDriver.NewFolder(), "line.bin");
@@ -258,28 +302,28 @@ namespace MELROTOR.Tests
             Assert.False(binary ? GisDynamicInfoExport.ExportDynamicInfoHiRTK(path, line) : GisDynamicInfoExport.ExportDynamicInfo(path, line));
         }
 
+        // The engine stand-in's result: the header position in every epoch, the satellites observed.
         [Fact]
-        public void SppLogGivesTheAveragePositionInMetres()
+        public void SppLogOfAnObservationFileGivesItsEpochsTimesAndPosition()
         {
-            SinglePosResult spp = new SinglePosResult();
-            spp.StartTime = new GPStime(new DateTime(2024, 3, 5, 0, 0, 0));
-            spp.EndTime = new GPStime(new DateTime(2024, 3, 5, 0, 0, 1));
-            spp.UsedSystem = new[] { 1, 0, 1, 0 };
-            spp.AverageResult.l = 90 * Deg;
-            spp.AverageResult.h = 100;
-            spp.EpochPosResultList.Add(spp.StartTime, new EpochPosResult { usedNum = 7, PDOP = 1.6, clk = 12.3, StdX = 1.5, StdY = 2, StdZ = 3, StdClk = 4 });
-            string path = Path.Combine(UiDriver.NewFolder(), "spp.log");
-            SPPReportBuilder.OutputLogFile(path, "BASE0650.24O", spp);
+            PostProjectDoc doc = ImportTests.NewProject();
+            frmWorkSpace ws = new frmWorkSpace();
+            ws.ImportFiles(ImportTests.SampleObsFiles(), 0);
+            ObsFile obs = doc.ObsFileList.Single(o => o.StationName == "BASE");
+            string path = Path.Combine(doc.ProInfo.ReportDirect, "base.log");
+            Assert.EndsWith("written to " + path, TreeCommand(ws, obs, "menuSppLog_Click", path, 1).Last());
 
             string[] lines = File.ReadAllLines(path);
-            Assert.Equal("     Total Epochs num: 1", lines[3]);
-            Assert.Equal("         Used Systems:  GPS   BDS ", lines[4]);
-            Assert.Equal("Average Position X(m):         0.0000", lines[5]);
-            Assert.Equal("Average Position Y(m): " + 6378237.0.ToString("f4").PadLeft(14), lines[6]);
-            Assert.Equal("Average Position Z(m):         0.0000", lines[7]);
-            Assert.Contains("X(m)", lines[9]);
-            Assert.StartsWith("2024/03/05 00:00:00       7        1.6        " + 6378137.0.ToString("f4").PadLeft(14), lines[10]);
-            Assert.Equal(11, lines.Length);
+            Assert.Equal(new[] { "             FileName: BASE0650.24O", "            StartTime: 2024/03/05 10:00:00",
+                "              EndTime: 2024/03/05 10:04:00", "     Total Epochs num: 5", "         Used Systems:  GPS " }, lines.Take(5));
+            Assert.Equal("Average Position X(m): " + obs.ApproxPosition.x.ToString("f4").PadLeft(14), lines[5]);
+            Assert.Equal("Average Position Z(m): " + obs.ApproxPosition.z.ToString("f4").PadLeft(14), lines[7]);
+            Assert.StartsWith("2024/03/05 10:04:00       4        0.0        " + obs.ApproxPosition.x.ToString("f4").PadLeft(14), lines[14]);
+            Assert.Equal(15, lines.Length);
+
+            // a file whose stored epochs are gone: the error goes to the log
+            File.Delete(obs.FileProjectPath);
+            Assert.Contains("Writing the single point positioning log of BASE0650.24O failed: ", TreeCommand(ws, obs, "menuSppLog_Click", path + "2", 1).Last());
         }
     }
 }

@@ -16,6 +16,8 @@ namespace MELROTOR.Tests
         public readonly List<string> Messages = new List<string>();
         public string FolderToChoose;
         public string[] FilesToChoose;
+        /// <summary>Filter (1-based) chosen in a file dialog; 0 keeps the dialog's own.</summary>
+        public int FilterToChoose;
         public Action<Form> OnForm;
         private readonly Timer timer = new Timer();
         private readonly List<Form> handled = new List<Form>();
@@ -65,6 +67,10 @@ namespace MELROTOR.Tests
                     else
                     {
                         string[] files = (string[])answer;
+                        if (FilterToChoose > 0)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileTypeComboBox", Any).GetValue(dialog)).SelectedIndex = FilterToChoose - 1;
+                        }
                         ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog);
                         name.Text = files.Length == 1 ? files[0] : "\"" + string.Join("\" \"", files) + "\"";
                         typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(dialog, new object[] { null, EventArgs.Empty });

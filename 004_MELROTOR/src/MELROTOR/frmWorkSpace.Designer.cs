@@ -17,6 +17,7 @@ namespace MELROTOR
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.menuImport = new System.Windows.Forms.ToolStripMenuItem();
             this.menuExport = new System.Windows.Forms.ToolStripMenuItem();
@@ -26,12 +27,16 @@ namespace MELROTOR
             this.listBoxLog = new System.Windows.Forms.ListBox();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            this.contextMenuTree = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.menuExportTrack = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSppLog = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();
             this.statusStrip1.SuspendLayout();
+            this.contextMenuTree.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip1
@@ -91,6 +96,31 @@ namespace MELROTOR
             this.treeViewProject.Name = "treeViewProject";
             this.treeViewProject.Size = new System.Drawing.Size(784, 380);
             this.treeViewProject.TabIndex = 0;
+            this.treeViewProject.ContextMenuStrip = this.contextMenuTree;
+            this.treeViewProject.MouseDown += new System.Windows.Forms.MouseEventHandler(this.treeViewProject_MouseDown);
+            // 
+            // contextMenuTree
+            // 
+            this.contextMenuTree.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuExportTrack,
+            this.menuSppLog});
+            this.contextMenuTree.Name = "contextMenuTree";
+            this.contextMenuTree.Size = new System.Drawing.Size(230, 48);
+            this.contextMenuTree.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuTree_Opening);
+            // 
+            // menuExportTrack
+            // 
+            this.menuExportTrack.Name = "menuExportTrack";
+            this.menuExportTrack.Size = new System.Drawing.Size(229, 22);
+            this.menuExportTrack.Text = "Export &track...";
+            this.menuExportTrack.Click += new System.EventHandler(this.menuExportTrack_Click);
+            // 
+            // menuSppLog
+            // 
+            this.menuSppLog.Name = "menuSppLog";
+            this.menuSppLog.Size = new System.Drawing.Size(229, 22);
+            this.menuSppLog.Text = "&Single point positioning log...";
+            this.menuSppLog.Click += new System.EventHandler(this.menuSppLog_Click);
             // 
             // listBoxLog
             // 
@@ -138,6 +168,7 @@ namespace MELROTOR
             this.splitContainer1.ResumeLayout(false);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
+            this.contextMenuTree.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -154,5 +185,8 @@ namespace MELROTOR
         private System.Windows.Forms.ListBox listBoxLog;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel statusLabel;
+        private System.Windows.Forms.ContextMenuStrip contextMenuTree;
+        private System.Windows.Forms.ToolStripMenuItem menuExportTrack;
+        private System.Windows.Forms.ToolStripMenuItem menuSppLog;
     }
 }

@@ -85,7 +85,13 @@ namespace MELROTOR
                 this.BeginInvoke(new ProcessInfoEvent(Project_ProInfoMsg), sender, e);
                 return;
             }
-            this.listBoxLog.Items.Add(DateTime.Now.ToString("HH:mm:ss") + "  " + e.Msg);
+            Log(e.Msg);
+        }
+
+        /// <summary>Adds a line to the log pane.</summary>
+        private void Log(string msg)
+        {
+            this.listBoxLog.Items.Add(DateTime.Now.ToString("HH:mm:ss") + "  " + msg);
             this.listBoxLog.TopIndex = this.listBoxLog.Items.Count - 1;
         }
 
@@ -220,6 +226,79 @@ namespace MELROTOR
             return path;
         }
 
+        /// <summary>A click of either button selects the node under the mouse, before the context menu opens.</summary>
+        private void treeViewProject_MouseDown(object sender, MouseEventArgs e)
+        {
+            TreeNode node = this.treeViewProject.GetNodeAt(e.X, e.Y);
+            if (node != null)
+            {
+                this.treeViewProject.SelectedNode = node;
+            }
+        }
+
+        /// <summary>
+        /// The context menu of the tree: Export track on a kinematic line, the single point positioning log on an
+        /// observation file; none on other nodes.
+        /// </summary>
+        private void contextMenuTree_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            object tag = this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag;
+            this.menuExportTrack.Visible = tag is DynamicLine;
+            this.menuSppLog.Visible = tag is ObsFile;
+            e.Cancel = !(tag is DynamicLine || tag is ObsFile);
+        }
+
+        /// <summary>
+        /// Writes the selected kinematic line's track to the file the user names: text (*.txt) or 64-byte binary
+        /// records (*.bin), as the filter chosen.
+        /// </summary>
+        private void menuExportTrack_Click(object sender, EventArgs e)
+        {
+            DynamicLine line = this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag as DynamicLine;
+            if (line == null)
+            {
+                return;
+            }
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "Text track (*.txt)|*.txt|Binary track (*.bin)|*.bin";
+            dialog.InitialDirectory = Document.ProcessMain.ProInfo.ReportDirect;
+            if (dialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            bool ok = dialog.FilterIndex == 2 ? GisDynamicInfoExport.ExportDynamicInfoHiRTK(dialog.FileName, line)
+                : GisDynamicInfoExport.ExportDynamicInfo(dialog.FileName, line);
+            Log((ok ? "Track of " + line.LineName + " written to " : "Exporting the track of " + line.LineName + " failed: ") + dialog.FileName);
+        }
+
+        /// <summary>
+        /// Writes the single point positioning log of the selected observation file to the file the user names.
+        /// </summary>
+        private void menuSppLog_Click(object sender, EventArgs e)
+        {
+            ObsFile obs = this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag as ObsFile;
+            if (obs == null)
+            {
+                return;
+            }
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "Log (*.log)|*.log|All files (*.*)|*.*";
+            dialog.InitialDirectory = Document.ProcessMain.ProInfo.ReportDirect;
+            if (dialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            try
+            {
+                SPPReportBuilder.OutputLogFile(dialog.FileName, obs.ObsFileName, Document.ProcessMain.GetSinglePosResult(obs));
+                Log("Single point positioning log of " + obs.ObsFileName + " written to " + dialog.FileName);
+            }
+            catch (Exception ex)
+            {
+                Log("Writing the single point positioning log of " + obs.ObsFileName + " failed: " + ex.Message);
+            }
+        }
+
         /// <summary>
         /// Shows the points of the raw file just imported.
         /// </summary>
@@ -262,11 +341,11 @@ namespace MELROTOR
                     if (sl != null)
                     {
                         lines.Nodes.Add(string.Format("{0}  dX {1:F3}  dY {2:F3}  dZ {3:F3}  length {4:F3}  epochs {5}",
-                            sl.LineName, sl.DX, sl.DY, sl.DZ, sl.Length, sl.CommonEpochs));
+                            sl.LineName, sl.DX, sl.DY, sl.DZ, sl.Length, sl.CommonEpochs)).Tag = bl;
                     }
                     else
                     {
-                        lines.Nodes.Add(bl.LineName);
+                        lines.Nodes.Add(bl.LineName).Tag = bl;
                     }
                 }
 
@@ -275,7 +354,7 @@ namespace MELROTOR
                 {
                     files.Nodes.Add(string.Format("{0}  {1}  {2:yyyy-MM-dd HH:mm:ss} - {3:HH:mm:ss}  epochs {4}  interval {5} s  ephemerides {6}",
                         of.ObsFileName, of.StationName, of.StartTime.datetime, of.EndTime.datetime, of.EpochCount, of.Interval,
-                        of.EphInfo.GPSEphemeris.Count));
+                        of.EphInfo.GPSEphemeris.Count)).Tag = of;
                 }
 
                 if (doc.rawfile != String.Empty)
