@@ -236,13 +236,27 @@ namespace MELROTOR
             }
         }
 
+        private object SelectedTag()
+        {
+            return this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag;
+        }
+
+        /// <summary>The save dialog of the tree's commands, in the project's Report folder; null when cancelled.</summary>
+        private static SaveFileDialog AskSaveFile(string filter)
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = filter;
+            dialog.InitialDirectory = Document.ProcessMain.ProInfo.ReportDirect;
+            return dialog.ShowDialog() == DialogResult.OK ? dialog : null;
+        }
+
         /// <summary>
         /// The context menu of the tree: Export track on a kinematic line, the single point positioning log on an
         /// observation file; none on other nodes.
         /// </summary>
         private void contextMenuTree_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            object tag = this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag;
+            object tag = SelectedTag();
             this.menuExportTrack.Visible = tag is DynamicLine;
             this.menuSppLog.Visible = tag is ObsFile;
             e.Cancel = !(tag is DynamicLine || tag is ObsFile);
@@ -254,15 +268,9 @@ namespace MELROTOR
         /// </summary>
         private void menuExportTrack_Click(object sender, EventArgs e)
         {
-            DynamicLine line = this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag as DynamicLine;
-            if (line == null)
-            {
-                return;
-            }
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "Text track (*.txt)|*.txt|Binary track (*.bin)|*.bin";
-            dialog.InitialDirectory = Document.ProcessMain.ProInfo.ReportDirect;
-            if (dialog.ShowDialog() != DialogResult.OK)
+            DynamicLine line = SelectedTag() as DynamicLine;
+            SaveFileDialog dialog = line == null ? null : AskSaveFile("Text track (*.txt)|*.txt|Binary track (*.bin)|*.bin");
+            if (dialog == null)
             {
                 return;
             }
@@ -276,15 +284,9 @@ namespace MELROTOR
         /// </summary>
         private void menuSppLog_Click(object sender, EventArgs e)
         {
-            ObsFile obs = this.treeViewProject.SelectedNode == null ? null : this.treeViewProject.SelectedNode.Tag as ObsFile;
-            if (obs == null)
-            {
-                return;
-            }
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "Log (*.log)|*.log|All files (*.*)|*.*";
-            dialog.InitialDirectory = Document.ProcessMain.ProInfo.ReportDirect;
-            if (dialog.ShowDialog() != DialogResult.OK)
+            ObsFile obs = SelectedTag() as ObsFile;
+            SaveFileDialog dialog = obs == null ? null : AskSaveFile("Log (*.log)|*.log|All files (*.*)|*.*");
+            if (dialog == null)
             {
                 return;
             }
