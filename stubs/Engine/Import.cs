@@ -1,8 +1,9 @@
 // Plain stand-in for the missing processing engine (assembly PostProcess): the import of RINEX 2.11 observation
 // files (*.yyO, *.OBS) and GPS navigation files (*.yyN), the stations they give, a static baseline for each
 // pair of stations whose observations overlap, and for a kinematic or stop-and-go file the solved line that
-// its PPK solution file (<name>.ppk beside it, PPKSolution.cs) gives. Not the engine's code, and not a GNSS solver: a baseline's vector
-// is the difference of the two files' header positions, with the a priori precision 5 mm + 1 ppm.
+// its PPK solution file (<name>.ppk beside it, PPKSolution.cs) gives. Not the engine's code, and not a GNSS
+// solver: a baseline's vector is the difference of the two files' header positions, with the a priori
+// precision 5 mm + 1 ppm.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
