@@ -1191,12 +1191,12 @@ namespace CoordTool
 			}
 			else if (rbBLH2.Checked)
 			{
-				// Format code 3 is the degree-minute-second form. Latitude gets the DDDMMSS mask
-				// and longitude the DDMMSS mask; every other code uses a 10-decimal number.
+				// Format code 3 is the degree-minute-second form. Latitude gets the DDMMSS mask
+				// and longitude the DDDMMSS mask; every other code uses a 10-decimal number.
 				if (Document.DMSstrIndex2 == 3)//度分秒
 				{
-					tbV21.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDDMMSS;
-					tbV22.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDMMSS;
+					tbV21.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDMMSS;
+					tbV22.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDDMMSS;
 				}
 				else
 				{
@@ -1246,8 +1246,8 @@ namespace CoordTool
 			{
 				if (Document.DMSstrIndex1 == 3)//度分秒
 				{
-					tbV11.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDDMMSS;
-					tbV12.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDMMSS;
+					tbV11.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDMMSS;
+					tbV12.InputType=QUADATIA.CoordSetCE.InputType.Angle_DDDMMSS;
 				}
                 else
 				{
@@ -1376,7 +1376,17 @@ namespace CoordTool
 			string sLine;
 			string[] sArray;
 			StreamReader sr1 = new StreamReader(tbConverFileInputPath.Text, System.Text.Encoding.Default);
-			StreamWriter sw = new StreamWriter(tbConverFileOutputPath.Text);
+			StreamWriter sw;
+			try
+			{
+				sw = new StreamWriter(tbConverFileOutputPath.Text);
+			}
+			catch (Exception ex)
+			{
+				sr1.Close();
+				System.Windows.Forms.MessageBox.Show(ex.Message);
+				return;
+			}
 			int i = 0;
 			try
 			{
@@ -1428,7 +1438,17 @@ namespace CoordTool
 				return;
 			}
 			StreamReader sr1 = new StreamReader(tbConverFileInputPath.Text, System.Text.Encoding.Default);
-			StreamWriter sw = new StreamWriter(tbConverFileOutputPath.Text);
+			StreamWriter sw;
+			try
+			{
+				sw = new StreamWriter(tbConverFileOutputPath.Text);
+			}
+			catch (Exception ex)
+			{
+				sr1.Close();
+				System.Windows.Forms.MessageBox.Show(ex.Message);
+				return;
+			}
 			try
 			{
 				string sLine;
@@ -1563,7 +1583,17 @@ namespace CoordTool
             string sLine;
             string[] sArray;
             StreamReader sr1 = new StreamReader(tbConverFileInputPath.Text, System.Text.Encoding.Default);
-            StreamWriter sw = new StreamWriter(tbConverFileOutputPath.Text);
+            StreamWriter sw;
+            try
+            {
+                sw = new StreamWriter(tbConverFileOutputPath.Text);
+            }
+            catch (Exception ex)
+            {
+                sr1.Close();
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+                return;
+            }
             int i = 0;
             try
             {
@@ -1841,7 +1871,17 @@ namespace CoordTool
             string sLine;
             string[] sArray;
             StreamReader sr1 = new StreamReader(tbConverFileInputPath2.Text, System.Text.Encoding.Default);
-            StreamWriter sw = new StreamWriter(tbConverFileOutputPath2.Text);
+            StreamWriter sw;
+            try
+            {
+                sw = new StreamWriter(tbConverFileOutputPath2.Text);
+            }
+            catch (Exception ex)
+            {
+                sr1.Close();
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+                return;
+            }
             int i = 0;
             try
             {
@@ -1893,7 +1933,7 @@ namespace CoordTool
                             Coord.X2XBursa_Inverse(Document.Instance.myDatumPar.SPs, ref X, ref Y, ref Z);
                         }
                         //高程转换
-                        h = Z;
+                        h = H;
                         //转换回东北天
                         if (Document.Instance.myDatumPar.nVersion >= 17)
                         {

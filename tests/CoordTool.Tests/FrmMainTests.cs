@@ -279,6 +279,18 @@ namespace CoordTool.Tests
         }
 
         [Theory]
+        [InlineData("btConvertFile_Click")]
+        [InlineData("btConvertFile2_Click")]
+        [InlineData("button1_Click")]
+        public void AnEmptyOutputPathIsReported(string handler)
+        {
+            Start();
+            Get<TextBox>("tbConverFileInputPath").Text = Write("in.txt", "P1,3375588.9767,531999.7306,50.0000\n");
+            Get<TextBox>("tbConverFileOutputPath").Text = "";
+            Assert.Single(Call(handler));
+        }
+
+        [Theory]
         [InlineData("btConvertFile_Click", "P1,030:30:00.00000,114:20:00.00000,50.0000\nP2,031:00:00.00000\n", 1)]
         [InlineData("btConvertFile2_Click", "P1,3375588.9767,531999.7306\n", 0)]
         [InlineData("button1_Click", "$GPGGA,023000.00,3030.0000,N\n", 0)]
