@@ -248,8 +248,8 @@ namespace MELROTOR.Tests
                     Control<Button>(f, "btOK").PerformClick();
                     Assert.Equal("RINEX file(*.??O;*.OBS) |*.??O;*.OBS;", f.SelectedFilter);
                     Assert.Equal(new[] { "??O" }, f.Filter);
-                    Assert.False(frmFileFilter.IsQUADATIAChecked);
                 }
+                Assert.False(frmFileFilter.IsQUADATIAChecked);
                 Assert.Equal(DialogResult.OK, f.DialogResult);
                 Assert.Equal(mode, f.mode);
                 Assert.False(f.IsLoadDir);

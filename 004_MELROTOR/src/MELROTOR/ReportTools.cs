@@ -15,9 +15,10 @@ namespace MELROTOR
         /// </summary>
         public static bool ExportDynamicInfo(string outputPath, PostProcess.DynamicLine line)
         {
+            StreamWriter sr = null;
             try
             {
-                StreamWriter sr = new StreamWriter(outputPath, false);
+                sr = new StreamWriter(outputPath, false);
                 sr.WriteLine("Ver:1.0");
 
                 if (line.SolveResultManage.SolveMode == PostProcess.DynamicSloveMode.RTD &&
@@ -95,12 +96,11 @@ namespace MELROTOR
                     }
                 }
                 
-                // Close is skipped when an exception occurs, so the writer stays open until it is
-                // collected.
                 sr.Close();
             }
             catch (Exception ex)
             {
+                if (sr != null) sr.Close();
                 return false;
             }
             return true;
@@ -113,6 +113,7 @@ namespace MELROTOR
         /// </summary>
         public static bool ExportDynamicInfoHiRTK(string outputPath, PostProcess.DynamicLine line)
         {
+            FileStream fWriter = null;
             try
             {
                 // Overwrites any existing file, so a failed export still leaves a file holding at
@@ -123,7 +124,7 @@ namespace MELROTOR
                 // The header is written as text through a StreamWriter, then the file is reopened
                 // in append mode, so binary records follow the header line and its line
                 // terminator.
-                FileStream fWriter = File.Open(outputPath,FileMode.Append);
+                fWriter = File.Open(outputPath,FileMode.Append);
 
                 if (line.SolveResultManage.SolveMode == PostProcess.DynamicSloveMode.RTD &&
                     line.SolveResultManage.DynamicResultList.Count > 0)
@@ -308,6 +309,7 @@ namespace MELROTOR
             }
             catch (Exception ex)
             {
+                if (fWriter != null) fWriter.Close();
                 return false;
             }
             return true;

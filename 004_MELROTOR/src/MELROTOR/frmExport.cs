@@ -418,6 +418,7 @@ namespace MELROTOR
             frmImportFiles formPro = new frmImportFiles();
             formPro.Text = Properties.Resources.strConvertingRinex;
             formPro.ShowDialog();
+            RinexBuilder.ConvertStepMsg -= new ConStepEvent(RovConStepMsg);
         }
 
         private void RovConStepMsg(object sender, ConStepEventArgs e)
@@ -434,6 +435,7 @@ namespace MELROTOR
             Document.ProcessMain.KeepDataProcess = true;
             if (Document.ProcessMain != null)
             {
+                FileStream fs = null;
                 try
                 {
                     for (int i = 0; i < Document.ProcessMain.ObsFileList.Count; i++)
@@ -445,7 +447,7 @@ namespace MELROTOR
 
                         Document.ProcessMain.PostStepMsg(new ProStepEventArgs(0, i, Document.ProcessMain.ObsFileList.Count, Properties.Resources.strConverting + Document.ProcessMain.ObsFileList[i].ObsFileName));
 
-                        FileStream fs = System.IO.File.Open(Document.ProcessMain.ObsFileList[i].FileProjectPath, FileMode.Open);
+                        fs = System.IO.File.Open(Document.ProcessMain.ObsFileList[i].FileProjectPath, FileMode.Open);
                         BinaryFormatter bin = new BinaryFormatter();
                         double interval = (double)bin.Deserialize(fs);
                         int num = (int)bin.Deserialize(fs);
@@ -461,6 +463,7 @@ namespace MELROTOR
                 }
                 catch (Exception)
                 {
+                    if (fs != null) fs.Close();
                     MessageBox.Show(Properties.Resources.strErrorInFile);
                 }
 

@@ -115,8 +115,15 @@ namespace MELROTOR
                     this.Filter.Add(listViewNode.Items[i].SubItems[1].Text.Substring(2, 3));
                 }
             }
+            if (Selected == "")
+            {
+                MessageBox.Show(Properties.Resources.strNoFileTypeSelected);
+                return;
+            }
             SelectedFilter = Selected + "|" + Filter;
             this.mode = cbStaticorDynamic.SelectedIndex;
+            //记住上一次的选择
+            KeepMyChoice();
             this.DialogResult = DialogResult.OK;
         }
 
