@@ -739,14 +739,15 @@ namespace QUADATIA.CoordLib
                 case ProjectionEnum.Guas3:
                     bFlag = true;
                     // For a 3° zone the number is the central meridian in degrees over 3, cut to
-                    // an integer; Lo = 117° gives 39.
-                    par.Add = (int)(par.Lo * 180 / Math.PI / 3);
+                    // an integer; Lo = 117° gives 39. The degrees are first rounded to 1e-8°, as
+                    // 120° in radians comes back as 119.99999999999999°.
+                    par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) / 3);
                     break;
                 case ProjectionEnum.Guass6:
                     bFlag = true;
                     // For a 6° zone, (117 + 3) / 6 = 20; the integer cast happens before the
                     // division, so this is integer division.
-                    par.Add = (int)(par.Lo * 180 / Math.PI + 3) / 6;
+                    par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) + 3) / 6;
                     break;
             }
             if (bFlag && par.bAdd) //3度带和6度带自动添加带号
@@ -792,11 +793,11 @@ namespace QUADATIA.CoordLib
             {
                 case ProjectionEnum.Guas3:
                     bFlag = true;
-                    par.Add = (int)(par.Lo * 180 / Math.PI / 3);
+                    par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) / 3);
                     break;
                 case ProjectionEnum.Guass6:
                     bFlag = true;
-                    par.Add = (int)(par.Lo * 180 / Math.PI + 3) / 6;
+                    par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) + 3) / 6;
                     break;
             }
             if (bFlag && par.bAdd) //3度带和6度带去带号

@@ -202,7 +202,7 @@ namespace QUADATIA.CoordLib
 					bool flag4 = par.Add == 0;
 					if (flag4)
 					{
-						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 / 3.0);
+						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) / 3.0);
 						par.Lo = (double)par.Add * 3.0 * 3.141592653589793 / 180.0;
 					}
 					break;
@@ -211,7 +211,7 @@ namespace QUADATIA.CoordLib
 					bool flag5 = par.Add == 0;
 					if (flag5)
 					{
-						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
+						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) + 3.0) / 6;
 						par.Lo = ((double)par.Add * 6.0 - 3.0) * 3.141592653589793 / 180.0;
 					}
 					break;

@@ -124,15 +124,18 @@ namespace CoordLib.Tests
             Near(1e-8, Rad(47.5), B, Rad(18.2), L);
         }
 
-        // 3-degree Gauss zone prefix: central meridian 117 E is zone 39.
-        [Fact]
-        public void ReelNumber_AddedAndRemoved()
+        // 3-degree Gauss zone prefix: central meridian 117 E is zone 39, 120 E (a hair below 120
+        // degrees once in radians) zone 40.
+        [Theory]
+        [InlineData(117, 39500000.12345)]
+        [InlineData(120, 40500000.12345)]
+        public void ReelNumber_AddedAndRemoved(double lo, double withZone)
         {
             QUADATIAProjPars par = new QUADATIAProjPars(true);
-            par.Lo = Rad(117); par.bAdd = true;
+            par.Lo = Rad(lo); par.bAdd = true;
             double y = 500000.12345;
             Coord.AddReelNumber(Coord.ProjectionEnum.Guas3, par, ref y);
-            Assert.Equal(39500000.12345, y, 5);
+            Assert.Equal(withZone, y, 5);
             Coord.DeleteReelNumber(Coord.ProjectionEnum.Guas3, par, ref y);
             Assert.Equal(500000.12345, y, 5);
         }

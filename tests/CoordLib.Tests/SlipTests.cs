@@ -21,14 +21,19 @@ namespace CoordLib.Tests
             Near(B, b, tol); Near(L, l, tol);
         }
 
-        // A 6-degree zone given only its central meridian (117 E, zone 20): the inverse takes the
-        // zone's meridian as 6 x 20 - 3.
-        [Fact]
-        public void Gauss6Zone_RoundTrip()
+        // A zone given only its central meridian: the inverse takes the zone's meridian as
+        // 6 x 20 - 3 for 117 E, also where the meridian in degrees comes back from radians a hair
+        // below a whole number (93 E, 120 E).
+        [Theory]
+        [InlineData(Coord.ProjectionEnum.Guass6, 117, WgsA, WgsF, 0)]
+        [InlineData(Coord.ProjectionEnum.Guass6, 93, WgsA, WgsF, 0)]
+        [InlineData(Coord.ProjectionEnum.Guas3, 120, WgsA, WgsF, 0)]
+        public void GaussZone_RoundTrip(Coord.ProjectionEnum proj, double lo, double a, double f, int e2formula)
         {
+            Coord.e2formula = e2formula;
             QUADATIAProjPars par = new QUADATIAProjPars(true);
-            par.Lo = Rad(117); par.EF = 500000; par.Ko = 1;
-            RoundTrip(Coord.ProjectionEnum.Guass6, WgsA, WgsF, par, Rad(40), Rad(118), 1e-10);
+            par.Lo = Rad(lo); par.EF = 500000; par.Ko = 1;
+            RoundTrip(proj, a, f, par, Rad(40), Rad(lo + 1), 1e-10);
         }
 
         static QUADATIAProjPars Borneo(double gamma)
