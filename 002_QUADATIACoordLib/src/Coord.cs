@@ -584,7 +584,7 @@ namespace QUADATIA.CoordLib
 				}
 				else if (a == 6378140.0 && f == 298.257)
 				{
-					num = 0.006693421622965862;
+					num = 0.006694384999587974;
 				}
 				else
 				{

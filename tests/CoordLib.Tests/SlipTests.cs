@@ -23,17 +23,32 @@ namespace CoordLib.Tests
 
         // A zone given only its central meridian: the inverse takes the zone's meridian as
         // 6 x 20 - 3 for 117 E, also where the meridian in degrees comes back from radians a hair
-        // below a whole number (93 E, 120 E).
+        // below a whole number (93 E, 120 E). With e2formula 1 the Xian 80 ellipsoid
+        // (6378140, 298.257) keeps its own eccentricity.
         [Theory]
         [InlineData(Coord.ProjectionEnum.Guass6, 117, WgsA, WgsF, 0)]
         [InlineData(Coord.ProjectionEnum.Guass6, 93, WgsA, WgsF, 0)]
         [InlineData(Coord.ProjectionEnum.Guas3, 120, WgsA, WgsF, 0)]
+        [InlineData(Coord.ProjectionEnum.Guass_Userdefine, 117, 6378140.0, 298.257, 1)]
         public void GaussZone_RoundTrip(Coord.ProjectionEnum proj, double lo, double a, double f, int e2formula)
         {
             Coord.e2formula = e2formula;
             QUADATIAProjPars par = new QUADATIAProjPars(true);
             par.Lo = Rad(lo); par.EF = 500000; par.Ko = 1;
             RoundTrip(proj, a, f, par, Rad(40), Rad(lo + 1), 1e-10);
+        }
+
+        // e2formula 1 gives the Xian 80 ellipsoid the geocentric point of the default formula.
+        [Fact]
+        public void BLH_XYZ_Xian80WithE2Formula()
+        {
+            double X0 = 0, Y0 = 0, Z0 = 0, X = 0, Y = 0, Z = 0, B = 0, L = 0, H = 0;
+            Coord.BtoX(6378140, 298.257, Rad(40), Rad(118), 50, ref X0, ref Y0, ref Z0);
+            Coord.e2formula = 1;
+            Coord.BtoX(6378140, 298.257, Rad(40), Rad(118), 50, ref X, ref Y, ref Z);
+            Near(1e-6, X0, X, Y0, Y, Z0, Z);
+            Coord.XtoB(6378140, 298.257, X0, Y0, Z0, ref B, ref L, ref H);
+            Near(1e-12, Rad(40), B, Rad(118), L);
         }
 
         static QUADATIAProjPars Borneo(double gamma)
