@@ -596,8 +596,6 @@ namespace QUADATIA.CoordLib
 			double num3 = 0.0;
 			
 			// The ellipsoid is enlarged as in Gauss_Btox, but with Bc as the centre latitude.
-			// ExpandMethod.unknow has no case here, so Init is skipped and any earlier setup of
-			// EllipsoidExpand stays in effect.
 			if (H0 != 0.0)
 			{
 				switch (Coord.expandmethod)
@@ -609,6 +607,9 @@ namespace QUADATIA.CoordLib
 					EllipsoidExpand.Init(a, f, Bc, L0, -H0, Coord.expandmethod);
 					break;
 				case ExpandMethod.morph:
+					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.unknow:
 					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
 					break;
 				}

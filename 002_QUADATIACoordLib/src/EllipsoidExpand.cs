@@ -122,6 +122,10 @@ namespace QUADATIA.CoordLib
                     double deltaB = (N * E1 * Math.Sin(B) * Math.Cos(B) / (M + H0) / A) * deltaA + (M * (2 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B) * Math.Cos(B) / (M + H0) / (1 - 1 / F))* deltaF;
                     return deltaB;
                 }
+                else if (expandmethod == ExpandMethod.unknow)
+                {
+                    return 0;
+                }
                 else
                 {
                     double W = 1 - E1 * Math.Sin(B) * Math.Sin(B);
