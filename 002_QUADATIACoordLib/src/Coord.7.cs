@@ -725,9 +725,9 @@ namespace QUADATIA.CoordLib
             tempG = tempA - tempB;
             tempH = tempC + tempD;
             tempS = tempE + tempF;
-            // For degenerate input, with no spread or no correlation, the method returns true
-            // without writing anything to fPar.
-            if (tempH == 0.0 || tempS == 0.0)
+            // For degenerate input, with no spread or with both sums zero, the method returns
+            // true without writing anything to fPar.
+            if ((tempH == 0.0 && tempG == 0.0) || tempS == 0.0)
             {
                 fangle = 0.0;
                 a0 = 0.0;
@@ -946,7 +946,7 @@ namespace QUADATIA.CoordLib
             tempS = tempE + tempF;
             // For degenerate input the method returns true. Only the origin and the Lat0 and Lon0
             // fields have been set in kPar.
-            if (tempH == 0.0 || tempS == 0.0)
+            if ((tempH == 0.0 && tempG == 0.0) || tempS == 0.0)
             {
                 T = 0;
                 DX = 0;
@@ -1124,7 +1124,7 @@ namespace QUADATIA.CoordLib
             tempH = tempC + tempD;
             tempS = tempE + tempF;
             // For degenerate input the method returns true without writing anything to fPar.
-            if (tempH == 0.0 || tempS == 0.0)
+            if ((tempH == 0.0 && tempG == 0.0) || tempS == 0.0)
             {
                 fangle = 0.0;
                 a0 = 0.0;

@@ -197,7 +197,7 @@ namespace QUADATIA.CoordLib
             // Degenerate geometry, such as all source points coinciding, still returns true but
             // leaves fPar.T and fPar.K at whatever the caller passed in; only the shift and origin
             // are set.
-            if (dy == 0 || fenzi == 0)
+            if ((dy == 0 && dY == 0) || fenzi == 0)
             {
                 tgt = 0;
                 dx = 0;

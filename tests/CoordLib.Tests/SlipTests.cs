@@ -81,6 +81,26 @@ namespace CoordLib.Tests
             RoundTrip(proj, WgsA, WgsF, Borneo(Rad(53, 18, 56.9537)), Rad(5, 23, 14.1129), Rad(115, 48, 19.8196), 1e-10);
         }
 
+        // Points turned by exactly 90 degrees, so that the dot-product sum is zero: the plane fits
+        // still find the turn and the scale.
+        [Fact]
+        public void PlaneFits_QuarterTurn()
+        {
+            double[,] s = { { 0, 0 }, { 30, 0 }, { 0, 30 } }, d = { { 100, 200 }, { 100, 230 }, { 70, 200 } };
+            QUADATIACalusFour[] four = new QUADATIACalusFour[3];
+            ZHDLGOCalusOneStep[] one = new ZHDLGOCalusOneStep[3];
+            for (int i = 0; i < 3; i++)
+            {
+                four[i].SX = one[i].SX = s[i, 0]; four[i].SY = one[i].SY = s[i, 1];
+                four[i].DX = one[i].DX = d[i, 0]; four[i].DY = one[i].DY = d[i, 1];
+            }
+            QUADATIAFourPar fp = new QUADATIAFourPar();
+            QUADATIAKoreaEightPar kp = new QUADATIAKoreaEightPar();
+            Assert.True(Coord.GetFourPar(four, 3, ref fp));
+            Assert.True(Coord.GetLGOOneStepPar(one, 3, 0, 0, ref kp));
+            Near(1e-12, Math.PI / 2, fp.T, 1, fp.K, 100, fp.DX, 200, fp.DY, Math.PI / 2, kp.T, 1, kp.K);
+        }
+
         // The point conversion used by CoordTool (11 arguments): with no datum model the plane
         // (four parameters) and height fits apply; the one-step model applies its parameters to
         // the projected point and height.
