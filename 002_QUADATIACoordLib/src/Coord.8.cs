@@ -375,7 +375,8 @@ namespace QUADATIA.CoordLib
             }
             // The rotated targets are passed as the first point set and the projected sources as
             // the second, so Lr holds source minus rotated target.
-            GetSixPar(nNum, pNewArray, pXYZSArray, ref tPar);
+            if (!GetSixPar(nNum, pNewArray, pXYZSArray, ref tPar))
+                return false;
             // The rotation removed earlier is put back as WZ, which equals fPar.T.
             tPar.WZ = -t;
 
@@ -461,7 +462,7 @@ namespace QUADATIA.CoordLib
             int n = (N * 3);
             int m = 7;
             // On return, the first m entries of Lr are read as the solution. Result fields are
-            // written only when nres is nonzero; otherwise fPar keeps its input, and true is still
+            // written only when nres is nonzero; otherwise fPar keeps its input, and false is
             // returned.
             int nres = Agmqr(Mat, n, m, Lr, v);
             if (nres != 0)
@@ -475,7 +476,7 @@ namespace QUADATIA.CoordLib
                 // Scale is stored in parts per million. For example, 2.5e-6 becomes 2.5.
                 fPar.K = Lr[6] * 1000000;
             }
-            return true;
+            return nres != 0;
         }
         /// <summary>
         /// Shift-only fit. Each point contributes three identity rows (9 entries per point), so the
@@ -599,7 +600,7 @@ namespace QUADATIA.CoordLib
                 fPar.WZ = 0;
                 fPar.K = Lr[5] * 1000000;
             }
-            return true;
+            return nres != 0;
         }
 
         

@@ -171,8 +171,8 @@ namespace QUADATIA.CoordLib
                 if (a[ll] > 0.0) u = -u;
                 alpha = u * System.Math.Sqrt(alpha);
                 // A column whose norm is negligible next to 1 counts as rank deficient, and the
-                // factorisation gives up.
-                if (System.Math.Abs(alpha) + 1.0 == 1.0) return (0);
+                // factorisation gives up; an all-zero column gives 0/0 above, so alpha is NaN.
+                if (double.IsNaN(alpha) || System.Math.Abs(alpha) + 1.0 == 1.0) return (0);
                 // u normalises the Householder vector v so that I - 2vv^T is the reflection.
                 u = System.Math.Sqrt(2.0 * alpha * (alpha - a[ll]));
                 if ((u + 1.0) != 1.0)

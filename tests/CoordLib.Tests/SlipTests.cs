@@ -101,6 +101,20 @@ namespace CoordLib.Tests
             Near(1e-12, Math.PI / 2, fp.T, 1, fp.K, 100, fp.DX, 200, fp.DY, Math.PI / 2, kp.T, 1, kp.K);
         }
 
+        // Points on one line along the X axis leave the X rotation open: the linear
+        // seven-parameter fit reports failure.
+        [Fact]
+        public void SevenParameterBursa_LinePointsFail()
+        {
+            ZHDPT[] s = new ZHDPT[3], d = new ZHDPT[3];
+            for (int i = 0; i < 3; i++)
+            {
+                s[i].X = 1000 * (i + 1); d[i].X = s[i].X + 10;
+            }
+            QUADATIASevenPar p = new QUADATIASevenPar();
+            Assert.False(Coord.GetSevenPar_Bursa(3, s, d, ref p));
+        }
+
         // The point conversion used by CoordTool (11 arguments): with no datum model the plane
         // (four parameters) and height fits apply; the one-step model applies its parameters to
         // the projected point and height.
