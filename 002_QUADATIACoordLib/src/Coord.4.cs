@@ -201,17 +201,9 @@ namespace QUADATIA.CoordLib
                         {
                             if (datumPar.ConvertModel != 0)
                             {
-                                double newx01, newy001;
-                                newx01 = 0;
-                                newy001 = 0;
-                                // B and L are read here before this method has computed them on
-                                // this path: they are still the caller's values, or zero if the 3D
-                                // grid branch ran.
-                                if (datumPar.nVersion >= 17)
-                                    Btox((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
-                                else
-                                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
-                                H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, newx01, newy001); //平面拟合高程异常计算
+                                // B and L on the source ellipsoid are known only after the datum
+                                // step below, which takes the anomaly there; h marks the fit.
+                                H = h;
                             }
                             else
                             {
@@ -334,6 +326,20 @@ namespace QUADATIA.CoordLib
                             else
                                 xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref HH51, datumPar.PPs.North, datumPar.PPs.Eath);
                         }
+                    }
+                    // Processing mode 0 with a datum model: the plane height fit is evaluated,
+                    // as in the forward conversion, at the source-ellipsoid projection of the B, L
+                    // the datum step gave.
+                    if ((H01 != -1) && (processingmode == 0) && (datumPar.ConvertModel != 0))
+                    {
+                        double newx01, newy001;
+                        newx01 = 0;
+                        newy001 = 0;
+                        if (datumPar.nVersion >= 17)
+                            Btox((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
+                        else
+                            Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
+                        H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, newx01, newy001); //平面拟合高程异常计算
                     }
                 }
                 else

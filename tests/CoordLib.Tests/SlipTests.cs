@@ -115,6 +115,24 @@ namespace CoordLib.Tests
             Assert.False(Coord.GetSevenPar_Bursa(3, s, d, ref p));
         }
 
+        // Processing mode 0, plane height fit and a datum model: the inverse takes the anomaly
+        // where the forward took it, at the source projection of the point, and gives the height
+        // back (for the seven parameters and the polynomial regression).
+        [Theory]
+        [InlineData(Coord.ConvertEnum.Bursa)]
+        [InlineData(Coord.ConvertEnum.PolynomialRegression)]
+        public void HeightFit_ModeZeroWithDatumModel_RoundTrip(Coord.ConvertEnum model)
+        {
+            QUADATIADatumPar d = BursaGaussDatum();
+            d.ConvertModel = (int)model;
+            d.HeightModel = (int)Coord.HighEnum.HFix; d.HFixModel = (int)Coord.HFixEnum.Pane;
+            d.HPs.A = 2.5; d.HPs.B = 1e-4; d.HPs.C = -2e-4; d.HPs.X0 = 4400000; d.HPs.Y0 = 500000;
+            double x = 0, y = 0, h = 0, B = 0, L = 0, H = 0;
+            Coord.BLHtoxyh(d, Ellipsoids(), Rad(39.9), Rad(116.4), 50, ref x, ref y, ref h);
+            Coord.xyhtoBLH(d, Ellipsoids(), x, y, h, ref B, ref L, ref H);
+            Near(50, H, 1e-3);
+        }
+
         // The point conversion used by CoordTool (11 arguments): with no datum model the plane
         // (four parameters) and height fits apply; the one-step model applies its parameters to
         // the projected point and height.
