@@ -202,7 +202,7 @@ namespace QUADATIA.CoordLib
 					bool flag4 = par.Add == 0;
 					if (flag4)
 					{
-						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 / 3.0);
+						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) / 3.0);
 						par.Lo = (double)par.Add * 3.0 * 3.141592653589793 / 180.0;
 					}
 					break;
@@ -211,7 +211,7 @@ namespace QUADATIA.CoordLib
 					bool flag5 = par.Add == 0;
 					if (flag5)
 					{
-						par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
+						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) + 3.0) / 6;
 						par.Lo = ((double)par.Add * 6.0 - 3.0) * 3.141592653589793 / 180.0;
 					}
 					break;
@@ -584,7 +584,7 @@ namespace QUADATIA.CoordLib
 				}
 				else if (a == 6378140.0 && f == 298.257)
 				{
-					num = 0.006693421622965862;
+					num = 0.006694384999587974;
 				}
 				else
 				{
@@ -596,8 +596,6 @@ namespace QUADATIA.CoordLib
 			double num3 = 0.0;
 			
 			// The ellipsoid is enlarged as in Gauss_Btox, but with Bc as the centre latitude.
-			// ExpandMethod.unknow has no case here, so Init is skipped and any earlier setup of
-			// EllipsoidExpand stays in effect.
 			if (H0 != 0.0)
 			{
 				switch (Coord.expandmethod)
@@ -609,6 +607,9 @@ namespace QUADATIA.CoordLib
 					EllipsoidExpand.Init(a, f, Bc, L0, -H0, Coord.expandmethod);
 					break;
 				case ExpandMethod.morph:
+					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
+					break;
+				case ExpandMethod.unknow:
 					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
 					break;
 				}

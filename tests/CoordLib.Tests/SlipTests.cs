@@ -21,14 +21,34 @@ namespace CoordLib.Tests
             Near(B, b, tol); Near(L, l, tol);
         }
 
-        // A 6-degree zone given only its central meridian (117 E, zone 20): the inverse takes the
-        // zone's meridian as 6 x 20 - 3.
-        [Fact]
-        public void Gauss6Zone_RoundTrip()
+        // A zone given only its central meridian: the inverse takes the zone's meridian as
+        // 6 x 20 - 3 for 117 E, also where the meridian in degrees comes back from radians a hair
+        // below a whole number (93 E, 120 E). With e2formula 1 the Xian 80 ellipsoid
+        // (6378140, 298.257) keeps its own eccentricity.
+        [Theory]
+        [InlineData(Coord.ProjectionEnum.Guass6, 117, WgsA, WgsF, 0)]
+        [InlineData(Coord.ProjectionEnum.Guass6, 93, WgsA, WgsF, 0)]
+        [InlineData(Coord.ProjectionEnum.Guas3, 120, WgsA, WgsF, 0)]
+        [InlineData(Coord.ProjectionEnum.Guass_Userdefine, 117, 6378140.0, 298.257, 1)]
+        public void GaussZone_RoundTrip(Coord.ProjectionEnum proj, double lo, double a, double f, int e2formula)
         {
+            Coord.e2formula = e2formula;
             QUADATIAProjPars par = new QUADATIAProjPars(true);
-            par.Lo = Rad(117); par.EF = 500000; par.Ko = 1;
-            RoundTrip(Coord.ProjectionEnum.Guass6, WgsA, WgsF, par, Rad(40), Rad(118), 1e-10);
+            par.Lo = Rad(lo); par.EF = 500000; par.Ko = 1;
+            RoundTrip(proj, a, f, par, Rad(40), Rad(lo + 1), 1e-10);
+        }
+
+        // e2formula 1 gives the Xian 80 ellipsoid the geocentric point of the default formula.
+        [Fact]
+        public void BLH_XYZ_Xian80WithE2Formula()
+        {
+            double X0 = 0, Y0 = 0, Z0 = 0, X = 0, Y = 0, Z = 0, B = 0, L = 0, H = 0;
+            Coord.BtoX(6378140, 298.257, Rad(40), Rad(118), 50, ref X0, ref Y0, ref Z0);
+            Coord.e2formula = 1;
+            Coord.BtoX(6378140, 298.257, Rad(40), Rad(118), 50, ref X, ref Y, ref Z);
+            Near(1e-6, X0, X, Y0, Y, Z0, Z);
+            Coord.XtoB(6378140, 298.257, X0, Y0, Z0, ref B, ref L, ref H);
+            Near(1e-12, Rad(40), B, Rad(118), L);
         }
 
         static QUADATIAProjPars Borneo(double gamma)
@@ -59,6 +79,58 @@ namespace CoordLib.Tests
         public void ObliqueMercator_RoundTripWithOwnGridAngle(Coord.ProjectionEnum proj)
         {
             RoundTrip(proj, WgsA, WgsF, Borneo(Rad(53, 18, 56.9537)), Rad(5, 23, 14.1129), Rad(115, 48, 19.8196), 1e-10);
+        }
+
+        // Points turned by exactly 90 degrees, so that the dot-product sum is zero: the plane fits
+        // still find the turn and the scale.
+        [Fact]
+        public void PlaneFits_QuarterTurn()
+        {
+            double[,] s = { { 0, 0 }, { 30, 0 }, { 0, 30 } }, d = { { 100, 200 }, { 100, 230 }, { 70, 200 } };
+            QUADATIACalusFour[] four = new QUADATIACalusFour[3];
+            ZHDLGOCalusOneStep[] one = new ZHDLGOCalusOneStep[3];
+            for (int i = 0; i < 3; i++)
+            {
+                four[i].SX = one[i].SX = s[i, 0]; four[i].SY = one[i].SY = s[i, 1];
+                four[i].DX = one[i].DX = d[i, 0]; four[i].DY = one[i].DY = d[i, 1];
+            }
+            QUADATIAFourPar fp = new QUADATIAFourPar();
+            QUADATIAKoreaEightPar kp = new QUADATIAKoreaEightPar();
+            Assert.True(Coord.GetFourPar(four, 3, ref fp));
+            Assert.True(Coord.GetLGOOneStepPar(one, 3, 0, 0, ref kp));
+            Near(1e-12, Math.PI / 2, fp.T, 1, fp.K, 100, fp.DX, 200, fp.DY, Math.PI / 2, kp.T, 1, kp.K);
+        }
+
+        // Points on one line along the X axis leave the X rotation open: the linear
+        // seven-parameter fit reports failure.
+        [Fact]
+        public void SevenParameterBursa_LinePointsFail()
+        {
+            ZHDPT[] s = new ZHDPT[3], d = new ZHDPT[3];
+            for (int i = 0; i < 3; i++)
+            {
+                s[i].X = 1000 * (i + 1); d[i].X = s[i].X + 10;
+            }
+            QUADATIASevenPar p = new QUADATIASevenPar();
+            Assert.False(Coord.GetSevenPar_Bursa(3, s, d, ref p));
+        }
+
+        // Processing mode 0, plane height fit and a datum model: the inverse takes the anomaly
+        // where the forward took it, at the source projection of the point, and gives the height
+        // back (for the seven parameters and the polynomial regression).
+        [Theory]
+        [InlineData(Coord.ConvertEnum.Bursa)]
+        [InlineData(Coord.ConvertEnum.PolynomialRegression)]
+        public void HeightFit_ModeZeroWithDatumModel_RoundTrip(Coord.ConvertEnum model)
+        {
+            QUADATIADatumPar d = BursaGaussDatum();
+            d.ConvertModel = (int)model;
+            d.HeightModel = (int)Coord.HighEnum.HFix; d.HFixModel = (int)Coord.HFixEnum.Pane;
+            d.HPs.A = 2.5; d.HPs.B = 1e-4; d.HPs.C = -2e-4; d.HPs.X0 = 4400000; d.HPs.Y0 = 500000;
+            double x = 0, y = 0, h = 0, B = 0, L = 0, H = 0;
+            Coord.BLHtoxyh(d, Ellipsoids(), Rad(39.9), Rad(116.4), 50, ref x, ref y, ref h);
+            Coord.xyhtoBLH(d, Ellipsoids(), x, y, h, ref B, ref L, ref H);
+            Near(50, H, 1e-3);
         }
 
         // The point conversion used by CoordTool (11 arguments): with no datum model the plane
