@@ -31,7 +31,7 @@ namespace QUADATIA.CoordLib
             {
                 return -1;
             }
-            imax = (long)((x1 - x0) / Xint +1);
+            imax = (long)((x1 - x0) / Xint +1.5);
             if((L <= x0+Xint)||(L>=x1-Xint)||(B<=y0+Yint)||(B >=y1-Yint)){
                 return -1;
             }

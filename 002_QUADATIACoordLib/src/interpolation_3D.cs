@@ -56,8 +56,9 @@ namespace QUADATIA.CoordLib
             {
                 return -1;
             }
-            // Nodes per row, counting both ends: a span of 10 with spacing 2 gives 6.
-            rowCount = (long)((dMaxX - dMinX) / dSpaceX + 1.0);//计算格网的chn的行的点数
+            // Nodes per row, counting both ends: a span of 10 with spacing 2 gives 6. The quotient
+            // is rounded, as 0.7 / 0.1 comes out just below 7.
+            rowCount = (long)((dMaxX - dMinX) / dSpaceX + 1.5);//计算格网的chn的行的点数
             // A one-cell margin is needed because the 4x4 stencil reaches one row or column before
             // the containing cell and two after it.
             if (L <= dMinX + dSpaceX || L >= dMaxX - dSpaceX || B <= dMinY + dSpaceY || B >= dMaxY - dSpaceY)//判断坐标是否在格网内部，若在四个边角则返回-1

@@ -91,16 +91,17 @@ namespace CoordLib.Tests
         }
 
         // XY grid (GRD) and XYZ grid (GSF): header x0, x1, y0, y1, dx, dy (x east), then east,
-        // north (and up) shifts per node, rows from y0. Shifts are linear in position.
-        internal static void WriteShiftGrid(string file, bool withUp)
+        // north (and up) shifts per node, rows from y0. Shifts are linear in position. With dx 0.1
+        // the east span over dx comes out just below 11.
+        internal static void WriteShiftGrid(string file, bool withUp, double dx = 1000.0)
         {
             using (BinaryWriter w = new BinaryWriter(File.Create(file)))
             {
-                foreach (double v in new[] { 400000.0, 410000.0, 3500000.0, 3508000.0, 1000.0, 1000.0 }) w.Write(v);
+                foreach (double v in new[] { 400000.0, 400000 + 11 * dx, 3500000.0, 3508000.0, dx, 1000.0 }) w.Write(v);
                 for (int r = 0; r <= 8; r++)
-                    for (int c = 0; c <= 10; c++)
+                    for (int c = 0; c <= 11; c++)
                     {
-                        double e = 400000 + 1000 * c, n = 3500000 + 1000 * r;
+                        double e = 400000 + dx * c, n = 3500000 + 1000 * r;
                         w.Write(ShiftE(n, e)); w.Write(ShiftN(n, e));
                         if (withUp) w.Write(ShiftU(n, e));
                     }
@@ -117,11 +118,12 @@ namespace CoordLib.Tests
         [InlineData(3, 3504321.0, 405678.0)]
         [InlineData(0, 3504321.0, 405678.0)]
         [InlineData(3, 3500500.0, 405678.0)]
-        public void XYGrid_Shift(int correctModel, double x, double y)
+        [InlineData(3, 3504321.0, 400000.5678, 0.1)]
+        public void XYGrid_Shift(int correctModel, double x, double y, double dx0 = 1000.0)
         {
             ZHDBINHead head = new ZHDBINHead();
             string file = Path.Combine(dir, "xy.grd");
-            WriteShiftGrid(file, false);
+            WriteShiftGrid(file, false, dx0);
             Assert.True(ZHDBINHead.ReadXYGridFileHead(file, 4, ref head));
             head.Model = correctModel;
             double dy = 9, dx = 9;
@@ -141,18 +143,19 @@ namespace CoordLib.Tests
         [Theory]
         [InlineData(3)]
         [InlineData(0)]
-        public void XYZGrid_Shift(int correctModel)
+        [InlineData(3, 400000.5678, 0.1)]
+        public void XYZGrid_Shift(int correctModel, double y = 405678.0, double dx0 = 1000.0)
         {
             ZHDBINHead head = new ZHDBINHead();
             string file = Path.Combine(dir, "xyz.gsf");
-            WriteShiftGrid(file, true);
+            WriteShiftGrid(file, true, dx0);
             Assert.True(ZHDBINHead.ReadXYGridFileHead(file, 5, ref head));
             head.Model = correctModel;
             double dy = 0, dx = 0, dh = 0;
-            Assert.Equal(0, Grid.GridFixXYZ(head, 3504321.0, 405678.0, ref dy, ref dx, ref dh));
-            LibraryJobTests.Near(ShiftE(3504321.0, 405678.0), dy, 1e-9);
-            LibraryJobTests.Near(ShiftN(3504321.0, 405678.0), dx, 1e-9);
-            LibraryJobTests.Near(ShiftU(3504321.0, 405678.0), dh, 1e-9);
+            Assert.Equal(0, Grid.GridFixXYZ(head, 3504321.0, y, ref dy, ref dx, ref dh));
+            LibraryJobTests.Near(ShiftE(3504321.0, y), dy, 1e-9);
+            LibraryJobTests.Near(ShiftN(3504321.0, y), dx, 1e-9);
+            LibraryJobTests.Near(ShiftU(3504321.0, y), dh, 1e-9);
         }
     }
 }
