@@ -570,7 +570,8 @@ namespace QUADATIA.CoordLib
             StreamReader sr=new StreamReader(tmpFile);
             try
             {
-                DataTextOut(sw,sr,false);
+                if (DataTextOut(sw,sr,false) != 0)
+                    return false;
             }
             catch(Exception e1)
             {

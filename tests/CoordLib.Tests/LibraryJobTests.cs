@@ -535,7 +535,7 @@ namespace CoordLib.Tests
         }
 
         // .dam written by DataTextOut and read by ReadProjectDatumPar: the parameters come back and
-        // the height grid header is read from GeoPath.
+        // the height grid header is read from GeoPath. Parse takes the same text, not a cut one.
         [Fact]
         public void DatumFile_WriteAndRead()
         {
@@ -556,6 +556,9 @@ namespace CoordLib.Tests
             Near(6378245, r.LEAxis, 1e-9); Near(298.3, r.LEOblate, 1e-12);
             Assert.Equal(Path.Combine(dir, "g.grd"), r.pHFixGrid.FilePath);
             Assert.Equal(5, r.pHFixGrid.NLA); Assert.Equal(7, r.pHFixGrid.NLO);
+            string text = File.ReadAllText(Path.Combine(dir, "proj", "beijing.dam"));
+            Assert.True(new QUADATIADatumPar().Parse(text));
+            Assert.False(new QUADATIADatumPar().Parse(text.Substring(0, text.Length / 2)));
         }
 
         // Older files take their ellipsoids from GeoPath/Ellipse.csv and fail without it; a
