@@ -42,7 +42,7 @@ namespace QUADATIA.CoordLib
                 SPs.sWZ = this.MyDoubleParse(this.tbrz.Text);
                 SPs.K = this.MyDoubleParse(this.tbk.Text);
             }
-            catch { }
+            catch { throw; }
         }
         
         public void Show2UI()

@@ -10,8 +10,8 @@ namespace QUADATIA.CoordLib
             InitializeComponent();
         }
         /// <summary>
-        /// A blank box reads as 0. Invalid text throws, the exception is swallowed, and the fields
-        /// after it keep their old values.
+        /// A blank box reads as 0. Invalid text throws to the caller, and the fields after it keep
+        /// their old values.
         /// </summary>
         public void SaveFromUI()
         {
@@ -37,6 +37,7 @@ namespace QUADATIA.CoordLib
             }
             catch
             { 
+                throw;
             }
         }
         /// <summary>

@@ -298,7 +298,7 @@ namespace QUADATIA.CoordLib
             try
             {
                 // Parsing stops at the first bad value; coefficients assigned before it keep their
-                // new values and the rest stay unchanged, because the error is swallowed.
+                // new values and the rest stay unchanged, and the error goes on to the caller.
                 PolyRegression.N.A00 = MyDoubleParse(tbna00.Text);
                 PolyRegression.N.A01 = MyDoubleParse(tbna01.Text);
                 PolyRegression.N.A10 = MyDoubleParse(tbna10.Text);
@@ -312,7 +312,7 @@ namespace QUADATIA.CoordLib
                 PolyRegression.U.A10 = MyDoubleParse(tbua10.Text);
                 PolyRegression.U.A11 = MyDoubleParse(tbua11.Text);
             }
-            catch { }
+            catch { throw; }
         }
 
         /// <summary>

@@ -678,7 +678,8 @@ namespace CoordLib.Tests
             return (T)c.Controls.Find(name, true).Single();
         }
 
-        // The three parameter editors show their parameters and save an edited box back.
+        // The three parameter editors show their parameters and save an edited box back; a box
+        // that holds no number fails the save.
         [Fact]
         public void ParameterEditors_ShowAndSave()
         {
@@ -690,6 +691,8 @@ namespace CoordLib.Tests
                 Box<TextBox>(ed, "tbrz").Text = (-2.25).ToString();
                 ed.SaveFromUI();
                 Near(-2.25, ed.SPs.sWZ, 1e-12); Near(0.5, ed.SPs.sWX, 1e-12); Near(4, ed.SPs.K, 0);
+                Box<TextBox>(ed, "tbk").Text = "x";
+                Assert.Throws<FormatException>(() => ed.SaveFromUI());
             }
             using (ctlParaPolyFitEditor ed = new ctlParaPolyFitEditor())
             {
@@ -699,6 +702,8 @@ namespace CoordLib.Tests
                 Box<TextBox>(ed, "tbnr").Text = (1.5).ToString();
                 ed.SaveFromUI();
                 Near(0, 1.5, ed.PolyFit.N.R, 30000, ed.PolyFit.N.OriRso, 0.125, ed.PolyFit.E.A5);
+                Box<TextBox>(ed, "tbea5").Text = "x";
+                Assert.Throws<FormatException>(() => ed.SaveFromUI());
             }
             using (ctlParaPolyRegressionEditor ed = new ctlParaPolyRegressionEditor())
             {
@@ -708,6 +713,8 @@ namespace CoordLib.Tests
                 Box<TextBox>(ed, "tbna00").Text = "30";
                 ed.SaveFromUI();
                 Near(0, 30, ed.PolyRegression.N.A00, 0.01, ed.PolyRegression.U.A11);
+                Box<TextBox>(ed, "tbua11").Text = "x";
+                Assert.Throws<FormatException>(() => ed.SaveFromUI());
             }
         }
     }
