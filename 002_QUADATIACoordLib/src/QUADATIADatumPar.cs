@@ -589,6 +589,8 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(QUADATIADatumPar par1, QUADATIADatumPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null)
+                return (object)par1 == (object)par2;
             if (par1.nVersion != par2.nVersion)
                 return false;
             if (par1.expandmethod != par2.expandmethod)
@@ -685,6 +687,8 @@ namespace QUADATIA.CoordLib
 
         public static bool operator !=(QUADATIADatumPar par1, QUADATIADatumPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null)
+                return (object)par1 != (object)par2;
             if (par1.nVersion != par2.nVersion)
                 return true;
             if (par1.expandmethod != par2.expandmethod)

@@ -655,10 +655,11 @@ namespace QUADATIA.CoordLib
         /// <returns></returns>
         public static bool operator ==(QUADATIA.CoordLib.QUADATIAProjPars par1, QUADATIA.CoordLib.QUADATIAProjPars par2)
         {
-            // Compares the 26 projection fields with exact double equality and ignores IsEncrypted
+            // Compares the 27 projection fields with exact double equality and ignores IsEncrypted
             // and EncryptionPWD. A NaN in any field makes two otherwise identical sets compare
             // unequal.
             return ((par1.m_Ac == par2.m_Ac) &&
+            (par1.m_Add == par2.m_Add) &&
             (par1.m_B1 == par2.m_B1) &&
             (par1.m_B2 == par2.m_B2) &&
             (par1.m_bAdd == par2.m_bAdd) &&

@@ -435,7 +435,9 @@ namespace QUADATIA.CoordLib
         public static bool operator ==(ZHDBINHead par1, ZHDBINHead par2)
         {
             // buffer is compared by reference, so a Clone with a non-null buffer is never == its
-            // source. Either argument being null throws.
+            // source.
+            if ((object)par1 == null || (object)par2 == null)
+                return (object)par1 == (object)par2;
             if (par1.buffer == par2.buffer && par1.FilePath == par2.FilePath &&
                 par1.dla == par2.dla && par1.dlo == par2.dlo &&
                 par1.glamn == par2.glamn && par1.glamx == par2.glamx && par1.glomn == par2.glomn &&

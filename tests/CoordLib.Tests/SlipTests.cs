@@ -149,6 +149,20 @@ namespace CoordLib.Tests
             Assert.Equal(1, c.HFixGridRefType);
         }
 
+        // Projection sets that differ only in the zone number differ; a datum and a grid header
+        // compare with null as references do.
+        [Fact]
+        public void ParameterComparison_ZoneNumberAndNull()
+        {
+            QUADATIAProjPars p = new QUADATIAProjPars(true), q = p.Clone();
+            q.Add = 20;
+            Assert.True(p != q);
+            QUADATIADatumPar d = BursaGaussDatum();
+            Assert.False(d == null); Assert.True(d != null);
+            ZHDBINHead head = new ZHDBINHead();
+            Assert.False(head == null); Assert.True(null != head);
+        }
+
         // Packed DDD.MMSS: whole minutes that floating point stores just below a whole number
         // are read as printed, not a minute short.
         [Fact]
