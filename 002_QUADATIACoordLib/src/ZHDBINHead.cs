@@ -355,11 +355,9 @@ namespace QUADATIA.CoordLib
                             head.glamx = bReader.ReadDouble();
                             head.dlo = bReader.ReadDouble();
                             head.dla = bReader.ReadDouble();
-                            // Here the counts are set to zero instead of being derived from the
-                            // extent, so GetValueAt gives wrong offsets until they are set
-                            // elsewhere.
-                            head.nlo = 0;
-                            head.nla = 0;
+                            // Counts come from extent and spacing, as in ReadHGridFileHead.
+                            head.nlo = (int)((head.glomx - head.glomn) / head.dlo + 1.0d + 0.05);
+                            head.nla = (int)((head.glamx - head.glamn) / head.dla + 1.0d + 0.05);
                             head.indeximodel = 4;
                             head.imove = (int)LIMIT.GRID_PP_MOVE;
                             head.ikind = 0;
@@ -375,8 +373,8 @@ namespace QUADATIA.CoordLib
                             head.glamx = bReader.ReadDouble();
                             head.dlo = bReader.ReadDouble();
                             head.dla = bReader.ReadDouble();
-                            head.nlo = 0;
-                            head.nla = 0;
+                            head.nlo = (int)((head.glomx - head.glomn) / head.dlo + 1.0d + 0.05);
+                            head.nla = (int)((head.glamx - head.glamn) / head.dla + 1.0d + 0.05);
                             head.indeximodel = 5;
                             head.imove = (int)LIMIT.GRID_PP_MOVE;
                             head.ikind = 0;

@@ -88,6 +88,12 @@ namespace CoordLib.Tests
             double z = Grid.GridFixHeight(head, LibraryJobTests.Rad(31.2), LibraryJobTests.Rad(101.3));
             LibraryJobTests.Near(Zeta(31.2, 101.3), z, 1e-4);
             Assert.Equal(format, head.Model);
+            if (format != 4)
+                return;
+            // The XY header reader gives a GRD its node counts too: row 2, column 3.
+            Assert.True(ZHDBINHead.ReadXYGridFileHead(head.FilePath, 4, ref head));
+            using (BinaryReader r = new BinaryReader(File.OpenRead(head.FilePath)))
+                LibraryJobTests.Near(Zeta(31, 101.5), head.GetValueAt(r, 2, 3, 1, 1), 1e-4);
         }
 
         // XY grid (GRD) and XYZ grid (GSF): header x0, x1, y0, y1, dx, dy (x east), then east,
