@@ -220,6 +220,7 @@ namespace QUADATIA.CoordLib
             {
                 succeed = false;
                 if (fin != null) fin.Close();
+                if (fin1 != null) fin1.Close();
                 return null;
             }
         }
@@ -578,8 +579,8 @@ namespace QUADATIA.CoordLib
         }
 
         /// <summary>
-        /// Each line is "English,Chinese", split at the first comma; a line with no comma throws
-        /// and the method returns null.
+        /// Each line is "English,Chinese", split at the first comma; a line with no comma, such as
+        /// a blank one, is skipped.
         /// </summary>
         public static string[] ReadCountry(string szCountryFile)
         {
@@ -604,6 +605,7 @@ namespace QUADATIA.CoordLib
                         string[] txt = new string[2];
                         int len = strRec.Length;
                         int pos = strRec.IndexOf(',');
+                        if (pos < 0) continue;
                         txt[0] = strRec.Substring(0, pos).Trim();
                         txt[1] = strRec.Substring(pos + 1, len - pos - 1).Trim();
 

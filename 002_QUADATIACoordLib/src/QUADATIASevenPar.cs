@@ -94,11 +94,11 @@ namespace QUADATIA.CoordLib
         {
             String strPara;
             strPara = "";
-            strPara = strPara + Coord.myPadLeft(Resources.txtDX, 60)
+            strPara = strPara + Coord.myPadLeft(Resources.txtX0, 60)
                 + X0.ToString() + "\r\n";
-            strPara = strPara + Coord.myPadLeft(Resources.txtDY, 60)
+            strPara = strPara + Coord.myPadLeft(Resources.txtY0, 60)
                 + Y0.ToString() + "\r\n";
-            strPara = strPara + Coord.myPadLeft(Resources.txtDZ, 60)
+            strPara = strPara + Coord.myPadLeft(Resources.txtZ0, 60)
                 + Z0.ToString() + "\r\n";
             strPara = strPara + Coord.myPadLeft(Resources.txtDX, 60)
                 + DX.ToString() + "\r\n";

@@ -268,5 +268,11 @@ namespace QUADATIA.CoordLib.Properties {
                 return ResourceManager.GetString("txtY0", resourceCulture);
             }
         }
+        
+        internal static string txtZ0 {
+            get {
+                return ResourceManager.GetString("txtZ0", resourceCulture);
+            }
+        }
     }
 }
