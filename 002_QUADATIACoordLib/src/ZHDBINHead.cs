@@ -355,11 +355,9 @@ namespace QUADATIA.CoordLib
                             head.glamx = bReader.ReadDouble();
                             head.dlo = bReader.ReadDouble();
                             head.dla = bReader.ReadDouble();
-                            // Here the counts are set to zero instead of being derived from the
-                            // extent, so GetValueAt gives wrong offsets until they are set
-                            // elsewhere.
-                            head.nlo = 0;
-                            head.nla = 0;
+                            // Counts come from extent and spacing, as in ReadHGridFileHead.
+                            head.nlo = (int)((head.glomx - head.glomn) / head.dlo + 1.0d + 0.05);
+                            head.nla = (int)((head.glamx - head.glamn) / head.dla + 1.0d + 0.05);
                             head.indeximodel = 4;
                             head.imove = (int)LIMIT.GRID_PP_MOVE;
                             head.ikind = 0;
@@ -375,8 +373,8 @@ namespace QUADATIA.CoordLib
                             head.glamx = bReader.ReadDouble();
                             head.dlo = bReader.ReadDouble();
                             head.dla = bReader.ReadDouble();
-                            head.nlo = 0;
-                            head.nla = 0;
+                            head.nlo = (int)((head.glomx - head.glomn) / head.dlo + 1.0d + 0.05);
+                            head.nla = (int)((head.glamx - head.glamn) / head.dla + 1.0d + 0.05);
                             head.indeximodel = 5;
                             head.imove = (int)LIMIT.GRID_PP_MOVE;
                             head.ikind = 0;
@@ -435,7 +433,9 @@ namespace QUADATIA.CoordLib
         public static bool operator ==(ZHDBINHead par1, ZHDBINHead par2)
         {
             // buffer is compared by reference, so a Clone with a non-null buffer is never == its
-            // source. Either argument being null throws.
+            // source.
+            if ((object)par1 == null || (object)par2 == null)
+                return (object)par1 == (object)par2;
             if (par1.buffer == par2.buffer && par1.FilePath == par2.FilePath &&
                 par1.dla == par2.dla && par1.dlo == par2.dlo &&
                 par1.glamn == par2.glamn && par1.glamx == par2.glamx && par1.glomn == par2.glomn &&

@@ -538,7 +538,7 @@ namespace CoordLib.Tests
         }
 
         // .dam written by DataTextOut and read by ReadProjectDatumPar: the parameters come back and
-        // the height grid header is read from GeoPath.
+        // the height grid header is read from GeoPath. Parse takes the same text, not a cut one.
         [Fact]
         public void DatumFile_WriteAndRead()
         {
@@ -559,6 +559,9 @@ namespace CoordLib.Tests
             Near(6378245, r.LEAxis, 1e-9); Near(298.3, r.LEOblate, 1e-12);
             Assert.Equal(Path.Combine(dir, "g.grd"), r.pHFixGrid.FilePath);
             Assert.Equal(5, r.pHFixGrid.NLA); Assert.Equal(7, r.pHFixGrid.NLO);
+            string text = File.ReadAllText(Path.Combine(dir, "proj", "beijing.dam"));
+            Assert.True(new QUADATIADatumPar().Parse(text));
+            Assert.False(new QUADATIADatumPar().Parse(text.Substring(0, text.Length / 2)));
         }
 
         // Older files take their ellipsoids from GeoPath/Ellipse.csv and fail without it; a
@@ -678,7 +681,8 @@ namespace CoordLib.Tests
             return (T)c.Controls.Find(name, true).Single();
         }
 
-        // The three parameter editors show their parameters and save an edited box back.
+        // The three parameter editors show their parameters and save an edited box back; a box
+        // that holds no number fails the save.
         [Fact]
         public void ParameterEditors_ShowAndSave()
         {
@@ -690,6 +694,8 @@ namespace CoordLib.Tests
                 Box<TextBox>(ed, "tbrz").Text = (-2.25).ToString();
                 ed.SaveFromUI();
                 Near(-2.25, ed.SPs.sWZ, 1e-12); Near(0.5, ed.SPs.sWX, 1e-12); Near(4, ed.SPs.K, 0);
+                Box<TextBox>(ed, "tbk").Text = "x";
+                Assert.Throws<FormatException>(() => ed.SaveFromUI());
             }
             using (ctlParaPolyFitEditor ed = new ctlParaPolyFitEditor())
             {
@@ -699,6 +705,8 @@ namespace CoordLib.Tests
                 Box<TextBox>(ed, "tbnr").Text = (1.5).ToString();
                 ed.SaveFromUI();
                 Near(0, 1.5, ed.PolyFit.N.R, 30000, ed.PolyFit.N.OriRso, 0.125, ed.PolyFit.E.A5);
+                Box<TextBox>(ed, "tbea5").Text = "x";
+                Assert.Throws<FormatException>(() => ed.SaveFromUI());
             }
             using (ctlParaPolyRegressionEditor ed = new ctlParaPolyRegressionEditor())
             {
@@ -708,6 +716,8 @@ namespace CoordLib.Tests
                 Box<TextBox>(ed, "tbna00").Text = "30";
                 ed.SaveFromUI();
                 Near(0, 30, ed.PolyRegression.N.A00, 0.01, ed.PolyRegression.U.A11);
+                Box<TextBox>(ed, "tbua11").Text = "x";
+                Assert.Throws<FormatException>(() => ed.SaveFromUI());
             }
         }
     }
