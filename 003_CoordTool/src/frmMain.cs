@@ -1366,6 +1366,24 @@ namespace CoordTool
             UpdateLocal();
 		}
 
+		/// <summary>
+		/// Opens the output file of a file conversion. When it can't be opened, the input is closed,
+		/// the reason is shown and null is returned.
+		/// </summary>
+		private StreamWriter OpenOutput(string path, StreamReader input)
+		{
+			try
+			{
+				return new StreamWriter(path);
+			}
+			catch (Exception ex)
+			{
+				input.Close();
+				System.Windows.Forms.MessageBox.Show(ex.Message);
+				return null;
+			}
+		}
+
 		private void btConvertFile_Click(object sender, System.EventArgs e)
 		{
 			if (!File.Exists(tbConverFileInputPath.Text))
@@ -1376,17 +1394,8 @@ namespace CoordTool
 			string sLine;
 			string[] sArray;
 			StreamReader sr1 = new StreamReader(tbConverFileInputPath.Text, System.Text.Encoding.Default);
-			StreamWriter sw;
-			try
-			{
-				sw = new StreamWriter(tbConverFileOutputPath.Text);
-			}
-			catch (Exception ex)
-			{
-				sr1.Close();
-				System.Windows.Forms.MessageBox.Show(ex.Message);
-				return;
-			}
+			StreamWriter sw = OpenOutput(tbConverFileOutputPath.Text, sr1);
+			if (sw == null) return;
 			int i = 0;
 			try
 			{
@@ -1438,17 +1447,8 @@ namespace CoordTool
 				return;
 			}
 			StreamReader sr1 = new StreamReader(tbConverFileInputPath.Text, System.Text.Encoding.Default);
-			StreamWriter sw;
-			try
-			{
-				sw = new StreamWriter(tbConverFileOutputPath.Text);
-			}
-			catch (Exception ex)
-			{
-				sr1.Close();
-				System.Windows.Forms.MessageBox.Show(ex.Message);
-				return;
-			}
+			StreamWriter sw = OpenOutput(tbConverFileOutputPath.Text, sr1);
+			if (sw == null) return;
 			try
 			{
 				string sLine;
@@ -1583,17 +1583,8 @@ namespace CoordTool
             string sLine;
             string[] sArray;
             StreamReader sr1 = new StreamReader(tbConverFileInputPath.Text, System.Text.Encoding.Default);
-            StreamWriter sw;
-            try
-            {
-                sw = new StreamWriter(tbConverFileOutputPath.Text);
-            }
-            catch (Exception ex)
-            {
-                sr1.Close();
-                System.Windows.Forms.MessageBox.Show(ex.Message);
-                return;
-            }
+            StreamWriter sw = OpenOutput(tbConverFileOutputPath.Text, sr1);
+            if (sw == null) return;
             int i = 0;
             try
             {
@@ -1871,17 +1862,8 @@ namespace CoordTool
             string sLine;
             string[] sArray;
             StreamReader sr1 = new StreamReader(tbConverFileInputPath2.Text, System.Text.Encoding.Default);
-            StreamWriter sw;
-            try
-            {
-                sw = new StreamWriter(tbConverFileOutputPath2.Text);
-            }
-            catch (Exception ex)
-            {
-                sr1.Close();
-                System.Windows.Forms.MessageBox.Show(ex.Message);
-                return;
-            }
+            StreamWriter sw = OpenOutput(tbConverFileOutputPath2.Text, sr1);
+            if (sw == null) return;
             int i = 0;
             try
             {
