@@ -55,12 +55,7 @@ namespace Convert2Rinex
         {
             try
             {
-                string s = "";
-                {
-                    string str = fs.ReadLine();
-                    s = str.Split(new char[] { '=' })[1];
-                    lang = int.Parse(s);
-                }
+                lang = int.Parse(fs.ReadLine().Split('=')[1]);
 
                 if (!IsAbroad)
                     lang = 0;            // 海外なら何でもあり
@@ -68,6 +63,5 @@ namespace Convert2Rinex
             }
             catch { }
         }
-    };
-
+    }
 }
