@@ -84,10 +84,10 @@ namespace CoordTool
 			// When Document.lang is 1, the language list is disabled at startup.
 			if (Document.lang == 1) cbLanguage.Enabled = false;
             // The GeoPath folder beside the program, kept with a trailing separator.
-            string fileName = AppDomain.CurrentDomain.BaseDirectory;
-			GeoPath = Path.Combine(fileName, "GeoPath") + Path.DirectorySeparatorChar;
-			SysPath = Path.Combine(fileName, "GeoPath") + Path.DirectorySeparatorChar;
-			ProjectPath = Path.Combine(fileName, "GeoPath") + Path.DirectorySeparatorChar;
+            string appDir = AppDomain.CurrentDomain.BaseDirectory;
+			GeoPath = Path.Combine(appDir, "GeoPath") + Path.DirectorySeparatorChar;
+			SysPath = Path.Combine(appDir, "GeoPath") + Path.DirectorySeparatorChar;
+			ProjectPath = Path.Combine(appDir, "GeoPath") + Path.DirectorySeparatorChar;
 			LoadEllipsoidnDatum();
 		}
 		#endregion constructor and distructor
@@ -827,13 +827,13 @@ namespace CoordTool
 			int angletype1 = 0; int angletype2 = 0;
 
 			//读取坐标设置
-            string fn=AppDomain.CurrentDomain.BaseDirectory;
-            if (!File.Exists(Path.Combine(fn, "CoordSettings.txt")))
+            string appDir=AppDomain.CurrentDomain.BaseDirectory;
+            if (!File.Exists(Path.Combine(appDir, "CoordSettings.txt")))
             {
                 Formloading = false;
                 return;
             }
-            StreamReader sr = new StreamReader(Path.Combine(fn, "CoordSettings.txt"));
+            StreamReader sr = new StreamReader(Path.Combine(appDir, "CoordSettings.txt"));
             try
             {
                 // CoordSettings.txt is read in a fixed order: the Document block, the source form,
@@ -1531,10 +1531,10 @@ namespace CoordTool
 		{
 			try
 			{
-                string fn = AppDomain.CurrentDomain.BaseDirectory;
+                string appDir = AppDomain.CurrentDomain.BaseDirectory;
                 // Writes the same line order that Form1_Load reads back. The whole save is
                 // skipped, with a message, if the folder cannot be written.
-                StreamWriter sw = new StreamWriter(Path.Combine(fn, "CoordSettings.txt"));
+                StreamWriter sw = new StreamWriter(Path.Combine(appDir, "CoordSettings.txt"));
                 Document.Instance.Save(sw);
 
                 // Form codes are 1 for XYZ, 2 for BLH and 3 for xyh; Form1_Load treats any value
@@ -1768,21 +1768,21 @@ namespace CoordTool
             {
                 if (datumPar.HGridFile != "" && datumPar.HGridFile.Length > 4 && datumPar.HGridFile.IndexOf('.') > 0)
                 {
-                    string Path = GetAppPath();
+                    string appPath = GetAppPath();
                     //修正DataSet文件路径
-                    if (File.Exists(System.IO.Path.Combine(Path, "GeoPath", datumPar.HGridFile)))
+                    if (File.Exists(System.IO.Path.Combine(appPath, "GeoPath", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(Path, "GeoPath", datumPar.HGridFile);
+                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(appPath, "GeoPath", datumPar.HGridFile);
                     }
-                    else if (File.Exists(System.IO.Path.Combine(Path, "data", datumPar.HGridFile)))
+                    else if (File.Exists(System.IO.Path.Combine(appPath, "data", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(Path, "data", datumPar.HGridFile);
+                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(appPath, "data", datumPar.HGridFile);
                     }
                     // The grid format is chosen from the last three letters of the file name,
                     // case-insensitive: ZGF=1, GGF=2, BIN=3, GRD=4. Any other ending leaves Model
                     // unchanged.
-                    string temp = datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3).ToUpper();
-                    switch (temp)
+                    string extension = datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3).ToUpper();
+                    switch (extension)
                     {
                         case "ZGF":
                             datumPar.pHFixGrid.Model = 1;
