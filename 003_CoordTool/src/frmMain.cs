@@ -1770,13 +1770,13 @@ namespace CoordTool
                 {
                     string appPath = GetAppPath();
                     //修正DataSet文件路径
-                    if (File.Exists(System.IO.Path.Combine(appPath, "GeoPath", datumPar.HGridFile)))
+                    if (File.Exists(Path.Combine(appPath, "GeoPath", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(appPath, "GeoPath", datumPar.HGridFile);
+                        datumPar.pHFixGrid.FilePath = Path.Combine(appPath, "GeoPath", datumPar.HGridFile);
                     }
-                    else if (File.Exists(System.IO.Path.Combine(appPath, "data", datumPar.HGridFile)))
+                    else if (File.Exists(Path.Combine(appPath, "data", datumPar.HGridFile)))
                     {
-                        datumPar.pHFixGrid.FilePath = System.IO.Path.Combine(appPath, "data", datumPar.HGridFile);
+                        datumPar.pHFixGrid.FilePath = Path.Combine(appPath, "data", datumPar.HGridFile);
                     }
                     // The grid format is chosen from the last three letters of the file name,
                     // case-insensitive: ZGF=1, GGF=2, BIN=3, GRD=4. Any other ending leaves Model
@@ -1821,7 +1821,7 @@ namespace CoordTool
             if (!match.Success)
                 throw new Exception("Get execute path error.Can not run on this system.");
             else
-                path = match.Value + System.IO.Path.DirectorySeparatorChar;
+                path = match.Value + Path.DirectorySeparatorChar;
             return path;
         }
 
