@@ -36,9 +36,9 @@ namespace CoordTool
         {
             try
             {
-                string str = fs.ReadLine();
-                string s = str.Split(new char[] { '=' })[1];
-                lang = int.Parse(s);
+                string line = fs.ReadLine();
+                string value = line.Split(new char[] { '=' })[1];
+                lang = int.Parse(value);
             }
             catch { }
         }
