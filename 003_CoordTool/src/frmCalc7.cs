@@ -49,7 +49,7 @@ namespace CoordTool
         public bool ReadFile(string fileName)
         {
             List<string[]> rows = new List<string[]>();
-            int n = 0;
+            int lineNumber = 0;
             try
             {
                 using (StreamReader sr = new StreamReader(fileName, System.Text.Encoding.Default))
@@ -57,7 +57,7 @@ namespace CoordTool
                     string sLine;
                     while ((sLine = sr.ReadLine()) != null)
                     {
-                        n++;
+                        lineNumber++;
                         if (sLine.Trim() == "") continue;
                         string[] sArray = sLine.Split(new char[] { ',' });
                         if (sArray.Length < 7) throw new FormatException();
@@ -70,7 +70,7 @@ namespace CoordTool
             }
             catch (Exception)
             {
-                MessageBox.Show(CoordTool.Properties.Resources.strIncorrectformat + " (" + n.ToString() + ")", CoordTool.Properties.Resources.strNotice);
+                MessageBox.Show(CoordTool.Properties.Resources.strIncorrectformat + " (" + lineNumber.ToString() + ")", CoordTool.Properties.Resources.strNotice);
                 return false;
             }
             dgvPoints.Rows.Clear();
