@@ -1,3 +1,5 @@
+using System;
+
 namespace QUADATIA.CoordLib
 {
 	public  class Malaysian
@@ -43,16 +45,16 @@ namespace QUADATIA.CoordLib
             {
                 reg.Decrypt(reg.EncryptionPWD);
             }
-            double num = B / 3.1415926535897931 * 180.0;
-            double num2 = L / 3.1415926535897931 * 180.0;
+            double num = B / Math.PI * 180.0;
+            double num2 = L / Math.PI * 180.0;
             double num3 = CalZ(reg.N, num, num2);
             double num4 = CalZ(reg.E, num, num2);
             double num5 = CalZ(reg.U, num, num2);
 
             // The correction is in units of 1/30 arc-second: a CalZ result of 30 adds 1″, that is
             // 4.848e-6 rad.
-            B += num3 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
-            L += num4 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
+            B += num3 / 30.0 / 3600.0 / 180.0 * Math.PI;
+            L += num4 / 30.0 / 3600.0 / 180.0 * Math.PI;
             H += num5;
 
             if (Coord.IsEncrypted == 1)
@@ -69,16 +71,16 @@ namespace QUADATIA.CoordLib
             {
                 reg.Decrypt(reg.EncryptionPWD);
             }
-            double num = B / 3.1415926535897931 * 180.0;
-            double num2 = L / 3.1415926535897931 * 180.0;
+            double num = B / Math.PI * 180.0;
+            double num2 = L / Math.PI * 180.0;
             double num3 = CalZ(reg.N, num, num2);
             double num4 = CalZ(reg.E, num, num2);
             double num5 = CalZ(reg.U, num, num2);
 
             // Exact negation of the forward step, but evaluated at the input point, so a round
             // trip is inverted only approximately.
-            B -= num3 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
-            L -= num4 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
+            B -= num3 / 30.0 / 3600.0 / 180.0 * Math.PI;
+            L -= num4 / 30.0 / 3600.0 / 180.0 * Math.PI;
             H -= num5;
 
             if (Coord.IsEncrypted == 1)
