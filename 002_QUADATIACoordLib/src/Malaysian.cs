@@ -45,17 +45,17 @@ namespace QUADATIA.CoordLib
             {
                 reg.Decrypt(reg.EncryptionPWD);
             }
-            double num = B / Math.PI * 180.0;
-            double num2 = L / Math.PI * 180.0;
-            double num3 = CalZ(reg.N, num, num2);
-            double num4 = CalZ(reg.E, num, num2);
-            double num5 = CalZ(reg.U, num, num2);
+            double latDeg = B / Math.PI * 180.0;
+            double lonDeg = L / Math.PI * 180.0;
+            double dN = CalZ(reg.N, latDeg, lonDeg);
+            double dE = CalZ(reg.E, latDeg, lonDeg);
+            double dU = CalZ(reg.U, latDeg, lonDeg);
 
             // The correction is in units of 1/30 arc-second: a CalZ result of 30 adds 1″, that is
             // 4.848e-6 rad.
-            B += num3 / 30.0 / 3600.0 / 180.0 * Math.PI;
-            L += num4 / 30.0 / 3600.0 / 180.0 * Math.PI;
-            H += num5;
+            B += dN / 30.0 / 3600.0 / 180.0 * Math.PI;
+            L += dE / 30.0 / 3600.0 / 180.0 * Math.PI;
+            H += dU;
 
             if (Coord.IsEncrypted == 1)
             {
@@ -71,17 +71,17 @@ namespace QUADATIA.CoordLib
             {
                 reg.Decrypt(reg.EncryptionPWD);
             }
-            double num = B / Math.PI * 180.0;
-            double num2 = L / Math.PI * 180.0;
-            double num3 = CalZ(reg.N, num, num2);
-            double num4 = CalZ(reg.E, num, num2);
-            double num5 = CalZ(reg.U, num, num2);
+            double latDeg = B / Math.PI * 180.0;
+            double lonDeg = L / Math.PI * 180.0;
+            double dN = CalZ(reg.N, latDeg, lonDeg);
+            double dE = CalZ(reg.E, latDeg, lonDeg);
+            double dU = CalZ(reg.U, latDeg, lonDeg);
 
             // Exact negation of the forward step, but evaluated at the input point, so a round
             // trip is inverted only approximately.
-            B -= num3 / 30.0 / 3600.0 / 180.0 * Math.PI;
-            L -= num4 / 30.0 / 3600.0 / 180.0 * Math.PI;
-            H -= num5;
+            B -= dN / 30.0 / 3600.0 / 180.0 * Math.PI;
+            L -= dE / 30.0 / 3600.0 / 180.0 * Math.PI;
+            H -= dU;
 
             if (Coord.IsEncrypted == 1)
             {
@@ -134,10 +134,10 @@ namespace QUADATIA.CoordLib
             double y0 = (E / t - fit.E.OriCsni) / 10000.0;
             // Unlike the forward direction, this is a single evaluation at the input point with no
             // iteration.
-            double num6 = x0 * 10000.0 + fit.N.OriRso + Backward(fit.N, x0, y0);
-            double num7 = y0 * 10000.0 + fit.E.OriRso + Backward(fit.E, x0, y0);
-            N = num6 * t;
-            E = num7 * t;
+            double nChains = x0 * 10000.0 + fit.N.OriRso + Backward(fit.N, x0, y0);
+            double eChains = y0 * 10000.0 + fit.E.OriRso + Backward(fit.E, x0, y0);
+            N = nChains * t;
+            E = eChains * t;
 
             if (Coord.IsEncrypted == 1)
             {
