@@ -19,9 +19,7 @@ namespace QUADATIA.CoordLib
         /// </summary>
         private static double Forward(ParaPolyFitOne p, double N, double E)
         {
-            double parametterA9= N;
-            double parametterB9= E;
-            return p.R + parametterA9 * p.A1 + parametterB9 * p.A2 + parametterA9 * parametterB9 * p.A3 + parametterA9 * parametterA9 * p.A4 + parametterB9 * parametterB9 * p.A5;
+            return p.R + N * p.A1 + E * p.A2 + N * E * p.A3 + N * N * p.A4 + E * E * p.A5;
         }
 
         /// <summary>
@@ -30,9 +28,7 @@ namespace QUADATIA.CoordLib
         /// </summary>
         private static double Backward(ParaPolyFitOne p, double N, double E)
         {
-            double parametterA9 = N;
-            double parametterB9 = E;
-            return p.R + parametterA9 * p.A1 + parametterB9 * p.A2 + parametterA9 * parametterB9 * p.A3 + parametterA9 * parametterA9 * p.A4 + parametterB9 * parametterB9 * p.A5;
+            return p.R + N * p.A1 + E * p.A2 + N * E * p.A3 + N * N * p.A4 + E * E * p.A5;
         }
         /// <param name="B">纬度：弧度；地理，大地</param>
         /// <param name="L">经度：弧度；地理，大地</param>
