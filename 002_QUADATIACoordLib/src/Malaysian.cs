@@ -98,7 +98,7 @@ namespace QUADATIA.CoordLib
             double x0_afterCsni = (N / t - fit.N.OriRso) / 10000.0;
             double y0_afterCsni = (E / t - fit.E.OriRso) / 10000.0; 
 
-            // First pass estimates the corrected position; the second pass at line 93 evaluates
+            // First pass estimates the corrected position; the second pass below evaluates
             // the polynomial there, which is a single fixed-point iteration.
             double x1 = x0_afterCsni * 10000.0 - Forward(fit.N, x0_afterCsni, y0_afterCsni);
             double y1 = y0_afterCsni * 10000.0 - Forward(fit.E, x0_afterCsni, y0_afterCsni);
