@@ -35,7 +35,7 @@ namespace  QUADATIA.CoordLib
         /// </summary>
         private double[] Func(double[] x)
         {
-            double[] Armature = new double[N];
+            double[] computed = new double[N];
             QUADATIASevenPar p7;
             p7 = new QUADATIASevenPar();
             p7.DX = x[0]; p7.DY = x[1]; p7.DZ = x[2];
@@ -45,12 +45,12 @@ namespace  QUADATIA.CoordLib
             p7.K = (x[6] - 1) * 1000000;
             for (int i = 0; i < N / 3; i++)
             {
-                ZHDPT past = Translate7(P1[i], p7);
-                Armature[3 * i] = past.X;
-                Armature[3 * i + 1] = past.Y;
-                Armature[3 * i + 2] = past.Z;
+                ZHDPT moved = Translate7(P1[i], p7);
+                computed[3 * i] = moved.X;
+                computed[3 * i + 1] = moved.Y;
+                computed[3 * i + 2] = moved.Z;
             }
-            return Armature;
+            return computed;
         }
 
         /// <summary>
@@ -177,8 +177,8 @@ namespace  QUADATIA.CoordLib
             Matrix L = new Matrix();
             Matrix Adx = new Matrix();
             Matrix BN = new Matrix();
-            Matrix dxxx = new Matrix();
-            Matrix crossdx = new Matrix();
+            Matrix svdU = new Matrix();
+            Matrix svdV = new Matrix();
 
             int i = 0;
             bool goOn;
@@ -200,7 +200,7 @@ namespace  QUADATIA.CoordLib
                 LEquations ll = new LEquations(B, L);
                 // Solves B*dx = L through a generalised inverse, so a rank-deficient B still gives
                 // a solution.
-                ll.GetRootsetGinv(Adx, BN, dxxx, crossdx, 0.0000000000001);
+                ll.GetRootsetGinv(Adx, BN, svdU, svdV, 0.0000000000001);
                 dx = Adx.GetData();
                 double a = CalculateStep();
                 for (int j = 0; j < 7; j++)
