@@ -70,8 +70,8 @@ namespace QUADATIA.CoordLib
             // Abs only matters for points below the minimum, and those were already rejected, so
             // nx and ny are non-negative here.
             ny = Math.Abs((long)((B - dMinY) / dSpaceY));
-            offsetX = dMinX + ((double)nx) * dSpaceX;
-            offsetY = dMinY + ((double)ny) * dSpaceY;
+            offsetX = dMinX + nx * dSpaceX;
+            offsetY = dMinY + ny * dSpaceY;
             //数据转化
             offsetX = (L - offsetX) / dSpaceX;
             // offsetX and offsetY are now fractions of a cell, in [0,1), measured from the
