@@ -14,7 +14,7 @@ namespace QUADATIA.CoordLib
 
         protected int loadArrays(BinaryReader fs)
         {
-            double dx,dy,minx,maxx;
+            double dx,dy,minx,miny;
             long i,j,imax;
             double x0,x1,y0,y1,Xint,Yint;
             try
@@ -38,9 +38,9 @@ namespace QUADATIA.CoordLib
             i = Math.Abs((long)((L-x0)/ Xint));
             j = Math.Abs((long)((B-y0)/ Yint));
             minx = x0+i*Xint;
-            maxx = y0+j*Yint;
+            miny = y0+j*Yint;
             dx = (L - minx) / Xint;
-            dy = (B - maxx) / Yint;
+            dy = (B - miny) / Yint;
             ff[1] = 1.0;
             ff[2] = dx;
             ff[3] = dx*dx;
