@@ -36,7 +36,7 @@ namespace QUADATIA.CoordLib
         public static QUADATIADatumPar ReadDatumPar(string szFile, ref bool succeed,string GeoPath)
         {
             System.IO.StreamReader fin = null;
-            System.IO.StreamReader fin1 = null;
+            System.IO.StreamReader versionReader = null;
             try
             {
                 QUADATIADatumPar datumPar = new QUADATIADatumPar();
@@ -47,9 +47,9 @@ namespace QUADATIA.CoordLib
                 int ln = datumPar.DataTextOut(fout, fin, false);
                 // A second reader reopens the file from the start, because fin has already been
                 // consumed by DataTextOut.
-                fin1 = new System.IO.StreamReader(szFile);
+                versionReader = new System.IO.StreamReader(szFile);
                                                            /*读取第一行记录的版本*/
-                int nModelVer = Convert.ToInt32(fin1.ReadLine());
+                int nModelVer = Convert.ToInt32(versionReader.ReadLine());
                 // Files older than version 17 may hold ellipsoid names that disagree with the
                 // stored indices; the indices win, and name, axis and flattening are reloaded from
                 // Ellipse.csv.
@@ -74,7 +74,7 @@ namespace QUADATIA.CoordLib
                         datumPar.LEOblate = Ellipses[datumPar.LocalEllips].F;
                     }
                 }
-                fin1.Close();
+                versionReader.Close();
                 // Checked only after the ellipsoid step, so an unreadable body still goes through
                 // the version check first.
                 if (ln == -1)
@@ -220,7 +220,7 @@ namespace QUADATIA.CoordLib
             {
                 succeed = false;
                 if (fin != null) fin.Close();
-                if (fin1 != null) fin1.Close();
+                if (versionReader != null) versionReader.Close();
                 return null;
             }
         }
@@ -553,12 +553,12 @@ namespace QUADATIA.CoordLib
                                 begin = i + 1;
                             }
                         }
-                        QUADATIAEllipser tempcoord = new QUADATIAEllipser();
-                        if(isChinese) tempcoord.Name = (txt[0].Trim());
-                        else tempcoord.Name = (txt[1].Trim());
-                        tempcoord.A = MyDoubleParse(txt[2]);
-                        tempcoord.F = MyDoubleParse(txt[3]);
-                        ellipses.Add(tempcoord);
+                        QUADATIAEllipser ellipsoid = new QUADATIAEllipser();
+                        if(isChinese) ellipsoid.Name = (txt[0].Trim());
+                        else ellipsoid.Name = (txt[1].Trim());
+                        ellipsoid.A = MyDoubleParse(txt[2]);
+                        ellipsoid.F = MyDoubleParse(txt[3]);
+                        ellipses.Add(ellipsoid);
                     }
                 }
                 QUADATIAEllipser[] temp = new QUADATIAEllipser[ellipses.Count];
