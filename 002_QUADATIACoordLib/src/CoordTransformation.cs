@@ -107,7 +107,7 @@ namespace QUADATIA.CoordLib
             szResult += Coord.myPadLeft(Properties.Resources.txtDX, nPadLeft) + DX.ToString() + "\r\n";
             szResult += Coord.myPadLeft(Properties.Resources.txtDY, nPadLeft) + DY.ToString() + "\r\n";
             // T is in radians and is shown here as degrees, minutes and seconds.
-            szResult += Coord.myPadLeft(Properties.Resources.txtRoatation, nPadLeft) + Coord.Radian2DMS(3, T, false, false) + "\r\n";
+            szResult += Coord.myPadLeft(Properties.Resources.txtRoatation, nPadLeft) + Coord.Radian2DMS((int)CoordDataTypeEnum.DMS, T, false, false) + "\r\n";
             szResult += Coord.myPadLeft(Properties.Resources.txtScale, nPadLeft) + K.ToString() + "\r\n";
             return szResult;
         }
@@ -151,11 +151,11 @@ namespace QUADATIA.CoordLib
             {
                 // szT parses and formats through DMS, while T holds radians. Both share the single
                 // field dT.
-                return Coord.Radian2DMS(3, dT, false, true);
+                return Coord.Radian2DMS((int)CoordDataTypeEnum.DMS, dT, false, true);
             }
             set
             {
-                dT = Coord.DMSParser(3, value);
+                dT = Coord.DMSParser((int)CoordDataTypeEnum.DMS, value);
             }
         }
         public Double K
@@ -308,11 +308,11 @@ namespace QUADATIA.CoordLib
             {
                 // Gives the radian value dT as a DMS string. Setting it parses the string back to
                 // radians.
-                return Coord.Radian2DMS(3, dT, false, true);
+                return Coord.Radian2DMS((int)CoordDataTypeEnum.DMS, dT, false, true);
             }
             set
             {
-                dT = Coord.DMSParser(3, value);
+                dT = Coord.DMSParser((int)CoordDataTypeEnum.DMS, value);
             }
         }
 
@@ -484,11 +484,11 @@ namespace QUADATIA.CoordLib
         {
             get
             {
-                return Coord.Radian2DMS(3, dT, false, true);
+                return Coord.Radian2DMS((int)CoordDataTypeEnum.DMS, dT, false, true);
             }
             set
             {
-                dT = Coord.DMSParser(3, value);
+                dT = Coord.DMSParser((int)CoordDataTypeEnum.DMS, value);
             }
         }
 
@@ -672,12 +672,12 @@ namespace QUADATIA.CoordLib
             {
                 // The final argument selects the latitude form for B0, and szL0 passes false for
                 // longitude. The stored value stays in radians.
-                return Coord.RadianStrOut(3, dB0, true);
+                return Coord.RadianStrOut((int)CoordDataTypeEnum.DMS, dB0, true);
             }
             set
             {
                 // Setting this text replaces dB0, so B0 changes with it.
-                dB0 = Coord.GetRadian(3, value, true);
+                dB0 = Coord.GetRadian((int)CoordDataTypeEnum.DMS, value, true);
             }
         }
 
@@ -696,12 +696,12 @@ namespace QUADATIA.CoordLib
         {
             get
             {
-                return Coord.RadianStrOut(3, dL0, false);
+                return Coord.RadianStrOut((int)CoordDataTypeEnum.DMS, dL0, false);
             }
             set
             {
                 // Parses the text as a longitude into radians and overwrites dL0.
-                dL0 = Coord.GetRadian(3, value, false);
+                dL0 = Coord.GetRadian((int)CoordDataTypeEnum.DMS, value, false);
             }
         }
         /// <summary>

@@ -160,7 +160,7 @@ namespace QUADATIA.CoordLib
             szResult += Coord.myPadLeft(Properties.Resources.txtDY, nPadLeft) + DY.ToString() + "\r\n";
             // The rotation is held in radians and shown as degrees, minutes and seconds. The other
             // values are printed raw.
-            szResult += Coord.myPadLeft(Properties.Resources.txtRoatation, nPadLeft) + Coord.Radian2DMS(3, T, false, false) + "\r\n";
+            szResult += Coord.myPadLeft(Properties.Resources.txtRoatation, nPadLeft) + Coord.Radian2DMS((int)CoordDataTypeEnum.DMS, T, false, false) + "\r\n";
             szResult += Coord.myPadLeft(Properties.Resources.txtScale, nPadLeft) + K.ToString() + "\r\n";
             szResult += Coord.myPadLeft(Properties.Resources.txtCenterX0, nPadLeft) + X0.ToString() + "\r\n";
             szResult += Coord.myPadLeft(Properties.Resources.txtCenterY0, nPadLeft) + Y0.ToString() + "\r\n";
@@ -248,11 +248,11 @@ namespace QUADATIA.CoordLib
             {
                 // Reads and writes dT through a degrees-minutes-seconds string, so setting this
                 // replaces T.
-                return Coord.Radian2DMS(3, dT, false, true);
+                return Coord.Radian2DMS((int)CoordDataTypeEnum.DMS, dT, false, true);
             }
             set
             {
-                dT = Coord.DMSParser(3, value);
+                dT = Coord.DMSParser((int)CoordDataTypeEnum.DMS, value);
             }
         }
 
