@@ -97,16 +97,16 @@ namespace QUADATIA.CoordLib
                     switch (strExten)
                     {
                         case "ZGF"://QUADATIA Grid  Files
-                            FileType = 1;
+                            FileType = (int)LIMIT.GEOIDH_BINARY;
                             break;
                         case "GGF":/*Geosoft Grid File*/
-                            FileType = 2;
+                            FileType = (int)LIMIT.OLDFUGEOIDH_BIN;
                             break;
                         case "BIN":
-                            FileType = 3;
+                            FileType = (int)LIMIT.HGRID_BINARY;
                             break;
                         case "GRD":
-                            FileType = 4;
+                            FileType = (int)LIMIT.XYGRID3_0;
                             break;
                         default:
                             break;
@@ -127,16 +127,16 @@ namespace QUADATIA.CoordLib
                     switch (strExten)
                     {
                         case "ZGF":
-                            FileType = 1;
+                            FileType = (int)LIMIT.GEOIDH_BINARY;
                             break;
                         case "GGF":/*Geosoft Grid File*/
-                            FileType = 2;
+                            FileType = (int)LIMIT.OLDFUGEOIDH_BIN;
                             break;
                         case "BIN":
-                            FileType = 3;
+                            FileType = (int)LIMIT.HGRID_BINARY;
                             break;
                         case "GRD":
-                            FileType = 4;
+                            FileType = (int)LIMIT.XYGRID3_0;
                             break;
                         default:
                             break;
@@ -174,16 +174,16 @@ namespace QUADATIA.CoordLib
                         switch (strExten)
                         {
                             case "ZGF":
-                                FileType = 1;
+                                FileType = (int)LIMIT.GEOIDH_BINARY;
                                 break;
                             case "GGF":/*Geosoft Grid File*/
-                                FileType = 2;
+                                FileType = (int)LIMIT.OLDFUGEOIDH_BIN;
                                 break;
                             case "BIN":
-                                FileType = 3;
+                                FileType = (int)LIMIT.HGRID_BINARY;
                                 break;
                             case "GRD":
-                                FileType = 4;
+                                FileType = (int)LIMIT.XYGRID3_0;
                                 break;
                             default:
                                 break;
@@ -198,7 +198,7 @@ namespace QUADATIA.CoordLib
                 // their extension.
                 if (datumPar.BGridFile != "" && datumPar.IsEnableBGrid != 0 && datumPar.BGridFile.Length > 3)
                 {
-                    int FileType = 4;
+                    int FileType = (int)LIMIT.XYGRID3_0;
                     string BGridFilePath = System.IO.Path.Combine(GeoPath, datumPar.BGridFile);
                     ZHDBINHead.ReadHGridFileHead(BGridFilePath, FileType, ref datumPar.pBFixGrid);
                     datumPar.pBFixGrid.FilePath = BGridFilePath;
@@ -206,7 +206,7 @@ namespace QUADATIA.CoordLib
 
                 if (datumPar.LGridFile != "" && datumPar.IsEnableLGrid != 0 && datumPar.LGridFile.Length > 3)
                 {
-                    int FileType = 4;
+                    int FileType = (int)LIMIT.XYGRID3_0;
                     string LGridFilePath = System.IO.Path.Combine(GeoPath, datumPar.LGridFile);
                     ZHDBINHead.ReadHGridFileHead(LGridFilePath, FileType, ref datumPar.pLFixGrid);
                     datumPar.pLFixGrid.FilePath = LGridFilePath;
@@ -261,16 +261,16 @@ namespace QUADATIA.CoordLib
             switch (strExten)
             {
                 case "ZGF":
-                    FileType = 1;
+                    FileType = (int)LIMIT.GEOIDH_BINARY;
                     break;
                 case "GGF":/*Geosoft Grid File*/
-                    FileType = 2;
+                    FileType = (int)LIMIT.OLDFUGEOIDH_BIN;
                     break;
                 case "BIN":
-                    FileType = 3;
+                    FileType = (int)LIMIT.HGRID_BINARY;
                     break;
                 case "GRD":
-                    FileType = 4;
+                    FileType = (int)LIMIT.XYGRID3_0;
                     break;
                 default:
                     break;
@@ -291,16 +291,16 @@ namespace QUADATIA.CoordLib
             switch (strExten)
             {
                 case "ZGF":
-                    FileType = 1;
+                    FileType = (int)LIMIT.GEOIDH_BINARY;
                     break;
                 case "GGF":/*Geosoft Grid File*/
-                    FileType = 2;
+                    FileType = (int)LIMIT.OLDFUGEOIDH_BIN;
                     break;
                 case "BIN":
-                    FileType = 3;
+                    FileType = (int)LIMIT.HGRID_BINARY;
                     break;
                 case "GRD":
-                    FileType = 4;
+                    FileType = (int)LIMIT.XYGRID3_0;
                     break;
                 default:
                     break;
@@ -324,16 +324,16 @@ namespace QUADATIA.CoordLib
             switch (strExten)
             {
                 case "ZGF":
-                    FileType = 1;
+                    FileType = (int)LIMIT.GEOIDH_BINARY;
                     break;
                 case "GGF":/*Geosoft Grid File*/
-                    FileType = 2;
+                    FileType = (int)LIMIT.OLDFUGEOIDH_BIN;
                     break;
                 case "BIN":
-                    FileType = 3;
+                    FileType = (int)LIMIT.HGRID_BINARY;
                     break;
                 case "GRD":
-                    FileType = 4;
+                    FileType = (int)LIMIT.XYGRID3_0;
                     break;
                 default:
                     break;
