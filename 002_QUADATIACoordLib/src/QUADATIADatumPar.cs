@@ -789,8 +789,8 @@ namespace QUADATIA.CoordLib
             datumpar.nVersion = nVersion;
             datumpar.nHFixGridRefType = nHFixGridRefType;
 
-            datumpar.PolyRegression = (ParaPolyRegression)PolyRegression.Clone();
-            datumpar.PolyFit = (ParaPolyFit)PolyFit.Clone();
+            datumpar.PolyRegression = PolyRegression.Clone();
+            datumpar.PolyFit = PolyFit.Clone();
 
             datumpar.expandmethod =expandmethod;
             datumpar.expirDateDay = expirDateDay;
@@ -822,29 +822,29 @@ namespace QUADATIA.CoordLib
             datumpar.SouceEllips = SouceEllips;
             datumpar.LocalEllips = LocalEllips;
             datumpar.ProjModel = ProjModel;
-            datumpar.PPs =(QUADATIAProjPars) PPs.Clone();
+            datumpar.PPs = PPs.Clone();
             datumpar.ConvertModel = ConvertModel;
-            datumpar.SPs = (QUADATIASevenPar)SPs.Clone();
+            datumpar.SPs = SPs.Clone();
             datumpar.PaneModel = PaneModel;
-            datumpar.FPs = (QUADATIAFourPar)FPs.Clone();
-            datumpar.TFPs = (ZHDTGOFourPar) TFPs.Clone();
-            datumpar.FFPs = (QUADATIAFreeFourPar)FFPs.Clone();
-            datumpar.pXYGrid = (ZHDBINHead) pXYGrid.Clone();
-            datumpar.pXYGrid2 = (ZHDBINHead) pXYGrid2.Clone();
-            datumpar.pXYZGrid2 = (ZHDBINHead) pXYZGrid2.Clone();
+            datumpar.FPs = FPs.Clone();
+            datumpar.TFPs = TFPs.Clone();
+            datumpar.FFPs = FFPs.Clone();
+            datumpar.pXYGrid = pXYGrid.Clone();
+            datumpar.pXYGrid2 = pXYGrid2.Clone();
+            datumpar.pXYZGrid2 = pXYZGrid2.Clone();
             datumpar.szXYGridFile = szXYGridFile;
             datumpar.nHeighModel = nHeighModel;
-            datumpar.pBFixGrid = (ZHDBINHead)pBFixGrid.Clone();
-            datumpar.pLFixGrid = (ZHDBINHead)pLFixGrid.Clone();
-            datumpar.pHFixGrid = (ZHDBINHead)pHFixGrid.Clone();
+            datumpar.pBFixGrid = pBFixGrid.Clone();
+            datumpar.pLFixGrid = pLFixGrid.Clone();
+            datumpar.pHFixGrid = pHFixGrid.Clone();
             datumpar.szHGridFile = szHGridFile;
-            datumpar.HPs =(ZHDHFixPar) HPs.Clone();
-            datumpar.THPs = (ZHDTGOHFixPar)THPs.Clone();
-            datumpar.FHPs = (QUADATIAFreeHFixPar)FHPs.Clone();
+            datumpar.HPs = HPs.Clone();
+            datumpar.THPs = THPs.Clone();
+            datumpar.FHPs = FHPs.Clone();
             datumpar.nHFixModel = nHFixModel;
             datumpar.GridCorrectModel = GridCorrectModel;
 
-            datumpar.KPs = (QUADATIAKoreaEightPar)KPs.Clone();
+            datumpar.KPs = KPs.Clone();
 
             datumpar.SourceEllipsoid = SourceEllipsoid;
             datumpar.SEAxis = SEAxis;
