@@ -338,8 +338,7 @@ namespace QUADATIA.CoordLib
                 default:
                     break;
             }
-            bool succ= ZHDBINHead.ReadHGridFileHead(GridFilePath, FileType, ref datumPar.pHFixGrid);
-            return succ;
+            return ZHDBINHead.ReadHGridFileHead(GridFilePath, FileType, ref datumPar.pHFixGrid);
         }
 
         /// <summary>
