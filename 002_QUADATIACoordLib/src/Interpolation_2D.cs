@@ -94,7 +94,7 @@ namespace QUADATIA.CoordLib
         }
         public int doInterpolation(int method)
         {
-            int m;
+            int loadResult;
             int  nullflag=0;
             double[] tablenroE =new double[ 17 ];
             double[] tablenroN =new double[ 17 ];
@@ -104,8 +104,8 @@ namespace QUADATIA.CoordLib
             BinaryReader br = new BinaryReader(fs);
             try
             {
-                m = loadArrays(br);
-                if( m == 0 )
+                loadResult = loadArrays(br);
+                if( loadResult == 0 )
                 {
                     for( int i =1; i<= 16;i++)
                     {
