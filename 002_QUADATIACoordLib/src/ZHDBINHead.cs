@@ -210,7 +210,7 @@ namespace QUADATIA.CoordLib
                             bReader.BaseStream.Seek(136, SeekOrigin.Begin);
                             ushort temp = bReader.ReadUInt16();
                             // The stored model code counts from 1, while imodel counts from 0.
-                            head.imodel = (int)temp - 1;
+                            head.imodel = temp - 1;
                             head.imove = (int)LIMIT.GRID_PP_MOVE;
                             head.ikind = 1;
                             bReader.BaseStream.Seek(146, SeekOrigin.Begin);
