@@ -208,9 +208,9 @@ namespace QUADATIA.CoordLib
                             head.nla = (int)bReader.ReadUInt32();
                             head.nlo = (int)bReader.ReadUInt32();
                             bReader.BaseStream.Seek(136, SeekOrigin.Begin);
-                            ushort temp = bReader.ReadUInt16();
+                            ushort modelCode = bReader.ReadUInt16();
                             // The stored model code counts from 1, while imodel counts from 0.
-                            head.imodel = temp - 1;
+                            head.imodel = modelCode - 1;
                             head.imove = (int)LIMIT.GRID_PP_MOVE;
                             head.ikind = 1;
                             bReader.BaseStream.Seek(146, SeekOrigin.Begin);
