@@ -14,7 +14,7 @@ namespace QUADATIA.CoordLib
 
         protected int loadArrays(BinaryReader fs)
         {
-            double dx,dy,minx,maxx;
+            double dx,dy,minx,miny;
             long i,j,imax;
             double x0,x1,y0,y1,Xint,Yint;
             try
@@ -38,9 +38,9 @@ namespace QUADATIA.CoordLib
             i = Math.Abs((long)((L-x0)/ Xint));
             j = Math.Abs((long)((B-y0)/ Yint));
             minx = x0+i*Xint;
-            maxx = y0+j*Yint;
+            miny = y0+j*Yint;
             dx = (L - minx) / Xint;
-            dy = (B - maxx) / Yint;
+            dy = (B - miny) / Yint;
             ff[1] = 1.0;
             ff[2] = dx;
             ff[3] = dx*dx;
@@ -94,7 +94,7 @@ namespace QUADATIA.CoordLib
         }
         public int doInterpolation(int method)
         {
-            int m;
+            int loadResult;
             int  nullflag=0;
             double[] tablenroE =new double[ 17 ];
             double[] tablenroN =new double[ 17 ];
@@ -104,8 +104,8 @@ namespace QUADATIA.CoordLib
             BinaryReader br = new BinaryReader(fs);
             try
             {
-                m = loadArrays(br);
-                if( m == 0 )
+                loadResult = loadArrays(br);
+                if( loadResult == 0 )
                 {
                     for( int i =1; i<= 16;i++)
                     {

@@ -1,3 +1,5 @@
+using System;
+
 namespace QUADATIA.CoordLib
 {
 	public  class Malaysian
@@ -17,9 +19,7 @@ namespace QUADATIA.CoordLib
         /// </summary>
         private static double Forward(ParaPolyFitOne p, double N, double E)
         {
-            double parametterA9= N;
-            double parametterB9= E;
-            return p.R + parametterA9 * p.A1 + parametterB9 * p.A2 + parametterA9 * parametterB9 * p.A3 + parametterA9 * parametterA9 * p.A4 + parametterB9 * parametterB9 * p.A5;
+            return p.R + N * p.A1 + E * p.A2 + N * E * p.A3 + N * N * p.A4 + E * E * p.A5;
         }
 
         /// <summary>
@@ -28,9 +28,7 @@ namespace QUADATIA.CoordLib
         /// </summary>
         private static double Backward(ParaPolyFitOne p, double N, double E)
         {
-            double parametterA9 = N;
-            double parametterB9 = E;
-            return p.R + parametterA9 * p.A1 + parametterB9 * p.A2 + parametterA9 * parametterB9 * p.A3 + parametterA9 * parametterA9 * p.A4 + parametterB9 * parametterB9 * p.A5;
+            return p.R + N * p.A1 + E * p.A2 + N * E * p.A3 + N * N * p.A4 + E * E * p.A5;
         }
         /// <param name="B">纬度：弧度；地理，大地</param>
         /// <param name="L">经度：弧度；地理，大地</param>
@@ -43,17 +41,17 @@ namespace QUADATIA.CoordLib
             {
                 reg.Decrypt(reg.EncryptionPWD);
             }
-            double num = B / 3.1415926535897931 * 180.0;
-            double num2 = L / 3.1415926535897931 * 180.0;
-            double num3 = CalZ(reg.N, num, num2);
-            double num4 = CalZ(reg.E, num, num2);
-            double num5 = CalZ(reg.U, num, num2);
+            double latDeg = B / Math.PI * 180.0;
+            double lonDeg = L / Math.PI * 180.0;
+            double dN = CalZ(reg.N, latDeg, lonDeg);
+            double dE = CalZ(reg.E, latDeg, lonDeg);
+            double dU = CalZ(reg.U, latDeg, lonDeg);
 
             // The correction is in units of 1/30 arc-second: a CalZ result of 30 adds 1″, that is
             // 4.848e-6 rad.
-            B += num3 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
-            L += num4 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
-            H += num5;
+            B += dN / 30.0 / 3600.0 / 180.0 * Math.PI;
+            L += dE / 30.0 / 3600.0 / 180.0 * Math.PI;
+            H += dU;
 
             if (Coord.IsEncrypted == 1)
             {
@@ -69,17 +67,17 @@ namespace QUADATIA.CoordLib
             {
                 reg.Decrypt(reg.EncryptionPWD);
             }
-            double num = B / 3.1415926535897931 * 180.0;
-            double num2 = L / 3.1415926535897931 * 180.0;
-            double num3 = CalZ(reg.N, num, num2);
-            double num4 = CalZ(reg.E, num, num2);
-            double num5 = CalZ(reg.U, num, num2);
+            double latDeg = B / Math.PI * 180.0;
+            double lonDeg = L / Math.PI * 180.0;
+            double dN = CalZ(reg.N, latDeg, lonDeg);
+            double dE = CalZ(reg.E, latDeg, lonDeg);
+            double dU = CalZ(reg.U, latDeg, lonDeg);
 
             // Exact negation of the forward step, but evaluated at the input point, so a round
             // trip is inverted only approximately.
-            B -= num3 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
-            L -= num4 / 30.0 / 3600.0 / 180.0 * 3.1415926535897931;
-            H -= num5;
+            B -= dN / 30.0 / 3600.0 / 180.0 * Math.PI;
+            L -= dE / 30.0 / 3600.0 / 180.0 * Math.PI;
+            H -= dU;
 
             if (Coord.IsEncrypted == 1)
             {
@@ -100,7 +98,7 @@ namespace QUADATIA.CoordLib
             double x0_afterCsni = (N / t - fit.N.OriRso) / 10000.0;
             double y0_afterCsni = (E / t - fit.E.OriRso) / 10000.0; 
 
-            // First pass estimates the corrected position; the second pass at line 93 evaluates
+            // First pass estimates the corrected position; the second pass below evaluates
             // the polynomial there, which is a single fixed-point iteration.
             double x1 = x0_afterCsni * 10000.0 - Forward(fit.N, x0_afterCsni, y0_afterCsni);
             double y1 = y0_afterCsni * 10000.0 - Forward(fit.E, x0_afterCsni, y0_afterCsni);
@@ -132,10 +130,10 @@ namespace QUADATIA.CoordLib
             double y0 = (E / t - fit.E.OriCsni) / 10000.0;
             // Unlike the forward direction, this is a single evaluation at the input point with no
             // iteration.
-            double num6 = x0 * 10000.0 + fit.N.OriRso + Backward(fit.N, x0, y0);
-            double num7 = y0 * 10000.0 + fit.E.OriRso + Backward(fit.E, x0, y0);
-            N = num6 * t;
-            E = num7 * t;
+            double nChains = x0 * 10000.0 + fit.N.OriRso + Backward(fit.N, x0, y0);
+            double eChains = y0 * 10000.0 + fit.E.OriRso + Backward(fit.E, x0, y0);
+            N = nChains * t;
+            E = eChains * t;
 
             if (Coord.IsEncrypted == 1)
             {
