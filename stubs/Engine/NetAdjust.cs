@@ -61,7 +61,3 @@ namespace NetAdjust
         public NetAdjustConfig AjustConfig = new NetAdjustConfig();
     }
 }
-
-namespace NetAjust
-{
-}

@@ -1,6 +1,6 @@
 using System;
 using PostProcess;
-using NetAjust;
+using NetAdjust;
 using Microsoft.Office.Interop.Word;
 using System.Reflection;
 using System.Windows.Forms;
