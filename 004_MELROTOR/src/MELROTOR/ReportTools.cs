@@ -144,19 +144,19 @@ namespace MELROTOR
                             // Every differential epoch is tagged with solution type 3; the other
                             // modes derive the tag from the epoch status through
                             // GetHiRTKSloutionType.
-                            data = BitConverter.GetBytes((int)3);
+                            data = BitConverter.GetBytes(3);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Year);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Month);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Month);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Day);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Day);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Hour);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Hour);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Minute);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Minute);
                             fWriter.Write(data, 0, data.Length);
-                            // Second is written without an int cast and fractional seconds are
+                            // Second is an int like the fields before it, and fractional seconds are
                             // dropped, so two epochs inside the same second get identical time
                             // fields.
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Second);
@@ -212,18 +212,18 @@ namespace MELROTOR
                             PostProcess.OneRTKResult epoch = stopandgoResult.GoResults[t];
                             // Status is narrowed to a byte by GetHiRTKSloutionType's signature,
                             // and the mapped tag is stored as a four-byte int.
-                            data = BitConverter.GetBytes((int)GetHiRTKSloutionType(epoch.Status));
+                            data = BitConverter.GetBytes(GetHiRTKSloutionType(epoch.Status));
                             fWriter.Write(data, 0, data.Length);
 
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Year);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Month);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Month);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Day);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Day);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Hour);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Hour);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Minute);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Minute);
                             fWriter.Write(data, 0, data.Length);
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Second);
                             fWriter.Write(data, 0, data.Length);
@@ -265,18 +265,18 @@ namespace MELROTOR
                         {
                             data = new byte[0];
                             PostProcess.OneRTKResult epoch = ppkResult.GoResults[t];
-                            data = BitConverter.GetBytes((int)GetHiRTKSloutionType(epoch.Status));
+                            data = BitConverter.GetBytes(GetHiRTKSloutionType(epoch.Status));
                             fWriter.Write(data, 0, data.Length);
 
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Year);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Month);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Month);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Day);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Day);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Hour);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Hour);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Minute);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Minute);
                             fWriter.Write(data, 0, data.Length);
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Second);
                             fWriter.Write(data, 0, data.Length);
@@ -359,8 +359,8 @@ namespace MELROTOR
             // Average and per-epoch geodetic results are converted to spatial X/Y/Z before
             // printing. Every length goes through Graphic.Unit so values match their unit labels.
             Position.SpatialPosition pos =
-                (new Position.GeoPosition((double)sppre.AverageResult.b, (double)sppre.AverageResult.l,
-                    (double)sppre.AverageResult.h)).ConvertToSpatialPosition();
+                (new Position.GeoPosition(sppre.AverageResult.b, sppre.AverageResult.l,
+                    sppre.AverageResult.h)).ConvertToSpatialPosition();
             sr.WriteLine("Average Position X(" + Graphic.Unit.GetLabel("m") + "): " +
                          Graphic.Unit.Convert("m", pos.x).ToString("f4").PadLeft(14));
             sr.WriteLine("Average Position Y(" + Graphic.Unit.GetLabel("m") + "): " +
@@ -384,8 +384,8 @@ namespace MELROTOR
                 GPSData.EpochPosResult epoch = sppre.EpochPosResultList[gt];
 
                 Position.SpatialPosition pos1 =
-                    (new Position.GeoPosition((double)epoch.b, (double)epoch.l,
-                        (double)epoch.h)).ConvertToSpatialPosition();
+                    (new Position.GeoPosition(epoch.b, epoch.l,
+                        epoch.h)).ConvertToSpatialPosition();
 
                 sr.WriteLine(gt.datetime.ToString("yyyy/MM/dd HH:mm:ss") + "   " +
                              epoch.usedNum.ToString().PadLeft(5) +
@@ -393,11 +393,11 @@ namespace MELROTOR
                              Graphic.Unit.Convert("m", pos1.x).ToString("f4").PadLeft(14) +
                              Graphic.Unit.Convert("m", pos1.y).ToString("f4").PadLeft(14) +
                              Graphic.Unit.Convert("m", pos1.z).ToString("f4").PadLeft(14) +
-                             Graphic.Unit.Convert("m", (double)epoch.clk).ToString("f1").PadLeft(14) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdX).ToString("###.00").PadLeft(8) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdY).ToString("###.00").PadLeft(8) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdZ).ToString("###.00").PadLeft(8) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdClk).ToString("###.00").PadLeft(8));
+                             Graphic.Unit.Convert("m", epoch.clk).ToString("f1").PadLeft(14) +
+                             Graphic.Unit.Convert("m", epoch.StdX).ToString("###.00").PadLeft(8) +
+                             Graphic.Unit.Convert("m", epoch.StdY).ToString("###.00").PadLeft(8) +
+                             Graphic.Unit.Convert("m", epoch.StdZ).ToString("###.00").PadLeft(8) +
+                             Graphic.Unit.Convert("m", epoch.StdClk).ToString("###.00").PadLeft(8));
             }
 
             sr.Close();
