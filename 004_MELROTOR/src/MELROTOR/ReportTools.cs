@@ -143,7 +143,7 @@ namespace MELROTOR
                             PostProcess.OneEpochResult epoch = rtdResult.EpochResults[t];
                             // Every differential epoch is tagged with solution type 3; the other
                             // modes derive the tag from the epoch status through
-                            // GetHiRTKSloutionType.
+                            // GetHiRTKSolutionType.
                             data = BitConverter.GetBytes(3);
                             fWriter.Write(data, 0, data.Length);
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
@@ -210,9 +210,9 @@ namespace MELROTOR
 
                             data = new byte[0];
                             PostProcess.OneRTKResult epoch = stopandgoResult.GoResults[t];
-                            // Status is narrowed to a byte by GetHiRTKSloutionType's signature,
+                            // Status is narrowed to a byte by GetHiRTKSolutionType's signature,
                             // and the mapped tag is stored as a four-byte int.
-                            data = BitConverter.GetBytes(GetHiRTKSloutionType(epoch.Status));
+                            data = BitConverter.GetBytes(GetHiRTKSolutionType(epoch.Status));
                             fWriter.Write(data, 0, data.Length);
 
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
@@ -265,7 +265,7 @@ namespace MELROTOR
                         {
                             data = new byte[0];
                             PostProcess.OneRTKResult epoch = ppkResult.GoResults[t];
-                            data = BitConverter.GetBytes(GetHiRTKSloutionType(epoch.Status));
+                            data = BitConverter.GetBytes(GetHiRTKSolutionType(epoch.Status));
                             fWriter.Write(data, 0, data.Length);
 
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
@@ -320,7 +320,7 @@ namespace MELROTOR
         /// becomes 7 and 2 becomes 3. Statuses 3 and 4 both become 1, and any value above 5 falls
         /// back to 6, the same code as status 1.
         /// </summary>
-        private static int GetHiRTKSloutionType(byte d)
+        private static int GetHiRTKSolutionType(byte d)
         {
             if (d == 0) return 7;
             if (d == 1) return 6;
