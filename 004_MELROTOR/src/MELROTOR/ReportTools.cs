@@ -462,9 +462,9 @@ namespace MELROTOR
         public void WriteTitleLine(string pText)
         {
             IsNomalFont = false;
-            int css = 15;
+            int fontSize = 15;
             int bold = 1;
-            this._wordApplication.Application.Selection.Font.Size = css;
+            this._wordApplication.Application.Selection.Font.Size = fontSize;
             this._wordApplication.Application.Selection.Font.Bold = bold;
             this._wordApplication.Application.Selection.TypeText(pText);
             this.NewLine();
@@ -487,8 +487,7 @@ namespace MELROTOR
         /// </summary>
         public void WriteLine(string pText, int fontsize)
         {
-            int css = fontsize;
-            this._wordApplication.Application.Selection.Font.Size = css;
+            this._wordApplication.Application.Selection.Font.Size = fontsize;
             this._wordApplication.Application.Selection.TypeText(pText);
             this.NewLine();
         }
