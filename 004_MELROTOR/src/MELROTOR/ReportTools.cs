@@ -457,11 +457,11 @@ namespace MELROTOR
         /// Tracks whether the selection is already at body size, so WriteLine resets font size and
         /// bold only after a title.
         /// </summary>
-        private bool IsNomalFont;
+        private bool IsNormalFont;
 
         public void WriteTitleLine(string pText)
         {
-            IsNomalFont = false;
+            IsNormalFont = false;
             int fontSize = 15;
             int bold = 1;
             this._wordApplication.Application.Selection.Font.Size = fontSize;
@@ -472,18 +472,18 @@ namespace MELROTOR
 
         public void WriteLine(string pText)
         {
-            if (!IsNomalFont)
+            if (!IsNormalFont)
             {
                 this._wordApplication.Application.Selection.Font.Size = 9f;
                 this._wordApplication.Application.Selection.Font.Bold = 0;
-                IsNomalFont = true;
+                IsNormalFont = true;
             }
             this._wordApplication.Application.Selection.TypeText(pText);
             this.NewLine();
         }
 
         /// <summary>
-        /// Does not clear bold or IsNomalFont, so text after a title keeps the title's bold.
+        /// Does not clear bold or IsNormalFont, so text after a title keeps the title's bold.
         /// </summary>
         public void WriteLine(string pText, int fontsize)
         {
