@@ -25,7 +25,7 @@ namespace MELROTOR
     {
         private string OutputCPFilePath = null;
         string foldPath;
-        bool flag = false;
+        bool isDescending = false;
         public frmExport()
         {
             InitializeComponent();
@@ -331,7 +331,7 @@ namespace MELROTOR
                         }
                         rescol.saveFile(rawPath);
 
-                        flag = !frmhisurveyFileOption.IsAscendingOrder;
+                        isDescending = !frmhisurveyFileOption.IsAscendingOrder;
 
                         string savePath = OutputCPFilePath + Path.GetFileNameWithoutExtension(rawPath);
                         if (res >= 0)
@@ -349,23 +349,23 @@ namespace MELROTOR
                                     break;
                                 case (int)ExportDataFormate.CSV:
                                     savePath += ".csv";
-                                    DataExchanger<GPSRawData>.rawToCsv(rescol, flag, savePath, Document.tzHour + Document.tzMinute / 60.0);
+                                    DataExchanger<GPSRawData>.rawToCsv(rescol, isDescending, savePath, Document.tzHour + Document.tzMinute / 60.0);
                                     break;
                                 case (int)ExportDataFormate.CASS:
                                     savePath += ".dat";
-                                    DataExchanger<GPSRawData>.rawToCass(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToCass(rescol, isDescending, savePath);
                                     break;
                                 case (int)ExportDataFormate.SCSG:
                                     savePath += ".dat";
-                                    DataExchanger<GPSRawData>.rawToScsg(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToScsg(rescol, isDescending, savePath);
                                     break;
                                 case (int)ExportDataFormate.PREGEO:
                                     savePath += ".dat";
-                                    DataExchanger<GPSRawData>.rawToPregeo(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToPregeo(rescol, isDescending, savePath);
                                     break;
                                 case (int)ExportDataFormate.ASC:
                                     savePath += ".asc";
-                                    DataExchanger<GPSRawData>.rawToAsc(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToAsc(rescol, isDescending, savePath);
                                     break;
                                 default:
                                     break;
