@@ -450,9 +450,9 @@ namespace MELROTOR
                         fs = System.IO.File.Open(Document.ProcessMain.ObsFileList[i].FileProjectPath, FileMode.Open);
                         BinaryFormatter bin = new BinaryFormatter();
                         double interval = (double)bin.Deserialize(fs);
-                        int num = (int)bin.Deserialize(fs);
-                        EpochObserv[] epochs = new EpochObserv[num];
-                        for (int j = 0; j < num; j++)
+                        int epochCount = (int)bin.Deserialize(fs);
+                        EpochObserv[] epochs = new EpochObserv[epochCount];
+                        for (int j = 0; j < epochCount; j++)
                         {
                             epochs[j] = (EpochObserv)bin.Deserialize(fs);
                         }
