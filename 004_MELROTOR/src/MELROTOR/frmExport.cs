@@ -547,8 +547,8 @@ namespace MELROTOR
                 int prjModel = Document.ProcessMain.ProInfo.myDatumPar.ProjModel;
                 double semiMajorAxis = Document.ProcessMain.ProInfo.myTempPar.pEllipser[Document.ProcessMain.ProInfo.myDatumPar.LocalEllips].A;
                 double inverseFlat = Document.ProcessMain.ProInfo.myTempPar.pEllipser[Document.ProcessMain.ProInfo.myDatumPar.LocalEllips].F;
-                double e = semiMajorAxis * ((inverseFlat - 1) / inverseFlat);
-                double semiminorAxisPow2 = (semiMajorAxis * semiMajorAxis - e * e) / (e * e);
+                double semiMinorAxis = semiMajorAxis * ((inverseFlat - 1) / inverseFlat);
+                double secondEccentricityPow2 = (semiMajorAxis * semiMajorAxis - semiMinorAxis * semiMinorAxis) / (semiMinorAxis * semiMinorAxis);
                 double cent_meri = Document.ProcessMain.ProInfo.myDatumPar.PPs.Lo;
                 if (prjModel == 4)//UTM
                 {
@@ -609,7 +609,7 @@ namespace MELROTOR
                             pt_crd[5] = ptPosition_local.u;
                             if (IsUtmModel)
                             {
-                                double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, semiminorAxisPow2, cent_meri);
+                                double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, secondEccentricityPow2, cent_meri);
                                 double eleva_scale = Constant.GetUTMEleFactor(ptPosition_WGS84);
                                 double geo_scale = sea_scale * eleva_scale;
                                 pt_crd[6] = sea_scale;
@@ -661,7 +661,7 @@ namespace MELROTOR
                                 pt_crd[5] = ptPosition_local.u;
                                 if (IsUtmModel)
                                 {
-                                    double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, semiminorAxisPow2, cent_meri);
+                                    double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, secondEccentricityPow2, cent_meri);
                                     double eleva_scale = Constant.GetUTMEleFactor(ptPosition_WGS84);
                                     double geo_scale = sea_scale * eleva_scale;
                                     pt_crd[6] = sea_scale;
