@@ -373,7 +373,7 @@ namespace MELROTOR
         {
             worstLineName = "";
             worstLine_xStd = worstLine_yStd = worstLine_zStd = worstLine_Std = 0;
-            worstLine_Ralative = 0;
+            worstLine_Relative = 0;
             foreach (StaticLine l in lines)
             {
                 double std = Std(l.StdX, l.StdY, l.StdZ);
@@ -384,7 +384,7 @@ namespace MELROTOR
                     worstLine_yStd = l.StdY;
                     worstLine_zStd = l.StdZ;
                     worstLine_Std = std;
-                    worstLine_Ralative = Relative(l.Length, std);
+                    worstLine_Relative = Relative(l.Length, std);
                 }
             }
         }
@@ -402,7 +402,7 @@ namespace MELROTOR
             if (worstLineName != "")
             {
                 s.Items.Add("Worst baseline: " + worstLineName + "  StdX " + M(worstLine_xStd) + " m, StdY " + M(worstLine_yStd) +
-                            " m, StdZ " + M(worstLine_zStd) + " m, Std " + M(worstLine_Std) + " m, relative precision 1:" + worstLine_Ralative);
+                            " m, StdZ " + M(worstLine_zStd) + " m, Std " + M(worstLine_Std) + " m, relative precision 1:" + worstLine_Relative);
             }
             if (isOutputAllDetailInfo)
             {

@@ -17,7 +17,7 @@ namespace MELROTOR
         private static double worstLine_yStd = 0;
         private static double worstLine_zStd = 0;
         private static double worstLine_Std = 0;
-        private static Int64 worstLine_Ralative = 0;
+        private static Int64 worstLine_Relative = 0;
 
         private static string worstPtName = "";
         private static double worstPt_xStd = 0;
