@@ -177,11 +177,11 @@ namespace MELROTOR
                     string sSelectedPath = dialog.SelectedPath;
                     //拷贝
                     CopyDirectory(sSelectedPath, Document.ProcessMain.ProInfo.ProMainDirect);//拷贝到处理目录中去
-                    string temp = sSelectedPath.Substring(sSelectedPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                    string dirpath = Document.ProcessMain.ProInfo.ProMainDirect + Path.DirectorySeparatorChar + temp;
+                    string folderName = sSelectedPath.Substring(sSelectedPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                    string dirpath = Document.ProcessMain.ProInfo.ProMainDirect + Path.DirectorySeparatorChar + folderName;
                     if (Document.ProcessMain.ProInfo.ProMainDirect.LastIndexOf(Path.DirectorySeparatorChar) == Document.ProcessMain.ProInfo.ProMainDirect.Length - 1)
                     {
-                        dirpath = Document.ProcessMain.ProInfo.ProMainDirect + temp;
+                        dirpath = Document.ProcessMain.ProInfo.ProMainDirect + folderName;
                     }
                     if (dirpath.Trim()!=null&& Directory.Exists(dirpath))
                     {
@@ -236,35 +236,35 @@ namespace MELROTOR
         /// <param name="desdir">复制到的目录</param>
         private void CopyDirectory(string srcdir, string desdir)
         {
-            //复制到desdir目录下的tempDir目录中
-            string tempdir = srcdir.Substring(srcdir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-            string temppath=desdir+Path.DirectorySeparatorChar+tempdir;
+            //复制到desdir目录下的dirName目录中
+            string dirName = srcdir.Substring(srcdir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            string targetDir=desdir+Path.DirectorySeparatorChar+dirName;
             if (desdir.LastIndexOf(Path.DirectorySeparatorChar) == desdir.Length - 1)
             {
-                temppath = desdir + tempdir;
+                targetDir = desdir + dirName;
             }
             string[] fileList = Directory.GetFileSystemEntries(srcdir);
             foreach (string file in fileList)
             {
                 if (Directory.Exists(file))
                 {
-                    string dirPath = temppath + Path.DirectorySeparatorChar + file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                    string dirPath = targetDir + Path.DirectorySeparatorChar + file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                     if (!System.IO.Directory.Exists(dirPath))
                     {
                         System.IO.Directory.CreateDirectory(dirPath);
                     }
 
-                       CopyDirectory(file, temppath);
+                       CopyDirectory(file, targetDir);
 
                 }
                 else
                 {
                     string filename = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1); ;
-                    string destfile = temppath + Path.DirectorySeparatorChar + filename;
-                    if (!System.IO.Directory.Exists(temppath))
+                    string destfile = targetDir + Path.DirectorySeparatorChar + filename;
+                    if (!System.IO.Directory.Exists(targetDir))
                     {
-                        System.IO.Directory.CreateDirectory(temppath);
+                        System.IO.Directory.CreateDirectory(targetDir);
                     }
                     System.IO.File.Copy(file, destfile, true);
                 }
