@@ -9,6 +9,7 @@ using NetTopologySuite.IO.Esri;
 using NetTopologySuite.IO.Esri.Dbf.Fields;
 using NetTopologySuite.IO.Esri.Shapefiles.Writers;
 using QUADATIA.CoordLib;
+using MELROTOR;
 
 namespace MELROTOR
 {
@@ -25,7 +26,10 @@ namespace MELROTOR
         PREGEO,
         ASC
     }
+}
 
+namespace DataExchanger
+{
     /// <summary>
     /// Writes the raw points (GPSRawData) of a Hisurvey project to exchange files. Local coordinates: x north,
     /// y east, h height, in metres. Where a writer takes the order flag, the points are written by time,

@@ -11,10 +11,6 @@ namespace HQC
 {
 }
 
-namespace DataExchanger
-{
-}
-
 namespace MELROTOR.Code
 {
 }
