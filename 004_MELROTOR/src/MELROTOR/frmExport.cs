@@ -273,10 +273,10 @@ namespace MELROTOR
                                 changes_times[0] = DateTime.Parse("2017-01-01 00:00:00");
                                 leaps_table[0] = 18;
 
-                                DateTime tube_time = DateTime.Parse(midTime.datetime.ToString("yyyy-MM-dd")+" 00:00:00");
+                                DateTime midDate = DateTime.Parse(midTime.datetime.ToString("yyyy-MM-dd")+" 00:00:00");
                                 for (int i_time = 0; i_time < 18; i_time++)
                                 {
-                                    if (tube_time >= changes_times[i_time])
+                                    if (midDate >= changes_times[i_time])
                                     {
                                         leaps = leaps_table[i_time];
                                         break;
