@@ -181,8 +181,8 @@ namespace MELROTOR
 
                             // Satellite count is a fixed 8 here, widened to a two-byte short so
                             // the record layout matches the other solve modes.
-                            byte d = 8;
-                            data = BitConverter.GetBytes((short)d);
+                            byte satelliteCount = 8;
+                            data = BitConverter.GetBytes((short)satelliteCount);
                             fWriter.Write(data, 0, data.Length);
 
 
@@ -320,14 +320,14 @@ namespace MELROTOR
         /// becomes 7 and 2 becomes 3. Statuses 3 and 4 both become 1, and any value above 5 falls
         /// back to 6, the same code as status 1.
         /// </summary>
-        private static int GetHiRTKSolutionType(byte d)
+        private static int GetHiRTKSolutionType(byte status)
         {
-            if (d == 0) return 7;
-            if (d == 1) return 6;
-            if (d == 2) return 3;
-            if (d == 3) return 1;
-            if (d == 4) return 1;
-            if (d == 5) return 2;
+            if (status == 0) return 7;
+            if (status == 1) return 6;
+            if (status == 2) return 3;
+            if (status == 3) return 1;
+            if (status == 4) return 1;
+            if (status == 5) return 2;
             return 6;
         }
      }
