@@ -143,20 +143,20 @@ namespace MELROTOR
                             PostProcess.OneEpochResult epoch = rtdResult.EpochResults[t];
                             // Every differential epoch is tagged with solution type 3; the other
                             // modes derive the tag from the epoch status through
-                            // GetHiRTKSloutionType.
-                            data = BitConverter.GetBytes((int)3);
+                            // GetHiRTKSolutionType.
+                            data = BitConverter.GetBytes(3);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Year);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Month);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Month);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Day);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Day);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Hour);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Hour);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Minute);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Minute);
                             fWriter.Write(data, 0, data.Length);
-                            // Second is written without an int cast and fractional seconds are
+                            // Second is an int like the fields before it, and fractional seconds are
                             // dropped, so two epochs inside the same second get identical time
                             // fields.
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Second);
@@ -181,8 +181,8 @@ namespace MELROTOR
 
                             // Satellite count is a fixed 8 here, widened to a two-byte short so
                             // the record layout matches the other solve modes.
-                            byte d = 8;
-                            data = BitConverter.GetBytes((short)d);
+                            byte satelliteCount = 8;
+                            data = BitConverter.GetBytes((short)satelliteCount);
                             fWriter.Write(data, 0, data.Length);
 
 
@@ -210,20 +210,20 @@ namespace MELROTOR
 
                             data = new byte[0];
                             PostProcess.OneRTKResult epoch = stopandgoResult.GoResults[t];
-                            // Status is narrowed to a byte by GetHiRTKSloutionType's signature,
+                            // Status is narrowed to a byte by GetHiRTKSolutionType's signature,
                             // and the mapped tag is stored as a four-byte int.
-                            data = BitConverter.GetBytes((int)GetHiRTKSloutionType(epoch.Status));
+                            data = BitConverter.GetBytes(GetHiRTKSolutionType(epoch.Status));
                             fWriter.Write(data, 0, data.Length);
 
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Year);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Month);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Month);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Day);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Day);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Hour);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Hour);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Minute);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Minute);
                             fWriter.Write(data, 0, data.Length);
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Second);
                             fWriter.Write(data, 0, data.Length);
@@ -265,18 +265,18 @@ namespace MELROTOR
                         {
                             data = new byte[0];
                             PostProcess.OneRTKResult epoch = ppkResult.GoResults[t];
-                            data = BitConverter.GetBytes((int)GetHiRTKSloutionType(epoch.Status));
+                            data = BitConverter.GetBytes(GetHiRTKSolutionType(epoch.Status));
                             fWriter.Write(data, 0, data.Length);
 
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Year);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Year);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Month);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Month);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Day);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Day);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Hour);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Hour);
                             fWriter.Write(data, 0, data.Length);
-                            data = BitConverter.GetBytes((int)epoch.Gt.datetime.Minute);
+                            data = BitConverter.GetBytes(epoch.Gt.datetime.Minute);
                             fWriter.Write(data, 0, data.Length);
                             data = BitConverter.GetBytes(epoch.Gt.datetime.Second);
                             fWriter.Write(data, 0, data.Length);
@@ -320,14 +320,14 @@ namespace MELROTOR
         /// becomes 7 and 2 becomes 3. Statuses 3 and 4 both become 1, and any value above 5 falls
         /// back to 6, the same code as status 1.
         /// </summary>
-        private static int GetHiRTKSloutionType(byte d)
+        private static int GetHiRTKSolutionType(byte status)
         {
-            if (d == 0) return 7;
-            if (d == 1) return 6;
-            if (d == 2) return 3;
-            if (d == 3) return 1;
-            if (d == 4) return 1;
-            if (d == 5) return 2;
+            if (status == 0) return 7;
+            if (status == 1) return 6;
+            if (status == 2) return 3;
+            if (status == 3) return 1;
+            if (status == 4) return 1;
+            if (status == 5) return 2;
             return 6;
         }
      }
@@ -359,8 +359,8 @@ namespace MELROTOR
             // Average and per-epoch geodetic results are converted to spatial X/Y/Z before
             // printing. Every length goes through Graphic.Unit so values match their unit labels.
             Position.SpatialPosition pos =
-                (new Position.GeoPosition((double)sppre.AverageResult.b, (double)sppre.AverageResult.l,
-                    (double)sppre.AverageResult.h)).ConvertToSpatialPosition();
+                (new Position.GeoPosition(sppre.AverageResult.b, sppre.AverageResult.l,
+                    sppre.AverageResult.h)).ConvertToSpatialPosition();
             sr.WriteLine("Average Position X(" + Graphic.Unit.GetLabel("m") + "): " +
                          Graphic.Unit.Convert("m", pos.x).ToString("f4").PadLeft(14));
             sr.WriteLine("Average Position Y(" + Graphic.Unit.GetLabel("m") + "): " +
@@ -384,8 +384,8 @@ namespace MELROTOR
                 GPSData.EpochPosResult epoch = sppre.EpochPosResultList[gt];
 
                 Position.SpatialPosition pos1 =
-                    (new Position.GeoPosition((double)epoch.b, (double)epoch.l,
-                        (double)epoch.h)).ConvertToSpatialPosition();
+                    (new Position.GeoPosition(epoch.b, epoch.l,
+                        epoch.h)).ConvertToSpatialPosition();
 
                 sr.WriteLine(gt.datetime.ToString("yyyy/MM/dd HH:mm:ss") + "   " +
                              epoch.usedNum.ToString().PadLeft(5) +
@@ -393,11 +393,11 @@ namespace MELROTOR
                              Graphic.Unit.Convert("m", pos1.x).ToString("f4").PadLeft(14) +
                              Graphic.Unit.Convert("m", pos1.y).ToString("f4").PadLeft(14) +
                              Graphic.Unit.Convert("m", pos1.z).ToString("f4").PadLeft(14) +
-                             Graphic.Unit.Convert("m", (double)epoch.clk).ToString("f1").PadLeft(14) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdX).ToString("###.00").PadLeft(8) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdY).ToString("###.00").PadLeft(8) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdZ).ToString("###.00").PadLeft(8) +
-                             Graphic.Unit.Convert("m", (double)epoch.StdClk).ToString("###.00").PadLeft(8));
+                             Graphic.Unit.Convert("m", epoch.clk).ToString("f1").PadLeft(14) +
+                             Graphic.Unit.Convert("m", epoch.StdX).ToString("###.00").PadLeft(8) +
+                             Graphic.Unit.Convert("m", epoch.StdY).ToString("###.00").PadLeft(8) +
+                             Graphic.Unit.Convert("m", epoch.StdZ).ToString("###.00").PadLeft(8) +
+                             Graphic.Unit.Convert("m", epoch.StdClk).ToString("###.00").PadLeft(8));
             }
 
             sr.Close();
@@ -457,14 +457,14 @@ namespace MELROTOR
         /// Tracks whether the selection is already at body size, so WriteLine resets font size and
         /// bold only after a title.
         /// </summary>
-        private bool IsNomalFont;
+        private bool IsNormalFont;
 
         public void WriteTitleLine(string pText)
         {
-            IsNomalFont = false;
-            int css = 15;
+            IsNormalFont = false;
+            int fontSize = 15;
             int bold = 1;
-            this._wordApplication.Application.Selection.Font.Size = css;
+            this._wordApplication.Application.Selection.Font.Size = fontSize;
             this._wordApplication.Application.Selection.Font.Bold = bold;
             this._wordApplication.Application.Selection.TypeText(pText);
             this.NewLine();
@@ -472,23 +472,22 @@ namespace MELROTOR
 
         public void WriteLine(string pText)
         {
-            if (!IsNomalFont)
+            if (!IsNormalFont)
             {
                 this._wordApplication.Application.Selection.Font.Size = 9f;
                 this._wordApplication.Application.Selection.Font.Bold = 0;
-                IsNomalFont = true;
+                IsNormalFont = true;
             }
             this._wordApplication.Application.Selection.TypeText(pText);
             this.NewLine();
         }
 
         /// <summary>
-        /// Does not clear bold or IsNomalFont, so text after a title keeps the title's bold.
+        /// Does not clear bold or IsNormalFont, so text after a title keeps the title's bold.
         /// </summary>
         public void WriteLine(string pText, int fontsize)
         {
-            int css = fontsize;
-            this._wordApplication.Application.Selection.Font.Size = css;
+            this._wordApplication.Application.Selection.Font.Size = fontsize;
             this._wordApplication.Application.Selection.TypeText(pText);
             this.NewLine();
         }

@@ -25,7 +25,7 @@ namespace MELROTOR
     {
         private string OutputCPFilePath = null;
         string foldPath;
-        bool flag = false;
+        bool isDescending = false;
         public frmExport()
         {
             InitializeComponent();
@@ -273,10 +273,10 @@ namespace MELROTOR
                                 changes_times[0] = DateTime.Parse("2017-01-01 00:00:00");
                                 leaps_table[0] = 18;
 
-                                DateTime tube_time = DateTime.Parse(midTime.datetime.ToString("yyyy-MM-dd")+" 00:00:00");
+                                DateTime midDate = DateTime.Parse(midTime.datetime.ToString("yyyy-MM-dd")+" 00:00:00");
                                 for (int i_time = 0; i_time < 18; i_time++)
                                 {
-                                    if (tube_time >= changes_times[i_time])
+                                    if (midDate >= changes_times[i_time])
                                     {
                                         leaps = leaps_table[i_time];
                                         break;
@@ -331,7 +331,7 @@ namespace MELROTOR
                         }
                         rescol.saveFile(rawPath);
 
-                        flag = !frmhisurveyFileOption.IsAscendingOrder;
+                        isDescending = !frmhisurveyFileOption.IsAscendingOrder;
 
                         string savePath = OutputCPFilePath + Path.GetFileNameWithoutExtension(rawPath);
                         if (res >= 0)
@@ -349,23 +349,23 @@ namespace MELROTOR
                                     break;
                                 case (int)ExportDataFormate.CSV:
                                     savePath += ".csv";
-                                    DataExchanger<GPSRawData>.rawToCsv(rescol, flag, savePath, Document.tzHour + Document.tzMinute / 60.0);
+                                    DataExchanger<GPSRawData>.rawToCsv(rescol, isDescending, savePath, Document.tzHour + Document.tzMinute / 60.0);
                                     break;
                                 case (int)ExportDataFormate.CASS:
                                     savePath += ".dat";
-                                    DataExchanger<GPSRawData>.rawToCass(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToCass(rescol, isDescending, savePath);
                                     break;
                                 case (int)ExportDataFormate.SCSG:
                                     savePath += ".dat";
-                                    DataExchanger<GPSRawData>.rawToScsg(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToScsg(rescol, isDescending, savePath);
                                     break;
                                 case (int)ExportDataFormate.PREGEO:
                                     savePath += ".dat";
-                                    DataExchanger<GPSRawData>.rawToPregeo(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToPregeo(rescol, isDescending, savePath);
                                     break;
                                 case (int)ExportDataFormate.ASC:
                                     savePath += ".asc";
-                                    DataExchanger<GPSRawData>.rawToAsc(rescol, flag, savePath);
+                                    DataExchanger<GPSRawData>.rawToAsc(rescol, isDescending, savePath);
                                     break;
                                 default:
                                     break;
@@ -450,9 +450,9 @@ namespace MELROTOR
                         fs = System.IO.File.Open(Document.ProcessMain.ObsFileList[i].FileProjectPath, FileMode.Open);
                         BinaryFormatter bin = new BinaryFormatter();
                         double interval = (double)bin.Deserialize(fs);
-                        int num = (int)bin.Deserialize(fs);
-                        EpochObserv[] epochs = new EpochObserv[num];
-                        for (int j = 0; j < num; j++)
+                        int epochCount = (int)bin.Deserialize(fs);
+                        EpochObserv[] epochs = new EpochObserv[epochCount];
+                        for (int j = 0; j < epochCount; j++)
                         {
                             epochs[j] = (EpochObserv)bin.Deserialize(fs);
                         }
@@ -547,8 +547,8 @@ namespace MELROTOR
                 int prjModel = Document.ProcessMain.ProInfo.myDatumPar.ProjModel;
                 double semiMajorAxis = Document.ProcessMain.ProInfo.myTempPar.pEllipser[Document.ProcessMain.ProInfo.myDatumPar.LocalEllips].A;
                 double inverseFlat = Document.ProcessMain.ProInfo.myTempPar.pEllipser[Document.ProcessMain.ProInfo.myDatumPar.LocalEllips].F;
-                double e = semiMajorAxis * ((inverseFlat - 1) / inverseFlat);
-                double semiminorAxisPow2 = (semiMajorAxis * semiMajorAxis - e * e) / (e * e);
+                double semiMinorAxis = semiMajorAxis * ((inverseFlat - 1) / inverseFlat);
+                double secondEccentricityPow2 = (semiMajorAxis * semiMajorAxis - semiMinorAxis * semiMinorAxis) / (semiMinorAxis * semiMinorAxis);
                 double cent_meri = Document.ProcessMain.ProInfo.myDatumPar.PPs.Lo;
                 if (prjModel == 4)//UTM
                 {
@@ -609,7 +609,7 @@ namespace MELROTOR
                             pt_crd[5] = ptPosition_local.u;
                             if (IsUtmModel)
                             {
-                                double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, semiminorAxisPow2, cent_meri);
+                                double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, secondEccentricityPow2, cent_meri);
                                 double eleva_scale = Constant.GetUTMEleFactor(ptPosition_WGS84);
                                 double geo_scale = sea_scale * eleva_scale;
                                 pt_crd[6] = sea_scale;
@@ -661,7 +661,7 @@ namespace MELROTOR
                                 pt_crd[5] = ptPosition_local.u;
                                 if (IsUtmModel)
                                 {
-                                    double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, semiminorAxisPow2, cent_meri);
+                                    double sea_scale = Constant.GetUTMSacleFactor(ptPosition_WGS84, secondEccentricityPow2, cent_meri);
                                     double eleva_scale = Constant.GetUTMEleFactor(ptPosition_WGS84);
                                     double geo_scale = sea_scale * eleva_scale;
                                     pt_crd[6] = sea_scale;
