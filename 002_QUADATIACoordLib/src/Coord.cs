@@ -35,16 +35,14 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Btox(Coord.ProjectionEnum nModel, double ea, double ef, QUADATIAProjPars par, double dB, double dL, ref double H, ref double dx, ref double dy, bool bNorth, bool bEast)
 		{
-			bool flag = Coord.IsEncrypted == 1;
-			if (flag)
+			if (Coord.IsEncrypted == 1)
 			{
 				par.Decrypt(par.EncryptionPWD);
 			}
 			// Folds dL into one turn by removing whole multiples of 2π, keeping its sign: 7.0 rad
 			// becomes 7.0 - 6.2832 = 0.7168.
-			bool flag2 = dL > 0.0;
 			int num;
-			if (flag2)
+			if (dL > 0.0)
 			{
 				num = (int)(dL / 6.283185307179586);
 				dL -= (double)num * 2.0 * 3.141592653589793;
@@ -57,11 +55,9 @@ namespace QUADATIA.CoordLib
 			// If the point is more than π from the central meridian, shift by a full turn so L -
 			// Lo stays within ±π; e.g. dL = 3.0 with Lo = -3.0 becomes 3.0 - 2π ≈ -3.283, a
 			// difference of -0.283.
-			bool flag3 = Math.Abs(dL - par.Lo) > 3.141592653589793;
-			if (flag3)
+			if (Math.Abs(dL - par.Lo) > 3.141592653589793)
 			{
-				bool flag4 = dL > 0.0;
-				if (flag4)
+				if (dL > 0.0)
 				{
 					dL -= 6.283185307179586;
 				}
@@ -72,8 +68,7 @@ namespace QUADATIA.CoordLib
 			}
 			// The Hungarian case skips Ko, the false offsets and the axis flips; only the call
 			// below sets dx and dy.
-			bool flag5 = nModel == Coord.ProjectionEnum.Hungarian;
-			if (flag5)
+			if (nModel == Coord.ProjectionEnum.Hungarian)
 			{
 				dx = 0.0;
 				dy = 0.0;
@@ -81,17 +76,14 @@ namespace QUADATIA.CoordLib
 			}
 			else
 			{
-				bool flag6 = false;
 				switch (nModel)
 				{
 				case Coord.ProjectionEnum.Guas3:
-					flag6 = true;
 					// Zone number for a 3° zone: central meridian 117° gives 117 / 3 = 39.
 					par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 / 3.0);
 					Coord.Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
 					break;
 				case Coord.ProjectionEnum.Guass6:
-					flag6 = true;
 					// Zone number for a 6° zone: central meridian 117° gives (117 + 3) / 6 = 20.
 					// The cast to int truncates before the integer division.
 					par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
@@ -139,32 +131,27 @@ namespace QUADATIA.CoordLib
 				}
 				// These projections either apply Ko inside their own formula or take no scale
 				// factor, so scaling again here would apply it twice.
-				bool flag7 = nModel != Coord.ProjectionEnum.Mecator_Oblique && nModel != Coord.ProjectionEnum.Mecator_Hotine_Oblique && nModel != Coord.ProjectionEnum.Lambert_1CCP && nModel != Coord.ProjectionEnum.Web_Mecator;
-				if (flag7)
+				if (nModel != Coord.ProjectionEnum.Mecator_Oblique && nModel != Coord.ProjectionEnum.Mecator_Hotine_Oblique && nModel != Coord.ProjectionEnum.Lambert_1CCP && nModel != Coord.ProjectionEnum.Web_Mecator)
 				{
 					dx *= par.Ko;
 					dy *= par.Ko;
 				}
-				bool flag8 = nModel != Coord.ProjectionEnum.Web_Mecator;
-				if (flag8)
+				if (nModel != Coord.ProjectionEnum.Web_Mecator)
 				{
 					dx += par.NF;
 					dy += par.EF;
 				}
 				// The sign flips come after the false offsets, so a reversed axis also negates NF
 				// or EF.
-				bool flag9 = !bNorth;
-				if (flag9)
+				if (!bNorth)
 				{
 					dx = -dx;
 				}
-				bool flag10 = !bEast;
-				if (flag10)
+				if (!bEast)
 				{
 					dy = -dy;
 				}
-				bool flag11 = Coord.IsEncrypted == 1;
-				if (flag11)
+				if (Coord.IsEncrypted == 1)
 				{
 					par.Encrypt(par.EncryptionPWD);
 				}
@@ -177,13 +164,11 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void xtoB(Coord.ProjectionEnum nModel, double ea, double ef, QUADATIAProjPars par, double dx, double dy, double dh, ref double dB, ref double dL, ref double dH, bool bNorth, bool bEast)
 		{
-			bool flag = Coord.IsEncrypted == 1;
-			if (flag)
+			if (Coord.IsEncrypted == 1)
 			{
 				par.Decrypt(par.EncryptionPWD);
 			}
-			bool flag2 = nModel == Coord.ProjectionEnum.Hungarian;
-			if (flag2)
+			if (nModel == Coord.ProjectionEnum.Hungarian)
 			{
 				dB = 0.0;
 				dL = 0.0;
@@ -191,51 +176,42 @@ namespace QUADATIA.CoordLib
 			}
 			else
 			{
-				bool flag3 = false;
 				switch (nModel)
 				{
 				case Coord.ProjectionEnum.Guas3:
-					flag3 = true;
 					// For 3° and 6° zones with no stored zone number, Lo is snapped to the zone's
 					// central meridian; e.g. Lo of 118.5° gives Add 39 and Lo 117°. If Add is
 					// already set, Lo is used as given.
-					bool flag4 = par.Add == 0;
-					if (flag4)
+					if (par.Add == 0)
 					{
 						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) / 3.0);
 						par.Lo = (double)par.Add * 3.0 * 3.141592653589793 / 180.0;
 					}
 					break;
 				case Coord.ProjectionEnum.Guass6:
-					flag3 = true;
-					bool flag5 = par.Add == 0;
-					if (flag5)
+					if (par.Add == 0)
 					{
 						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) + 3.0) / 6;
 						par.Lo = ((double)par.Add * 6.0 - 3.0) * 3.141592653589793 / 180.0;
 					}
 					break;
 				}
-				bool flag6 = !bNorth;
-				if (flag6)
+				if (!bNorth)
 				{
 					dx = -dx;
 				}
-				bool flag7 = !bEast;
-				if (flag7)
+				if (!bEast)
 				{
 					dy = -dy;
 				}
-				bool flag8 = nModel != Coord.ProjectionEnum.Web_Mecator;
-				if (flag8)
+				if (nModel != Coord.ProjectionEnum.Web_Mecator)
 				{
 					dx -= par.NF;
 					dy -= par.EF;
 				}
 				// Must match the exclusion list in Btox exactly, or the round trip will be off by
 				// a factor of Ko. Ko must not be zero here.
-				bool flag9 = nModel != Coord.ProjectionEnum.Mecator_Oblique && nModel != Coord.ProjectionEnum.Mecator_Hotine_Oblique && nModel != Coord.ProjectionEnum.Lambert_1CCP && nModel != Coord.ProjectionEnum.Web_Mecator;
-				if (flag9)
+				if (nModel != Coord.ProjectionEnum.Mecator_Oblique && nModel != Coord.ProjectionEnum.Mecator_Hotine_Oblique && nModel != Coord.ProjectionEnum.Lambert_1CCP && nModel != Coord.ProjectionEnum.Web_Mecator)
 				{
 					dx /= par.Ko;
 					dy /= par.Ko;
@@ -286,8 +262,7 @@ namespace QUADATIA.CoordLib
 					Coord.Web_Mecator_xtoB(0.0, par.Lo, par.FN, par.FE, ea, dx, dy, ref dB, ref dL);
 					break;
 				}
-				bool flag10 = Coord.IsEncrypted == 1;
-				if (flag10)
+				if (Coord.IsEncrypted == 1)
 				{
 					par.Encrypt(par.EncryptionPWD);
 				}
@@ -407,8 +382,7 @@ namespace QUADATIA.CoordLib
 			num7 = Math.Log10(num7) / Math.Log10(2.71828182845904);
 			// The northing is shifted by the isometric latitude of B0 only when B0 is zero, and
 			// then that shift is itself zero; for any other B0, x is measured from the equator.
-			bool flag = Math.Abs(B0) < 1E-12;
-			if (flag)
+			if (Math.Abs(B0) < 1E-12)
 			{
 				m_x = num4 * num7 + num6;
 			}
@@ -481,8 +455,7 @@ namespace QUADATIA.CoordLib
 			double num8 = a * num7 * Math.Pow(num5, num6) * k0;
 			double num9 = 0.0;
 			// At a pole origin the radius to the origin is zero, so x is measured from the apex.
-			bool flag = Math.Abs(B0 - 1.5707963267948966) > 1E-12;
-			if (flag)
+			if (Math.Abs(B0 - 1.5707963267948966) > 1E-12)
 			{
 				num9 = a * num7 * Math.Pow(num4, num6) * k0;
 			}
@@ -509,8 +482,7 @@ namespace QUADATIA.CoordLib
 			double num10 = num3 / (num9 * Math.Pow(num5, num9));
 			double num11 = a * num10 * Math.Pow(num8, num9);
 			double num12 = 0.0;
-			bool flag = Math.Abs(B0 - 1.5707963267948966) > 1E-12;
-			if (flag)
+			if (Math.Abs(B0 - 1.5707963267948966) > 1E-12)
 			{
 				num12 = a * num10 * Math.Pow(num7, num9);
 			}
