@@ -45,17 +45,17 @@ namespace QUADATIA.CoordLib
 			if (dL > 0.0)
 			{
 				num = (int)(dL / 6.283185307179586);
-				dL -= (double)num * 2.0 * 3.141592653589793;
+				dL -= (double)num * 2.0 * Math.PI;
 			}
 			else
 			{
 				num = (int)(dL / -6.283185307179586);
-				dL += (double)num * 2.0 * 3.141592653589793;
+				dL += (double)num * 2.0 * Math.PI;
 			}
 			// If the point is more than π from the central meridian, shift by a full turn so L -
 			// Lo stays within ±π; e.g. dL = 3.0 with Lo = -3.0 becomes 3.0 - 2π ≈ -3.283, a
 			// difference of -0.283.
-			if (Math.Abs(dL - par.Lo) > 3.141592653589793)
+			if (Math.Abs(dL - par.Lo) > Math.PI)
 			{
 				if (dL > 0.0)
 				{
@@ -80,13 +80,13 @@ namespace QUADATIA.CoordLib
 				{
 				case Coord.ProjectionEnum.Guas3:
 					// Zone number for a 3° zone: central meridian 117° gives 117 / 3 = 39.
-					par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 / 3.0);
+					par.Add = (int)(par.Lo * 180.0 / Math.PI / 3.0);
 					Coord.Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
 					break;
 				case Coord.ProjectionEnum.Guass6:
 					// Zone number for a 6° zone: central meridian 117° gives (117 + 3) / 6 = 20.
 					// The cast to int truncates before the integer division.
-					par.Add = (int)(par.Lo * 180.0 / 3.141592653589793 + 3.0) / 6;
+					par.Add = (int)(par.Lo * 180.0 / Math.PI + 3.0) / 6;
 					Coord.Gauss_Btox(ea, ef, par.PH, par.Bc, dB, dL, ref H, par.Lo, ref dx, ref dy);
 					break;
 				case Coord.ProjectionEnum.Guass_Userdefine:
@@ -184,15 +184,15 @@ namespace QUADATIA.CoordLib
 					// already set, Lo is used as given.
 					if (par.Add == 0)
 					{
-						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) / 3.0);
-						par.Lo = (double)par.Add * 3.0 * 3.141592653589793 / 180.0;
+						par.Add = (int)(Math.Round(par.Lo * 180.0 / Math.PI, 8) / 3.0);
+						par.Lo = (double)par.Add * 3.0 * Math.PI / 180.0;
 					}
 					break;
 				case Coord.ProjectionEnum.Guass6:
 					if (par.Add == 0)
 					{
-						par.Add = (int)(Math.Round(par.Lo * 180.0 / 3.141592653589793, 8) + 3.0) / 6;
-						par.Lo = ((double)par.Add * 6.0 - 3.0) * 3.141592653589793 / 180.0;
+						par.Add = (int)(Math.Round(par.Lo * 180.0 / Math.PI, 8) + 3.0) / 6;
+						par.Lo = ((double)par.Add * 6.0 - 3.0) * Math.PI / 180.0;
 					}
 					break;
 				}
@@ -376,13 +376,13 @@ namespace QUADATIA.CoordLib
 			double num5 = Math.Tan(0.7853981633974483 + B0 / 2.0) * Math.Pow((1.0 - num3 * Math.Sin(B0)) / (1.0 + num3 * Math.Sin(B0)), num3 / 2.0);
 			// log10(t)/log10(e) is the natural logarithm; LOGE is the truncated e, so the value
 			// matches Math.Log only to about 1e-14 relative.
-			num5 = Math.Log10(num5) / Math.Log10(2.71828182845904);
+			num5 = Math.Log10(num5) / Math.Log10(LOGE);
 			double num6 = -num4 * num5;
 			double num7 = Math.Tan(0.7853981633974483 + B / 2.0) * Math.Pow((1.0 - num3 * Math.Sin(B)) / (1.0 + num3 * Math.Sin(B)), num3 / 2.0);
-			num7 = Math.Log10(num7) / Math.Log10(2.71828182845904);
+			num7 = Math.Log10(num7) / Math.Log10(LOGE);
 			// The northing is shifted by the isometric latitude of B0 only when B0 is zero, and
 			// then that shift is itself zero; for any other B0, x is measured from the equator.
-			if (Math.Abs(B0) < 1E-12)
+			if (Math.Abs(B0) < EPS)
 			{
 				m_x = num4 * num7 + num6;
 			}
@@ -455,7 +455,7 @@ namespace QUADATIA.CoordLib
 			double num8 = a * num7 * Math.Pow(num5, num6) * k0;
 			double num9 = 0.0;
 			// At a pole origin the radius to the origin is zero, so x is measured from the apex.
-			if (Math.Abs(B0 - 1.5707963267948966) > 1E-12)
+			if (Math.Abs(B0 - 1.5707963267948966) > EPS)
 			{
 				num9 = a * num7 * Math.Pow(num4, num6) * k0;
 			}
@@ -482,7 +482,7 @@ namespace QUADATIA.CoordLib
 			double num10 = num3 / (num9 * Math.Pow(num5, num9));
 			double num11 = a * num10 * Math.Pow(num8, num9);
 			double num12 = 0.0;
-			if (Math.Abs(B0 - 1.5707963267948966) > 1E-12)
+			if (Math.Abs(B0 - 1.5707963267948966) > EPS)
 			{
 				num12 = a * num10 * Math.Pow(num7, num9);
 			}
