@@ -41,16 +41,16 @@ namespace QUADATIA.CoordLib
 			}
 			// Folds dL into one turn by removing whole multiples of 2π, keeping its sign: 7.0 rad
 			// becomes 7.0 - 6.2832 = 0.7168.
-			int num;
+			int turns;
 			if (dL > 0.0)
 			{
-				num = (int)(dL / 6.283185307179586);
-				dL -= (double)num * 2.0 * Math.PI;
+				turns = (int)(dL / 6.283185307179586);
+				dL -= turns * 2.0 * Math.PI;
 			}
 			else
 			{
-				num = (int)(dL / -6.283185307179586);
-				dL += (double)num * 2.0 * Math.PI;
+				turns = (int)(dL / -6.283185307179586);
+				dL += turns * 2.0 * Math.PI;
 			}
 			// If the point is more than π from the central meridian, shift by a full turn so L -
 			// Lo stays within ±π; e.g. dL = 3.0 with Lo = -3.0 becomes 3.0 - 2π ≈ -3.283, a
@@ -185,14 +185,14 @@ namespace QUADATIA.CoordLib
 					if (par.Add == 0)
 					{
 						par.Add = (int)(Math.Round(par.Lo * 180.0 / Math.PI, 8) / 3.0);
-						par.Lo = (double)par.Add * 3.0 * Math.PI / 180.0;
+						par.Lo = par.Add * 3.0 * Math.PI / 180.0;
 					}
 					break;
 				case Coord.ProjectionEnum.Guass6:
 					if (par.Add == 0)
 					{
 						par.Add = (int)(Math.Round(par.Lo * 180.0 / Math.PI, 8) + 3.0) / 6;
-						par.Lo = ((double)par.Add * 6.0 - 3.0) * Math.PI / 180.0;
+						par.Lo = (par.Add * 6.0 - 3.0) * Math.PI / 180.0;
 					}
 					break;
 				}
