@@ -275,22 +275,22 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Gauss_BL2xy000(double a, double f, double B, double L, double L0, ref double m_x, ref double m_y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
-			// Coefficients of the meridian-arc series in powers of e², truncated at e⁸; num12
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			// Coefficients of the meridian-arc series in powers of e², truncated at e⁸; X
 			// below is the arc length from the equator to B.
-			double num2 = 1.0 + 0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0);
-			double num3 = -0.5 * (0.75 * num + 0.9375 * Math.Pow(num, 2.0) + 1.025390625 * Math.Pow(num, 3.0) + 1.07666015625 * Math.Pow(num, 4.0));
-			double num4 = 0.25 * (0.234375 * Math.Pow(num, 2.0) + 0.41015625 * Math.Pow(num, 3.0) + 0.538330078125 * Math.Pow(num, 4.0));
-			double num5 = -0.16666666666666666 * (0.068359375 * Math.Pow(num, 3.0) + 0.15380859375 * Math.Pow(num, 4.0));
-			double num6 = 0.00240325927734375 * Math.Pow(num, 4.0);
-			double num7 = L - L0;
-			double num8 = Math.Tan(B);
-			double num9 = num7 * Math.Cos(B);
-			double num10 = num / (1.0 - num) * Math.Pow(Math.Cos(B), 2.0);
-			double num11 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
-			double num12 = a * (1.0 - num) * (num2 * B + num3 * Math.Sin(2.0 * B) + num4 * Math.Sin(4.0 * B) + num5 * Math.Sin(6.0 * B) + num6 * Math.Sin(8.0 * B));
-			m_x = num12 + 0.5 * num11 * num8 * Math.Pow(num9, 2.0) + 0.041666666666666664 * (5.0 - Math.Pow(num8, 2.0) + 9.0 * num10 + 4.0 * Math.Pow(num10, 2.0)) * num11 * num8 * Math.Pow(num9, 4.0) + 0.001388888888888889 * (61.0 - 58.0 * Math.Pow(num8, 2.0) + Math.Pow(num8, 4.0)) * num11 * num8 * Math.Pow(num9, 6.0);
-			m_y = num11 * num9 + 0.16666666666666666 * (1.0 - Math.Pow(num8, 2.0) + num10) * num11 * Math.Pow(num9, 3.0) + 0.008333333333333333 * (5.0 - 18.0 * Math.Pow(num8, 2.0) + Math.Pow(num8, 4.0) + 14.0 * num10 - 58.0 * num10 * Math.Pow(num8, 2.0)) * num11 * Math.Pow(num9, 5.0);
+			double arcA = 1.0 + 0.75 * e2 + 0.703125 * Math.Pow(e2, 2.0) + 0.68359375 * Math.Pow(e2, 3.0) + 0.67291259765625 * Math.Pow(e2, 4.0);
+			double arcB = -0.5 * (0.75 * e2 + 0.9375 * Math.Pow(e2, 2.0) + 1.025390625 * Math.Pow(e2, 3.0) + 1.07666015625 * Math.Pow(e2, 4.0));
+			double arcC = 0.25 * (0.234375 * Math.Pow(e2, 2.0) + 0.41015625 * Math.Pow(e2, 3.0) + 0.538330078125 * Math.Pow(e2, 4.0));
+			double arcD = -0.16666666666666666 * (0.068359375 * Math.Pow(e2, 3.0) + 0.15380859375 * Math.Pow(e2, 4.0));
+			double arcE = 0.00240325927734375 * Math.Pow(e2, 4.0);
+			double l = L - L0;
+			double t = Math.Tan(B);
+			double m = l * Math.Cos(B);
+			double eta2 = e2 / (1.0 - e2) * Math.Pow(Math.Cos(B), 2.0);
+			double N = a / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B), 2.0));
+			double X = a * (1.0 - e2) * (arcA * B + arcB * Math.Sin(2.0 * B) + arcC * Math.Sin(4.0 * B) + arcD * Math.Sin(6.0 * B) + arcE * Math.Sin(8.0 * B));
+			m_x = X + 0.5 * N * t * Math.Pow(m, 2.0) + 0.041666666666666664 * (5.0 - Math.Pow(t, 2.0) + 9.0 * eta2 + 4.0 * Math.Pow(eta2, 2.0)) * N * t * Math.Pow(m, 4.0) + 0.001388888888888889 * (61.0 - 58.0 * Math.Pow(t, 2.0) + Math.Pow(t, 4.0)) * N * t * Math.Pow(m, 6.0);
+			m_y = N * m + 0.16666666666666666 * (1.0 - Math.Pow(t, 2.0) + eta2) * N * Math.Pow(m, 3.0) + 0.008333333333333333 * (5.0 - 18.0 * Math.Pow(t, 2.0) + Math.Pow(t, 4.0) + 14.0 * eta2 - 58.0 * eta2 * Math.Pow(t, 2.0)) * N * Math.Pow(m, 5.0);
 		}
 
 		/// <summary>
@@ -300,16 +300,16 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Gauss_Btox(double a, double f, double H0, double B0, double B, double L, ref double H, double L0, ref double m_x, ref double m_y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
 			// When e2formula is 1, e² is computed from a and the semi-minor axis b = a(f-1)/f.
 			// This equals the default form algebraically, but the rounding differs.
 			if (Coord.e2formula == 1)
 			{
-				double num18 = a * ((f - 1.0) / f);
-				num = (a * a - num18 * num18) / (a * a);
+				double b = a * ((f - 1.0) / f);
+				e2 = (a * a - b * b) / (a * a);
 			}
-			double num2 = 0.0;
-			double num3 = 0.0;
+			double deltaA = 0.0;
+			double deltaF = 0.0;
 			
 			// EllipsoidExpand holds state: Init must run before the Get calls, and every call with
 			// non-zero H0 initialises it again.
@@ -331,15 +331,15 @@ namespace QUADATIA.CoordLib
 					EllipsoidExpand.Init(a, f, B0, L0, H0, Coord.expandmethod);
 					break;
 				}
-				num2 = EllipsoidExpand.GetDeltaA();
-				num3 = EllipsoidExpand.GetDeltaF();
+				deltaA = EllipsoidExpand.GetDeltaA();
+				deltaF = EllipsoidExpand.GetDeltaF();
 				// The flattening change is applied to 1/f, then turned back into an inverse
 				// flattening for the e² recomputation below.
-				double num19 = 1.0 / f + num3;
-				a += num2;
-				f = 1.0 / num19;
-				double num18 = a * ((f - 1.0) / f);
-				num = (a * a - num18 * num18) / (a * a);
+				double flattening = 1.0 / f + deltaF;
+				a += deltaA;
+				f = 1.0 / flattening;
+				double b = a * ((f - 1.0) / f);
+				e2 = (a * a - b * b) / (a * a);
 				// The deltas are taken at the original B, L and H, before any of the three is
 				// updated.
 				double deltaB = EllipsoidExpand.GetDeltaB(B, L, H);
@@ -349,48 +349,48 @@ namespace QUADATIA.CoordLib
 				L += deltaL;
 				H += deltaH;
 			}
-			double num4 = 1.0 + 0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0);
-			double num5 = -0.5 * (0.75 * num + 0.9375 * Math.Pow(num, 2.0) + 1.025390625 * Math.Pow(num, 3.0) + 1.07666015625 * Math.Pow(num, 4.0));
-			double num6 = 0.25 * (0.234375 * Math.Pow(num, 2.0) + 0.41015625 * Math.Pow(num, 3.0) + 0.538330078125 * Math.Pow(num, 4.0));
-			double num7 = -0.16666666666666666 * (0.068359375 * Math.Pow(num, 3.0) + 0.15380859375 * Math.Pow(num, 4.0));
-			double num8 = 0.00240325927734375 * Math.Pow(num, 4.0);
-			double num9 = L - L0;
-			double num10 = Math.Tan(B);
-			double num11 = num9 * Math.Cos(B);
-			double num12 = num / (1.0 - num) * Math.Pow(Math.Cos(B), 2.0);
-			double num13 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
-			double num14 = a * (1.0 - num) * (num4 * B + num5 * Math.Sin(2.0 * B) + num6 * Math.Sin(4.0 * B) + num7 * Math.Sin(6.0 * B) + num8 * Math.Sin(8.0 * B));
-			m_x = num14 + 0.5 * num13 * num10 * Math.Pow(num11, 2.0) + 0.041666666666666664 * (5.0 - Math.Pow(num10, 2.0) + 9.0 * num12 + 4.0 * Math.Pow(num12, 2.0)) * num13 * num10 * Math.Pow(num11, 4.0) + 0.001388888888888889 * (61.0 - 58.0 * Math.Pow(num10, 2.0) + Math.Pow(num10, 4.0)) * num13 * num10 * Math.Pow(num11, 6.0);
-			m_y = num13 * num11 + 0.16666666666666666 * (1.0 - Math.Pow(num10, 2.0) + num12) * num13 * Math.Pow(num11, 3.0) + 0.008333333333333333 * (5.0 - 18.0 * Math.Pow(num10, 2.0) + Math.Pow(num10, 4.0) + 14.0 * num12 - 58.0 * num12 * Math.Pow(num10, 2.0)) * num13 * Math.Pow(num11, 5.0);
+			double arcA = 1.0 + 0.75 * e2 + 0.703125 * Math.Pow(e2, 2.0) + 0.68359375 * Math.Pow(e2, 3.0) + 0.67291259765625 * Math.Pow(e2, 4.0);
+			double arcB = -0.5 * (0.75 * e2 + 0.9375 * Math.Pow(e2, 2.0) + 1.025390625 * Math.Pow(e2, 3.0) + 1.07666015625 * Math.Pow(e2, 4.0));
+			double arcC = 0.25 * (0.234375 * Math.Pow(e2, 2.0) + 0.41015625 * Math.Pow(e2, 3.0) + 0.538330078125 * Math.Pow(e2, 4.0));
+			double arcD = -0.16666666666666666 * (0.068359375 * Math.Pow(e2, 3.0) + 0.15380859375 * Math.Pow(e2, 4.0));
+			double arcE = 0.00240325927734375 * Math.Pow(e2, 4.0);
+			double l = L - L0;
+			double t = Math.Tan(B);
+			double m = l * Math.Cos(B);
+			double eta2 = e2 / (1.0 - e2) * Math.Pow(Math.Cos(B), 2.0);
+			double N = a / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B), 2.0));
+			double X = a * (1.0 - e2) * (arcA * B + arcB * Math.Sin(2.0 * B) + arcC * Math.Sin(4.0 * B) + arcD * Math.Sin(6.0 * B) + arcE * Math.Sin(8.0 * B));
+			m_x = X + 0.5 * N * t * Math.Pow(m, 2.0) + 0.041666666666666664 * (5.0 - Math.Pow(t, 2.0) + 9.0 * eta2 + 4.0 * Math.Pow(eta2, 2.0)) * N * t * Math.Pow(m, 4.0) + 0.001388888888888889 * (61.0 - 58.0 * Math.Pow(t, 2.0) + Math.Pow(t, 4.0)) * N * t * Math.Pow(m, 6.0);
+			m_y = N * m + 0.16666666666666666 * (1.0 - Math.Pow(t, 2.0) + eta2) * N * Math.Pow(m, 3.0) + 0.008333333333333333 * (5.0 - 18.0 * Math.Pow(t, 2.0) + Math.Pow(t, 4.0) + 14.0 * eta2 - 58.0 * eta2 * Math.Pow(t, 2.0)) * N * Math.Pow(m, 5.0);
 		}
 
 		public static void Mercator_Btox(double a, double f, double h, double Bc, double B, double L, double B0, double L0, ref double m_x, ref double m_y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
 			// Mercator on an ellipsoid enlarged by h, with the enlargement measured at latitude
 			// Bc: a grows by h(1 - e² sin²Bc)/√(1 - e²).
-			double num2 = h * (1.0 - num * Math.Pow(Math.Sin(Bc), 2.0)) / Math.Sqrt(1.0 - num);
-			a += num2;
-			double num3 = Math.Sqrt(1.0 - Math.Pow(1.0 - 1.0 / f, 2.0));
-			double num4 = a * Math.Cos(B0) / Math.Sqrt(1.0 - Math.Pow(num3 * Math.Sin(B0), 2.0));
-			double num5 = Math.Tan(0.7853981633974483 + B0 / 2.0) * Math.Pow((1.0 - num3 * Math.Sin(B0)) / (1.0 + num3 * Math.Sin(B0)), num3 / 2.0);
+			double deltaA = h * (1.0 - e2 * Math.Pow(Math.Sin(Bc), 2.0)) / Math.Sqrt(1.0 - e2);
+			a += deltaA;
+			double e = Math.Sqrt(1.0 - Math.Pow(1.0 - 1.0 / f, 2.0));
+			double r0 = a * Math.Cos(B0) / Math.Sqrt(1.0 - Math.Pow(e * Math.Sin(B0), 2.0));
+			double q0 = Math.Tan(0.7853981633974483 + B0 / 2.0) * Math.Pow((1.0 - e * Math.Sin(B0)) / (1.0 + e * Math.Sin(B0)), e / 2.0);
 			// log10(t)/log10(e) is the natural logarithm; LOGE is the truncated e, so the value
 			// matches Math.Log only to about 1e-14 relative.
-			num5 = Math.Log10(num5) / Math.Log10(LOGE);
-			double num6 = -num4 * num5;
-			double num7 = Math.Tan(0.7853981633974483 + B / 2.0) * Math.Pow((1.0 - num3 * Math.Sin(B)) / (1.0 + num3 * Math.Sin(B)), num3 / 2.0);
-			num7 = Math.Log10(num7) / Math.Log10(LOGE);
+			q0 = Math.Log10(q0) / Math.Log10(LOGE);
+			double x0 = -r0 * q0;
+			double q = Math.Tan(0.7853981633974483 + B / 2.0) * Math.Pow((1.0 - e * Math.Sin(B)) / (1.0 + e * Math.Sin(B)), e / 2.0);
+			q = Math.Log10(q) / Math.Log10(LOGE);
 			// The northing is shifted by the isometric latitude of B0 only when B0 is zero, and
 			// then that shift is itself zero; for any other B0, x is measured from the equator.
 			if (Math.Abs(B0) < EPS)
 			{
-				m_x = num4 * num7 + num6;
+				m_x = r0 * q + x0;
 			}
 			else
 			{
-				m_x = num4 * num7;
+				m_x = r0 * q;
 			}
-			m_y = num4 * (L - L0);
+			m_y = r0 * (L - L0);
 		}
 
 		/// <summary>
@@ -399,21 +399,21 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void UTM_Btox(double a, double f, double h, double Bc, double B, double L, double L0, ref double m_x, ref double m_y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
-			double num2 = num / (1.0 - num);
-			double num3 = num2 * Math.Pow(Math.Cos(B), 2.0);
-			double num4 = Math.Pow(Math.Tan(B), 2.0);
-			double num5 = (L - L0) * Math.Cos(B);
-			double num6 = 1.0 - num / 4.0 - Math.Pow(num, 2.0) * 3.0 / 64.0 - Math.Pow(num, 3.0) * 5.0 / 256.0;
-			double num7 = num * 3.0 / 8.0 + Math.Pow(num, 2.0) * 3.0 / 32.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
-			double num8 = Math.Pow(num, 2.0) * 15.0 / 256.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
-			double num9 = Math.Pow(num, 3.0) * 35.0 / 3072.0;
-			double num10 = a * (num6 * B - num7 * Math.Sin(2.0 * B) + num8 * Math.Sin(4.0 * B) - num9 * Math.Sin(6.0 * B));
-			double num11 = a * (num6 * Bc - num7 * Math.Sin(2.0 * Bc) + num8 * Math.Sin(4.0 * Bc) - num9 * Math.Sin(6.0 * Bc));
-			double num12 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
-			m_y = num12 * (num5 + (1.0 - num4 + num3) * Math.Pow(num5, 3.0) / 6.0 + (5.0 - 18.0 * num4 + Math.Pow(num4, 2.0) + 72.0 * num3 - 58.0 * num2) * Math.Pow(num5, 5.0) / 120.0);
-			m_x = Math.Pow(num5, 2.0) / 2.0 + (5.0 - num4 + 9.0 * num3 + 4.0 * Math.Pow(num3, 2.0)) * Math.Pow(num5, 4.0) / 24.0 + (61.0 - 58.0 * num4 + Math.Pow(num4, 2.0) + 600.0 * num3 - 330.0 * num2) * Math.Pow(num5, 6.0) / 720.0;
-			m_x = num10 - num11 + num12 * Math.Tan(B) * m_x;
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double ep2 = e2 / (1.0 - e2);
+			double C = ep2 * Math.Pow(Math.Cos(B), 2.0);
+			double T = Math.Pow(Math.Tan(B), 2.0);
+			double A = (L - L0) * Math.Cos(B);
+			double m1 = 1.0 - e2 / 4.0 - Math.Pow(e2, 2.0) * 3.0 / 64.0 - Math.Pow(e2, 3.0) * 5.0 / 256.0;
+			double m2 = e2 * 3.0 / 8.0 + Math.Pow(e2, 2.0) * 3.0 / 32.0 + Math.Pow(e2, 3.0) * 45.0 / 1024.0;
+			double m3 = Math.Pow(e2, 2.0) * 15.0 / 256.0 + Math.Pow(e2, 3.0) * 45.0 / 1024.0;
+			double m4 = Math.Pow(e2, 3.0) * 35.0 / 3072.0;
+			double M = a * (m1 * B - m2 * Math.Sin(2.0 * B) + m3 * Math.Sin(4.0 * B) - m4 * Math.Sin(6.0 * B));
+			double M0 = a * (m1 * Bc - m2 * Math.Sin(2.0 * Bc) + m3 * Math.Sin(4.0 * Bc) - m4 * Math.Sin(6.0 * Bc));
+			double N = a / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B), 2.0));
+			m_y = N * (A + (1.0 - T + C) * Math.Pow(A, 3.0) / 6.0 + (5.0 - 18.0 * T + Math.Pow(T, 2.0) + 72.0 * C - 58.0 * ep2) * Math.Pow(A, 5.0) / 120.0);
+			m_x = Math.Pow(A, 2.0) / 2.0 + (5.0 - T + 9.0 * C + 4.0 * Math.Pow(C, 2.0)) * Math.Pow(A, 4.0) / 24.0 + (61.0 - 58.0 * T + Math.Pow(T, 2.0) + 600.0 * C - 330.0 * ep2) * Math.Pow(A, 6.0) / 720.0;
+			m_x = M - M0 + N * Math.Tan(B) * m_x;
 		}
 
 		/// <summary>
@@ -421,21 +421,21 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void UTM_South_Btox(double a, double f, double h, double Bc, double B, double L, double L0, ref double m_x, ref double m_y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
-			double num2 = num / (1.0 - num);
-			double num3 = num2 * Math.Pow(Math.Cos(B), 2.0);
-			double num4 = Math.Pow(Math.Tan(B), 2.0);
-			double num5 = (L - L0) * Math.Cos(B);
-			double num6 = 1.0 - num / 4.0 - Math.Pow(num, 2.0) * 3.0 / 64.0 - Math.Pow(num, 3.0) * 5.0 / 256.0;
-			double num7 = num * 3.0 / 8.0 + Math.Pow(num, 2.0) * 3.0 / 32.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
-			double num8 = Math.Pow(num, 2.0) * 15.0 / 256.0 + Math.Pow(num, 3.0) * 45.0 / 1024.0;
-			double num9 = Math.Pow(num, 3.0) * 35.0 / 3072.0;
-			double num10 = a * (num6 * B - num7 * Math.Sin(2.0 * B) + num8 * Math.Sin(4.0 * B) - num9 * Math.Sin(6.0 * B));
-			double num11 = a * (num6 * Bc - num7 * Math.Sin(2.0 * Bc) + num8 * Math.Sin(4.0 * Bc) - num9 * Math.Sin(6.0 * Bc));
-			double num12 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B), 2.0));
-			m_y = -(num12 * (num5 + (1.0 - num4 + num3) * Math.Pow(num5, 3.0) / 6.0 + (5.0 - 18.0 * num4 + Math.Pow(num4, 2.0) + 72.0 * num3 - 58.0 * num2) * Math.Pow(num5, 5.0) / 120.0));
-			m_x = Math.Pow(num5, 2.0) / 2.0 + (5.0 - num4 + 9.0 * num3 + 4.0 * Math.Pow(num3, 2.0)) * Math.Pow(num5, 4.0) / 24.0 + (61.0 - 58.0 * num4 + Math.Pow(num4, 2.0) + 600.0 * num3 - 330.0 * num2) * Math.Pow(num5, 6.0) / 720.0;
-			m_x = -(num10 - num11 + num12 * Math.Tan(B) * m_x);
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double ep2 = e2 / (1.0 - e2);
+			double C = ep2 * Math.Pow(Math.Cos(B), 2.0);
+			double T = Math.Pow(Math.Tan(B), 2.0);
+			double A = (L - L0) * Math.Cos(B);
+			double m1 = 1.0 - e2 / 4.0 - Math.Pow(e2, 2.0) * 3.0 / 64.0 - Math.Pow(e2, 3.0) * 5.0 / 256.0;
+			double m2 = e2 * 3.0 / 8.0 + Math.Pow(e2, 2.0) * 3.0 / 32.0 + Math.Pow(e2, 3.0) * 45.0 / 1024.0;
+			double m3 = Math.Pow(e2, 2.0) * 15.0 / 256.0 + Math.Pow(e2, 3.0) * 45.0 / 1024.0;
+			double m4 = Math.Pow(e2, 3.0) * 35.0 / 3072.0;
+			double M = a * (m1 * B - m2 * Math.Sin(2.0 * B) + m3 * Math.Sin(4.0 * B) - m4 * Math.Sin(6.0 * B));
+			double M0 = a * (m1 * Bc - m2 * Math.Sin(2.0 * Bc) + m3 * Math.Sin(4.0 * Bc) - m4 * Math.Sin(6.0 * Bc));
+			double N = a / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B), 2.0));
+			m_y = -(N * (A + (1.0 - T + C) * Math.Pow(A, 3.0) / 6.0 + (5.0 - 18.0 * T + Math.Pow(T, 2.0) + 72.0 * C - 58.0 * ep2) * Math.Pow(A, 5.0) / 120.0));
+			m_x = Math.Pow(A, 2.0) / 2.0 + (5.0 - T + 9.0 * C + 4.0 * Math.Pow(C, 2.0)) * Math.Pow(A, 4.0) / 24.0 + (61.0 - 58.0 * T + Math.Pow(T, 2.0) + 600.0 * C - 330.0 * ep2) * Math.Pow(A, 6.0) / 720.0;
+			m_x = -(M - M0 + N * Math.Tan(B) * m_x);
 		}
 
 		/// <summary>
@@ -445,23 +445,23 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Lambert_CC1SP_Btox(double a, double f, double B0, double L0, double k0, double B, double L, ref double x, ref double y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
-			double num2 = Math.Sqrt(num);
-			double num3 = Math.Cos(B0) / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B0), 2.0));
-			double num4 = Math.Tan(0.7853981633974483 - B0 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B0)) / (1.0 + num2 * Math.Sin(B0)), num2 / 2.0);
-			double num5 = Math.Tan(0.7853981633974483 - B / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B)) / (1.0 + num2 * Math.Sin(B)), num2 / 2.0);
-			double num6 = Math.Sin(B0);
-			double num7 = num3 / (num6 * Math.Pow(num4, num6));
-			double num8 = a * num7 * Math.Pow(num5, num6) * k0;
-			double num9 = 0.0;
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double e = Math.Sqrt(e2);
+			double m0 = Math.Cos(B0) / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B0), 2.0));
+			double t0 = Math.Tan(0.7853981633974483 - B0 / 2.0) / Math.Pow((1.0 - e * Math.Sin(B0)) / (1.0 + e * Math.Sin(B0)), e / 2.0);
+			double t = Math.Tan(0.7853981633974483 - B / 2.0) / Math.Pow((1.0 - e * Math.Sin(B)) / (1.0 + e * Math.Sin(B)), e / 2.0);
+			double n = Math.Sin(B0);
+			double F = m0 / (n * Math.Pow(t0, n));
+			double r = a * F * Math.Pow(t, n) * k0;
+			double r0 = 0.0;
 			// At a pole origin the radius to the origin is zero, so x is measured from the apex.
 			if (Math.Abs(B0 - 1.5707963267948966) > EPS)
 			{
-				num9 = a * num7 * Math.Pow(num4, num6) * k0;
+				r0 = a * F * Math.Pow(t0, n) * k0;
 			}
-			double num10 = num6 * (L - L0);
-			x = num9 - num8 * Math.Cos(num10);
-			y = num8 * Math.Sin(num10);
+			double theta = n * (L - L0);
+			x = r0 - r * Math.Cos(theta);
+			y = r * Math.Sin(theta);
 		}
 
 		/// <summary>
@@ -470,25 +470,25 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Lambert_CC2SP_Btox(double a, double f, double B0, double L0, double B1, double B2, double B, double L, ref double x, ref double y)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
-			double num2 = Math.Sqrt(num);
-			double num3 = Math.Cos(B1) / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B1), 2.0));
-			double num4 = Math.Cos(B2) / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(B2), 2.0));
-			double num5 = Math.Tan(0.7853981633974483 - B1 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B1)) / (1.0 + num2 * Math.Sin(B1)), num2 / 2.0);
-			double num6 = Math.Tan(0.7853981633974483 - B2 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B2)) / (1.0 + num2 * Math.Sin(B2)), num2 / 2.0);
-			double num7 = Math.Tan(0.7853981633974483 - B0 / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B0)) / (1.0 + num2 * Math.Sin(B0)), num2 / 2.0);
-			double num8 = Math.Tan(0.7853981633974483 - B / 2.0) / Math.Pow((1.0 - num2 * Math.Sin(B)) / (1.0 + num2 * Math.Sin(B)), num2 / 2.0);
-			double num9 = Math.Log10(num3 / num4) / Math.Log10(num5 / num6);
-			double num10 = num3 / (num9 * Math.Pow(num5, num9));
-			double num11 = a * num10 * Math.Pow(num8, num9);
-			double num12 = 0.0;
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double e = Math.Sqrt(e2);
+			double m1 = Math.Cos(B1) / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B1), 2.0));
+			double m2 = Math.Cos(B2) / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B2), 2.0));
+			double t1 = Math.Tan(0.7853981633974483 - B1 / 2.0) / Math.Pow((1.0 - e * Math.Sin(B1)) / (1.0 + e * Math.Sin(B1)), e / 2.0);
+			double t2 = Math.Tan(0.7853981633974483 - B2 / 2.0) / Math.Pow((1.0 - e * Math.Sin(B2)) / (1.0 + e * Math.Sin(B2)), e / 2.0);
+			double t0 = Math.Tan(0.7853981633974483 - B0 / 2.0) / Math.Pow((1.0 - e * Math.Sin(B0)) / (1.0 + e * Math.Sin(B0)), e / 2.0);
+			double t = Math.Tan(0.7853981633974483 - B / 2.0) / Math.Pow((1.0 - e * Math.Sin(B)) / (1.0 + e * Math.Sin(B)), e / 2.0);
+			double n = Math.Log10(m1 / m2) / Math.Log10(t1 / t2);
+			double F = m1 / (n * Math.Pow(t1, n));
+			double r = a * F * Math.Pow(t, n);
+			double r0 = 0.0;
 			if (Math.Abs(B0 - 1.5707963267948966) > EPS)
 			{
-				num12 = a * num10 * Math.Pow(num7, num9);
+				r0 = a * F * Math.Pow(t0, n);
 			}
-			double num13 = num9 * (L - L0);
-			y = num11 * Math.Sin(num13);
-			x = num12 - num11 * Math.Cos(num13);
+			double theta = n * (L - L0);
+			y = r * Math.Sin(theta);
+			x = r0 - r * Math.Cos(theta);
 		}
 
 		/// <summary>
@@ -506,32 +506,32 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Stereo_Oblique_Btox(double a, double f, double B0, double L0, double k0, double B, double L, ref double m_x, ref double m_y)
 		{
-			double num;
-			double num2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
-			num = Math.Sqrt(num2);
-			double num3 = a * (1.0 - num2) / Math.Pow(1.0 - num2 * Math.Pow(Math.Sin(B0), 2.0), 1.5);
-			double num4 = a / Math.Sqrt(1.0 - num2 * Math.Pow(Math.Sin(B0), 2.0));
-			double num5 = Math.Sqrt(num3 * num4);
-			double num6 = Math.Sqrt(1.0 + num2 * Math.Pow(Math.Cos(B0), 4.0) / (1.0 - num2));
-			double num7 = (1.0 + Math.Sin(B0)) / (1.0 - Math.Sin(B0));
-			double num8 = (1.0 - num * Math.Sin(B0)) / (1.0 + num * Math.Sin(B0));
+			double e;
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			e = Math.Sqrt(e2);
+			double rho0 = a * (1.0 - e2) / Math.Pow(1.0 - e2 * Math.Pow(Math.Sin(B0), 2.0), 1.5);
+			double N0 = a / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(B0), 2.0));
+			double R = Math.Sqrt(rho0 * N0);
+			double n = Math.Sqrt(1.0 + e2 * Math.Pow(Math.Cos(B0), 4.0) / (1.0 - e2));
+			double S1 = (1.0 + Math.Sin(B0)) / (1.0 - Math.Sin(B0));
+			double S2 = (1.0 - e * Math.Sin(B0)) / (1.0 + e * Math.Sin(B0));
 			// w = [(1+sinB)/(1-sinB) · ((1-e sinB)/(1+e sinB))^e]^n; the conformal latitude is
 			// asin((w-1)/(w+1)). B0 = ±90° divides by zero.
-			double num9 = Math.Pow(num7 * Math.Pow(num8, num), num6);
-			double num10 = (num9 - 1.0) / (num9 + 1.0);
-			double num11 = (num6 + Math.Sin(B0)) * (1.0 - num10) / ((num6 - Math.Sin(B0)) * (1.0 + num10));
-			double num12 = num11 * num9;
-			double num13 = Math.Asin((num12 - 1.0) / (num12 + 1.0));
-			double num14 = L0;
-			double num15 = (1.0 + Math.Sin(B)) / (1.0 - Math.Sin(B));
-			double num16 = (1.0 - num * Math.Sin(B)) / (1.0 + num * Math.Sin(B));
-			double num17 = num11 * Math.Pow(num15 * Math.Pow(num16, num), num6);
+			double w1 = Math.Pow(S1 * Math.Pow(S2, e), n);
+			double sinChi1 = (w1 - 1.0) / (w1 + 1.0);
+			double c = (n + Math.Sin(B0)) * (1.0 - sinChi1) / ((n - Math.Sin(B0)) * (1.0 + sinChi1));
+			double w2 = c * w1;
+			double chi0 = Math.Asin((w2 - 1.0) / (w2 + 1.0));
+			double lambda0 = L0;
+			double Sa = (1.0 + Math.Sin(B)) / (1.0 - Math.Sin(B));
+			double Sb = (1.0 - e * Math.Sin(B)) / (1.0 + e * Math.Sin(B));
+			double w = c * Math.Pow(Sa * Math.Pow(Sb, e), n);
 			// Conformal longitude: n·(L - L0) + L0, so the difference from L0 is scaled by n.
-			double num18 = num6 * (L - num14) + num14;
-			double num19 = Math.Asin((num17 - 1.0) / (num17 + 1.0));
-			double num20 = 1.0 + Math.Sin(num19) * Math.Sin(num13) + Math.Cos(num19) * Math.Cos(num13) * Math.Cos(num18 - num14);
-			m_x = 2.0 * num5 * (Math.Sin(num19) * Math.Cos(num13) - Math.Cos(num19) * Math.Sin(num13) * Math.Cos(num18 - num14)) / num20;
-			m_y = 2.0 * num5 * Math.Cos(num19) * Math.Sin(num18 - num14) / num20;
+			double lambda = n * (L - lambda0) + lambda0;
+			double chi = Math.Asin((w - 1.0) / (w + 1.0));
+			double d = 1.0 + Math.Sin(chi) * Math.Sin(chi0) + Math.Cos(chi) * Math.Cos(chi0) * Math.Cos(lambda - lambda0);
+			m_x = 2.0 * R * (Math.Sin(chi) * Math.Cos(chi0) - Math.Cos(chi) * Math.Sin(chi0) * Math.Cos(lambda - lambda0)) / d;
+			m_y = 2.0 * R * Math.Cos(chi) * Math.Sin(lambda - lambda0) / d;
 		}
 
 		/// <summary>
@@ -541,31 +541,31 @@ namespace QUADATIA.CoordLib
 		/// </summary>
 		public static void Gauss_xtoB(double a, double f, double H0, double Bc, double x, double y, double h, double L0, ref double m_B, ref double m_L, ref double m_H)
 		{
-			double num = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
+			double e2 = 1.0 - Math.Pow(1.0 - 1.0 / f, 2.0);
 			if (Coord.e2formula == 1)
 			{
 				// Exact comparisons of doubles: the stored e² is used only when a and f match
 				// these literals bit for bit, otherwise e² comes from b.
 				if (a == 6378137.0 && f == 298.2572236)
 				{
-					num = 0.0066943799013;
+					e2 = 0.0066943799013;
 				}
 				else if (a == 6378245.0 && f == 298.3)
 				{
-					num = 0.006693421622966;
+					e2 = 0.006693421622966;
 				}
 				else if (a == 6378140.0 && f == 298.257)
 				{
-					num = 0.006694384999587974;
+					e2 = 0.006694384999587974;
 				}
 				else
 				{
-					double num16 = a * ((f - 1.0) / f);
-					num = (a * a - num16 * num16) / (a * a);
+					double b = a * ((f - 1.0) / f);
+					e2 = (a * a - b * b) / (a * a);
 				}
 			}
-			double num2 = 0.0;
-			double num3 = 0.0;
+			double deltaA = 0.0;
+			double deltaF = 0.0;
 			
 			// The ellipsoid is enlarged as in Gauss_Btox, but with Bc as the centre latitude.
 			if (H0 != 0.0)
@@ -585,28 +585,28 @@ namespace QUADATIA.CoordLib
 					EllipsoidExpand.Init(a, f, Bc, L0, H0, Coord.expandmethod);
 					break;
 				}
-				num2 = EllipsoidExpand.GetDeltaA();
-				num3 = EllipsoidExpand.GetDeltaF();
-				double num17 = 1.0 / f + num3;
-				a += num2;
-				f = 1.0 / num17;
-				double num16 = a * ((f - 1.0) / f);
-				num = (a * a - num16 * num16) / (a * a);
+				deltaA = EllipsoidExpand.GetDeltaA();
+				deltaF = EllipsoidExpand.GetDeltaF();
+				double flattening = 1.0 / f + deltaF;
+				a += deltaA;
+				f = 1.0 / flattening;
+				double b = a * ((f - 1.0) / f);
+				e2 = (a * a - b * b) / (a * a);
 			}
-			double num4 = 0.5 * (0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0));
-			double num5 = -0.3333333333333333 * (0.984375 * Math.Pow(num, 2.0) + 2.1640625 * Math.Pow(num, 3.0) + 3.55462646484375 * Math.Pow(num, 4.0));
-			double num6 = 0.3333333333333333 * (1.1796875 * Math.Pow(num, 3.0) + 4.179931640625 * Math.Pow(num, 4.0));
-			double num7 = -0.53564453125 * Math.Pow(num, 4.0);
-			double num8 = 1.0 + 0.75 * num + 0.703125 * Math.Pow(num, 2.0) + 0.68359375 * Math.Pow(num, 3.0) + 0.67291259765625 * Math.Pow(num, 4.0);
-			double num9 = x / (num8 * a * (1.0 - num));
-			double num10 = num9 + Math.Sin(2.0 * num9) * (num4 + Math.Pow(Math.Sin(num9), 2.0) * (num5 + Math.Pow(Math.Sin(num9), 2.0) * (num6 + num7 * Math.Pow(Math.Sin(num9), 2.0))));
-			double num11 = Math.Tan(num10);
-			double num12 = num / (1.0 - num) * Math.Pow(Math.Cos(num10), 2.0);
-			double num13 = a / Math.Sqrt(1.0 - num * Math.Pow(Math.Sin(num10), 2.0));
-			double num14 = Math.Sqrt(1.0 + num12);
-			m_B = num10 - 0.5 * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 2.0) + 0.041666666666666664 * (5.0 + 3.0 * Math.Pow(num11, 2.0) + num12 - 9.0 * num12 * Math.Pow(num11, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 4.0) - 0.001388888888888889 * (61.0 + 90.0 * Math.Pow(num11, 2.0) + 45.0 * Math.Pow(num12, 2.0)) * Math.Pow(num14, 2.0) * num11 * Math.Pow(y / num13, 6.0);
-			double num15 = 1.0 / Math.Cos(num10) * y / num13 - 0.16666666666666666 * (1.0 + 2.0 * Math.Pow(num11, 2.0) + num12) * (1.0 / Math.Cos(num10)) * Math.Pow(y / num13, 3.0) + 0.008333333333333333 * (5.0 + 28.0 * Math.Pow(num11, 2.0) + 24.0 * Math.Pow(num11, 4.0) + 6.0 * num12 + 8.0 * num12 * Math.Pow(num11, 2.0)) * (1.0 / Math.Cos(num10)) * Math.Pow(y / num13, 5.0);
-			m_L = num15 + L0;
+			double footA = 0.5 * (0.75 * e2 + 0.703125 * Math.Pow(e2, 2.0) + 0.68359375 * Math.Pow(e2, 3.0) + 0.67291259765625 * Math.Pow(e2, 4.0));
+			double footB = -0.3333333333333333 * (0.984375 * Math.Pow(e2, 2.0) + 2.1640625 * Math.Pow(e2, 3.0) + 3.55462646484375 * Math.Pow(e2, 4.0));
+			double footC = 0.3333333333333333 * (1.1796875 * Math.Pow(e2, 3.0) + 4.179931640625 * Math.Pow(e2, 4.0));
+			double footD = -0.53564453125 * Math.Pow(e2, 4.0);
+			double arcA = 1.0 + 0.75 * e2 + 0.703125 * Math.Pow(e2, 2.0) + 0.68359375 * Math.Pow(e2, 3.0) + 0.67291259765625 * Math.Pow(e2, 4.0);
+			double beta = x / (arcA * a * (1.0 - e2));
+			double Bf = beta + Math.Sin(2.0 * beta) * (footA + Math.Pow(Math.Sin(beta), 2.0) * (footB + Math.Pow(Math.Sin(beta), 2.0) * (footC + footD * Math.Pow(Math.Sin(beta), 2.0))));
+			double tf = Math.Tan(Bf);
+			double eta2 = e2 / (1.0 - e2) * Math.Pow(Math.Cos(Bf), 2.0);
+			double Nf = a / Math.Sqrt(1.0 - e2 * Math.Pow(Math.Sin(Bf), 2.0));
+			double V = Math.Sqrt(1.0 + eta2);
+			m_B = Bf - 0.5 * Math.Pow(V, 2.0) * tf * Math.Pow(y / Nf, 2.0) + 0.041666666666666664 * (5.0 + 3.0 * Math.Pow(tf, 2.0) + eta2 - 9.0 * eta2 * Math.Pow(tf, 2.0)) * Math.Pow(V, 2.0) * tf * Math.Pow(y / Nf, 4.0) - 0.001388888888888889 * (61.0 + 90.0 * Math.Pow(tf, 2.0) + 45.0 * Math.Pow(eta2, 2.0)) * Math.Pow(V, 2.0) * tf * Math.Pow(y / Nf, 6.0);
+			double l = 1.0 / Math.Cos(Bf) * y / Nf - 0.16666666666666666 * (1.0 + 2.0 * Math.Pow(tf, 2.0) + eta2) * (1.0 / Math.Cos(Bf)) * Math.Pow(y / Nf, 3.0) + 0.008333333333333333 * (5.0 + 28.0 * Math.Pow(tf, 2.0) + 24.0 * Math.Pow(tf, 4.0) + 6.0 * eta2 + 8.0 * eta2 * Math.Pow(tf, 2.0)) * (1.0 / Math.Cos(Bf)) * Math.Pow(y / Nf, 5.0);
+			m_L = l + L0;
 			// The shifts are taken at the result point and subtracted, undoing the forward step.
 			// The height passed in is H0, not h, so m_H = h - ΔH.
 			if (H0 != 0.0)
