@@ -517,7 +517,6 @@ namespace QUADATIA.CoordLib
                         return Symbol * dD / 180 * Math.PI;
 
                     case 6://DDDmm.mm   
-                        String sss = (String)strDMS;
                         String[] sArr;
                         String s2;
                         String s3;
@@ -525,7 +524,7 @@ namespace QUADATIA.CoordLib
                         String s5;
                         // Requires a '.' and at least two digits before it. The last two integer
                         // digits are the minutes; for 12030.5, that is 120° plus 30.5′.
-                        sArr = sss.Split(new Char[] { '.' });
+                        sArr = strDMS.Split(new Char[] { '.' });
                         s2 = sArr[1];
                         s3 = sArr[0];
                         s4 = s3.Substring(s3.Length - 2, 2);
