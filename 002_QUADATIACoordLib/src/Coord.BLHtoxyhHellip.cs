@@ -657,7 +657,7 @@ namespace QUADATIA.CoordLib
             double W, N, et2;
             // f is the inverse flattening here, so e² = 1 - (1 - 1/f)². B and L are in radians.
             double e2 = 1 - Math.Pow(1 - 1 / f, 2);
-            double e2n;
+            double semiMinor;
             // With e2formula 1, three ellipsoids matched by exact a and f use fixed e² constants.
             // Any other ellipsoid derives b = a(f-1)/f and e² = (a² - b²)/a².
             if(e2formula == 1)
@@ -676,8 +676,8 @@ namespace QUADATIA.CoordLib
                 }
                 else
                 {
-                    e2n = a * ((f - 1) /f);
-                    e2 = (a*a - e2n*e2n)/(a*a);
+                    semiMinor = a * ((f - 1) /f);
+                    e2 = (a*a - semiMinor*semiMinor)/(a*a);
                 }
             }
             // N is the prime vertical radius. For WGS84 at B = 0, N equals a, 6378137 m.
@@ -704,7 +704,7 @@ namespace QUADATIA.CoordLib
         public static void XtoB(double A, double f, double X, double Y, double Z, ref double B, ref double L, ref double H)
         {
             double B0, E, B1, N, E_2;
-            double a, e2n;
+            double a, semiMinor;
             // a here is the semi-minor axis b = A - A/f, giving the same e² as BtoX.
             a = A - A / f;
             E_2 = (A * A - a * a) / (A * A);
@@ -724,8 +724,8 @@ namespace QUADATIA.CoordLib
                 }
                 else
                 {
-                    e2n = A * ((f - 1) / f);
-                    E_2 = (A * A - e2n * e2n) / (A * A);
+                    semiMinor = A * ((f - 1) / f);
+                    E_2 = (A * A - semiMinor * semiMinor) / (A * A);
                 }
             }
             // Longitude comes out in the range -π to π.

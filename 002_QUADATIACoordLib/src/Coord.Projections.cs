@@ -17,12 +17,12 @@ namespace QUADATIA.CoordLib
             double[] A = new double[2];
 
 
-            // not is the first eccentricity squared, 1-(1-1/f)^2, so f is taken as inverse
-            // flattening; f near 298.26 gives 1/f near 0.00335 and not near 0.00669.
-            double not = 1 - Math.Pow((1 - 1 / f), 2);
+            // e2 is the first eccentricity squared, 1-(1-1/f)^2, so f is taken as inverse
+            // flattening; f near 298.26 gives 1/f near 0.00335 and e2 near 0.00669.
+            double e2 = 1 - Math.Pow((1 - 1 / f), 2);
             // The height term is added to the semi-major axis below, so every later radius is for
             // a surface raised by h at latitude Bc.
-            N = (h * (1 - not * Math.Pow(Math.Sin(Bc), 2)) / Math.Sqrt(1 - not));
+            N = (h * (1 - e2 * Math.Pow(Math.Sin(Bc), 2)) / Math.Sqrt(1 - e2));
             a = a + N;
 
             // Here b is the first eccentricity itself, the square root of the e squared value
@@ -145,9 +145,9 @@ namespace QUADATIA.CoordLib
             double x, double y, ref double m_B, ref double m_L)
         {
             double b, e, h;
-            double not = 1 - Math.Pow(1 - 1 / f, 2);
-            h = Math.Sqrt(not);
-            b = Math.Cos(B0) / Math.Sqrt(1 - not * Math.Pow(Math.Sin(B0), 2));
+            double e2 = 1 - Math.Pow(1 - 1 / f, 2);
+            h = Math.Sqrt(e2);
+            b = Math.Cos(B0) / Math.Sqrt(1 - e2 * Math.Pow(Math.Sin(B0), 2));
             e = Math.Tan(Math.PI / 4 - B0 / 2)
                 / Math.Pow((1 - h * Math.Sin(B0)) / (1 + h * Math.Sin(B0)), h / 2);
             double sinB0 = Math.Sin(B0);
@@ -180,10 +180,10 @@ namespace QUADATIA.CoordLib
         public static void Lambert_CC2SP_xtoB(double a, double f, double B0, double L0, double B1, double B2, double x, double y, ref double m_B, ref double m_L)
         {
             double b, e, h, i, j, k;
-            double not = 1 - Math.Pow(1 - 1 / f, 2);
-            k = Math.Sqrt(not);
-            b = Math.Cos(B1) / Math.Sqrt(1 - not * Math.Pow(Math.Sin(B1), 2));
-            e = Math.Cos(B2) / Math.Sqrt(1 - not * Math.Pow(Math.Sin(B2), 2));
+            double e2 = 1 - Math.Pow(1 - 1 / f, 2);
+            k = Math.Sqrt(e2);
+            b = Math.Cos(B1) / Math.Sqrt(1 - e2 * Math.Pow(Math.Sin(B1), 2));
+            e = Math.Cos(B2) / Math.Sqrt(1 - e2 * Math.Pow(Math.Sin(B2), 2));
             h = Math.Tan(Math.PI / 4 - B1 / 2) / Math.Pow((1 - k * Math.Sin(B1)) / (1 + k * Math.Sin(B1)), k / 2);
             i = Math.Tan(Math.PI / 4 - B2 / 2) / Math.Pow((1 - k * Math.Sin(B2)) / (1 + k * Math.Sin(B2)), k / 2);
             j = Math.Tan(Math.PI / 4 - B0 / 2) / Math.Pow((1 - k * Math.Sin(B0)) / (1 + k * Math.Sin(B0)), k / 2);
@@ -213,16 +213,16 @@ namespace QUADATIA.CoordLib
             double m_x, double m_y, ref double m_B, ref double m_L)
         {
             double b;
-            double not = 1 - Math.Pow((1 - 1 / f), 2);
-            b = Math.Sqrt(not);
+            double e2 = 1 - Math.Pow((1 - 1 / f), 2);
+            b = Math.Sqrt(e2);
             double h, i, j;
             // k is the meridian radius and l the prime-vertical radius at B0; their geometric mean
             // h is the radius of the conformal sphere.
-            double k = a * (1 - not) / Math.Pow((1 - not * Math.Pow(Math.Sin(B0), 2)), 1.5);
-            double l = a / Math.Sqrt(1 - not * Math.Pow(Math.Sin(B0), 2));
+            double k = a * (1 - e2) / Math.Pow((1 - e2 * Math.Pow(Math.Sin(B0), 2)), 1.5);
+            double l = a / Math.Sqrt(1 - e2 * Math.Pow(Math.Sin(B0), 2));
             h = Math.Sqrt(k * l);
             // i is the exponent that maps ellipsoid latitude onto the conformal sphere.
-            i = Math.Sqrt(1 + not * Math.Pow(Math.Cos(B0), 4) / (1 - not));
+            i = Math.Sqrt(1 + e2 * Math.Pow(Math.Cos(B0), 4) / (1 - e2));
             double m = (1 + Math.Sin(B0)) / (1 - Math.Sin(B0));
             double n = (1 - b * Math.Sin(B0)) / (1 + b * Math.Sin(B0));
             double w = Math.Pow(m * Math.Pow(n, b), i);
@@ -256,7 +256,7 @@ namespace QUADATIA.CoordLib
             do
             {
                 expression = (Math.Log10(Math.Tan((m_B / 2) + (Math.PI / 4)) * Math.Pow(((1 - (b * Math.Sin(m_B))) / (1 + (b * Math.Sin(m_B)))), (b / 2))) / Math.Log10(LOGE));
-                d_curBr = (expression - u) * Math.Cos(m_B) * (1 - not * Math.Pow(Math.Sin(m_B), 2)) / (1 - not);
+                d_curBr = (expression - u) * Math.Cos(m_B) * (1 - e2 * Math.Pow(Math.Sin(m_B), 2)) / (1 - e2);
                 m_B = m_B - d_curBr;
                 i1++;
 
@@ -530,8 +530,8 @@ namespace QUADATIA.CoordLib
                 }
                 else
                 {
-                    double a005 = a * ((f - 1) / f);       //短半径
-                    e = (a * a - a005 * a005) / (a * a);
+                    double semiMinor = a * ((f - 1) / f);       //短半径
+                    e = (a * a - semiMinor * semiMinor) / (a * a);
                 }
             }
 
