@@ -17,11 +17,11 @@ namespace QUADATIA.CoordLib
             IsEncrypted = datumPar.IsEncrypted;
             //去除带号
             DeleteReelNumber((ProjectionEnum)datumPar.ProjModel, datumPar.PPs, ref y);
-            // H01 stays at -1 until the plane height fitting branch stores its result, so -1 means
-            // "no fitted height" and a fitted height of exactly -1 would be ignored later. BB61
-            // and LL61 keep x and y after the zone number is removed but before any grid
-            // correction, for the seven-parameter height fit.
-            double X5 = 0, Y5 = 0, Z5 = 0, H01 = -1, BB61 = x, LL61 = y;
+            // fittedH stays at -1 until the plane height fitting branch stores its result, so -1
+            // means "no fitted height" and a fitted height of exactly -1 would be ignored later.
+            // uncorrectedX and uncorrectedY keep x and y after the zone number is removed but before
+            // any grid correction, for the seven-parameter height fit.
+            double X = 0, Y = 0, Z = 0, fittedH = -1, uncorrectedX = x, uncorrectedY = y;
             H = h;
             // x00 and y00 keep the same uncorrected plane point; the height fit in processing mode
             // 1 uses them instead of the corrected x and y.
@@ -34,41 +34,41 @@ namespace QUADATIA.CoordLib
                 {
                     if (File.Exists(datumPar.pXYZGrid2.FilePath))
                     {
-                        double x02, y02, h02;
-                        x02 = 0;
-                        y02 = 0;
-                        h02 = 0;
-                        double h51;
-                        double x51, y51;
+                        double gridDx, gridDy, gridDh;
+                        gridDx = 0;
+                        gridDy = 0;
+                        gridDh = 0;
+                        double trialH;
+                        double trialX, trialY;
                         // B, L and H are zeroed only on this path, before any projection has
                         // written them; they are set again by a later xtoB or XtoB.
                         B = 0;
                         L = 0;
                         H = 0;
-                        x51 = x;
-                        y51 = y;
-                        h51 = h;
+                        trialX = x;
+                        trialY = y;
+                        trialH = h;
                         datumPar.pXYZGrid2.Model = datumPar.GridCorrectModel;
-                        // The grid returns y before x in its ref arguments, so y02 and x02 are
+                        // The grid returns y before x in its ref arguments, so gridDy and gridDx are
                         // passed in that order. A return of -1 means the point is outside the grid
                         // or has no correction, and the point is left unchanged.
-                        double fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, x, y, ref y02, ref x02, ref h02);
+                        double fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, x, y, ref gridDy, ref gridDx, ref gridDh);
                         if (fixResult != -1)
                         {
-                            x51 -= x02;
-                            y51 -= y02;
-                            h51 += h02;
+                            trialX -= gridDx;
+                            trialY -= gridDy;
+                            trialH += gridDh;
                         }
                         // Second lookup at the once-corrected point. The grid is indexed by
                         // corrected coordinates, so the first pass only estimates where the point
                         // lands; the correction read there is applied to the original x, y, h. The
-                        // intermediate x51, y51, h51 are never used as the result.
-                        fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, x51, y51, ref y02, ref x02, ref h02);
+                        // intermediate trialX, trialY, trialH are never used as the result.
+                        fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, trialX, trialY, ref gridDy, ref gridDx, ref gridDh);
                         if (fixResult != -1)
                         {
-                            x -= x02;
-                            y -= y02;
-                            h += h02;
+                            x -= gridDx;
+                            y -= gridDy;
+                            h += gridDh;
                         }
                     }
                 }
@@ -80,27 +80,27 @@ namespace QUADATIA.CoordLib
                     if (File.Exists(datumPar.pXYGrid2.FilePath))
                     {
                         //平面格网修正
-                        double x00X2, y00X2;
-                        double x51X2, y51X2;
-                        x51X2 = x;
-                        y51X2 = y;
-                        x00X2 = 0;
-                        y00X2 = 0;
+                        double gridDx, gridDy;
+                        double trialX, trialY;
+                        trialX = x;
+                        trialY = y;
+                        gridDx = 0;
+                        gridDy = 0;
                         datumPar.pXYGrid2.Model = datumPar.GridCorrectModel;
                         // Same two-pass inverse as the 3D grid above, but plane only; it runs
                         // after the 3D grid, so it sees coordinates the 3D grid has already
                         // corrected.
-                        double fixResult = Grid.GridFixXY(datumPar.pXYGrid2, x, y, ref y00X2, ref x00X2);
+                        double fixResult = Grid.GridFixXY(datumPar.pXYGrid2, x, y, ref gridDy, ref gridDx);
                         if (fixResult != -1)
                         {
-                            x51X2 -= x00X2;
-                            y51X2 -= y00X2;
+                            trialX -= gridDx;
+                            trialY -= gridDy;
                         }
-                        fixResult = Grid.GridFixXY(datumPar.pXYGrid2, x51X2, y51X2, ref y00X2, ref x00X2);
+                        fixResult = Grid.GridFixXY(datumPar.pXYGrid2, trialX, trialY, ref gridDy, ref gridDx);
                         if (fixResult != -1)
                         {
-                            x -= x00X2;
-                            y -= y00X2;
+                            x -= gridDx;
+                            y -= gridDy;
                         }
                     }
                 }
@@ -129,12 +129,12 @@ namespace QUADATIA.CoordLib
                 else if (File.Exists(Path.Combine(pathRoot, "data", datumPar.BGridFile)))
                     datumPar.pBFixGrid.FilePath = Path.Combine(pathRoot, "data", datumPar.BGridFile);
 
-                double B_LngDiff = Grid.GridFixHeight(datumPar.pBFixGrid, B, L);//纬度从格网文件中获取改正值。
+                double BCorrect = Grid.GridFixHeight(datumPar.pBFixGrid, B, L);//纬度从格网文件中获取改正值。
                 // The grid value is in units of 1/10000 arc second and is converted to radians;
                 // for example 36000 gives 3.6 seconds, which is about 1.745e-5 rad.
-                B_LngDiff = B_LngDiff / 10000 / 3600 / 180 * Math.PI;
+                BCorrect = BCorrect / 10000 / 3600 / 180 * Math.PI;
 
-                B = B + B_LngDiff;
+                B = B + BCorrect;
 
                 datumPar.pLFixGrid.Model = 4;//使用最邻近内插
                 if (File.Exists(Path.Combine(pathRoot, "GeoPath", datumPar.LGridFile)))
@@ -145,10 +145,10 @@ namespace QUADATIA.CoordLib
                 // Looked up at the already corrected B, so the longitude correction depends on the
                 // latitude correction applied just before; swapping the two steps changes the
                 // result.
-                double L_LngDiff = Grid.GridFixHeight(datumPar.pLFixGrid, B, L);//经度从格网文件中获取改正值。
-                L_LngDiff = L_LngDiff / 10000 / 3600 / 180 * Math.PI;
+                double LCorrect = Grid.GridFixHeight(datumPar.pLFixGrid, B, L);//经度从格网文件中获取改正值。
+                LCorrect = LCorrect / 10000 / 3600 / 180 * Math.PI;
 
-                L = L + L_LngDiff;
+                L = L + LCorrect;
             }
             if (blnUseBLGrid == false)
             {
@@ -174,15 +174,15 @@ namespace QUADATIA.CoordLib
                             {
                                 if (File.Exists(datumPar.pXYGrid.FilePath))
                                 {
-                                    double x001, y001;
-                                    x001 = 0;
-                                    y001 = 0;
+                                    double gridDx, gridDy;
+                                    gridDx = 0;
+                                    gridDy = 0;
                                     datumPar.pXYGrid.Model = datumPar.GridCorrectModel;
-                                    double fixResult = Grid.GridFixXY(datumPar.pXYGrid, x, y, ref y001, ref x001);
+                                    double fixResult = Grid.GridFixXY(datumPar.pXYGrid, x, y, ref gridDy, ref gridDx);
                                     if (fixResult != -1)
                                     {
-                                        x = x - x001;
-                                        y = y - y001;
+                                        x = x - gridDx;
+                                        y = y - gridDy;
                                     }
                                 }
                             }
@@ -217,12 +217,12 @@ namespace QUADATIA.CoordLib
                         }
                         // Saves the fitted height so the datum conversion below cannot overwrite
                         // it.
-                        H01 = H;
+                        fittedH = H;
                     }
                     else if (datumPar.HeightModel == 2)//七参数拟合（高程异常） 转换参数模块里高程拟合类型为xyeb（xyeb为七参数的意思)
                     {
                         // Uses the plane point before grid corrections.
-                        h += TGOHFixCalus(datumPar.THPs, BB61, LL61);
+                        h += TGOHFixCalus(datumPar.THPs, uncorrectedX, uncorrectedY);
                         H = h;
                     }
 
@@ -248,30 +248,30 @@ namespace QUADATIA.CoordLib
                         // Passes h, not the H returned by xtoB, so the Cartesian point carries the
                         // fitted height into the datum shift.
                         if (datumPar.nVersion >= 17)
-                            BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, h, ref X5, ref Y5, ref Z5);
+                            BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, h, ref X, ref Y, ref Z);
                         else
-                            BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, h, ref X5, ref Y5, ref Z5);
+                            BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, h, ref X, ref Y, ref Z);
 
                         // Model 5 uses the reverse Molodensky-Badekas transform; models 1 and 2
                         // use Bursa, in the simple or the full inverse form depending on
                         // helmertformula.
                         if (datumPar.ConvertModel == 5)
-                            XtoX_MolodenskiBadekas_Reverse(datumPar.SPs, ref X5, ref Y5, ref Z5); //莫洛金斯基-巴德卡算法正向求值
+                            XtoX_MolodenskiBadekas_Reverse(datumPar.SPs, ref X, ref Y, ref Z); //莫洛金斯基-巴德卡算法正向求值
                         else//85/15布尔莎正算
                         {
                             if (helmertformula == 0)
-                                XtoX_Bursa_Simple_False__(datumPar.SPs, ref X5, ref Y5, ref Z5);
+                                XtoX_Bursa_Simple_False__(datumPar.SPs, ref X, ref Y, ref Z);
                             else
-                                X2XBursa_Inverse(datumPar.SPs, ref X5, ref Y5, ref Z5);
+                                X2XBursa_Inverse(datumPar.SPs, ref X, ref Y, ref Z);
                         }
                         if (datumPar.nVersion >= 17)
-                            XtoB(datumPar.SEAxis, datumPar.SEOblate, X5, Y5, Z5, ref B, ref L, ref H);
+                            XtoB(datumPar.SEAxis, datumPar.SEOblate, X, Y, Z, ref B, ref L, ref H);
                         else
-                            XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X5, Y5, Z5, ref B, ref L, ref H);
+                            XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X, Y, Z, ref B, ref L, ref H);
                         // Restores the height from plane height fitting, so the height that came
                         // out of the Cartesian datum shift is discarded when a fit was done.
-                        if (H01 != -1)
-                            H = H01;
+                        if (fittedH != -1)
+                            H = fittedH;
                     }
                     else if (datumPar.ConvertModel == 4)
                     {
@@ -300,13 +300,13 @@ namespace QUADATIA.CoordLib
                             else
                                 xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref H, datumPar.PPs.North, datumPar.PPs.Eath);
                             if (datumPar.nVersion >= 17)
-                                BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, H, ref X5, ref Y5, ref Z5);
+                                BtoX(datumPar.LEAxis, datumPar.LEOblate, B, L, H, ref X, ref Y, ref Z);
                             else
-                                BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, H, ref X5, ref Y5, ref Z5);
+                                BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, B, L, H, ref X, ref Y, ref Z);
                             if (datumPar.nVersion >= 17)
-                                XtoB(datumPar.SEAxis, datumPar.SEOblate, X5, Y5, Z5, ref B, ref L, ref H);
+                                XtoB(datumPar.SEAxis, datumPar.SEOblate, X, Y, Z, ref B, ref L, ref H);
                             else
-                                XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X5, Y5, Z5, ref B, ref L, ref H);
+                                XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X, Y, Z, ref B, ref L, ref H);
                             if (processingmode == 0)
                             {
                                 if ((datumPar.HeightModel != 1) || (datumPar.HFixModel == 0))
@@ -318,28 +318,28 @@ namespace QUADATIA.CoordLib
                         else
                         {
                             // Mode 0 projects straight on the source ellipsoid; the projection
-                            // height goes into HH51 and is dropped, so H keeps the value set
+                            // height goes into droppedH and is dropped, so H keeps the value set
                             // earlier.
-                            double HH51 = 0;
+                            double droppedH = 0;
                             if (datumPar.nVersion >= 17)
-                                xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref HH51, datumPar.PPs.North, datumPar.PPs.Eath);
+                                xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, x, y, h, ref B, ref L, ref droppedH, datumPar.PPs.North, datumPar.PPs.Eath);
                             else
-                                xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref HH51, datumPar.PPs.North, datumPar.PPs.Eath);
+                                xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, x, y, h, ref B, ref L, ref droppedH, datumPar.PPs.North, datumPar.PPs.Eath);
                         }
                     }
                     // Processing mode 0 with a datum model: the plane height fit is evaluated,
                     // as in the forward conversion, at the source-ellipsoid projection of the B, L
                     // the datum step gave.
-                    if ((H01 != -1) && (processingmode == 0) && (datumPar.ConvertModel != 0))
+                    if ((fittedH != -1) && (processingmode == 0) && (datumPar.ConvertModel != 0))
                     {
-                        double newx01, newy001;
-                        newx01 = 0;
-                        newy001 = 0;
+                        double fitX, fitY;
+                        fitX = 0;
+                        fitY = 0;
                         if (datumPar.nVersion >= 17)
-                            Btox((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
+                            Btox((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate, datumPar.PPs, B, L, ref H, ref fitX, ref fitY, datumPar.PPs.North, datumPar.PPs.Eath);
                         else
-                            Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref newx01, ref newy001, datumPar.PPs.North, datumPar.PPs.Eath);
-                        H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, newx01, newy001); //平面拟合高程异常计算
+                            Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, datumPar.PPs, B, L, ref H, ref fitX, ref fitY, datumPar.PPs.North, datumPar.PPs.Eath);
+                        H = h + HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, fitX, fitY); //平面拟合高程异常计算
                     }
                 }
                 else
@@ -366,7 +366,7 @@ namespace QUADATIA.CoordLib
             {
                 if (datumPar.pHFixGrid.FilePath != "" && File.Exists(datumPar.pHFixGrid.FilePath))
                 {
-                    double HH1;
+                    double gridAnomaly;
                     // The grid format comes from the last three letters of the file name, as in the
                     // forward conversion: the header read leaves a datum code in Model.
                     switch (datumPar.HGridFile.Length > 3 ? datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3).ToUpper() : "")
@@ -376,8 +376,8 @@ namespace QUADATIA.CoordLib
                         case "BIN": datumPar.pHFixGrid.Model = 3; break;
                         case "GRD": datumPar.pHFixGrid.Model = 4; break;
                     }
-                    HH1 = Grid.GridFixHeight(datumPar.pHFixGrid, B, L);
-                    H = HH1 + h;
+                    gridAnomaly = Grid.GridFixHeight(datumPar.pHFixGrid, B, L);
+                    H = gridAnomaly + h;
                 }
             }
         }
@@ -399,32 +399,32 @@ namespace QUADATIA.CoordLib
                 {
                     if (File.Exists(datumPar.pXYZGrid2.FilePath))
                     {
-                        double x02, y02, h02;
-                        x02 = 0;
-                        y02 = 0;
-                        h02 = 0;
-                        double h51;//中间量
-                        double x51, y51;
+                        double gridDx, gridDy, gridDh;
+                        gridDx = 0;
+                        gridDy = 0;
+                        gridDh = 0;
+                        double trialH;//中间量
+                        double trialX, trialY;
                         B = 0;
                         L = 0;
                         H = 0;
-                        x51 = x;
-                        y51 = y;
-                        h51 = h;
+                        trialX = x;
+                        trialY = y;
+                        trialH = h;
                         datumPar.pXYZGrid2.Model = datumPar.GridCorrectModel;
-                        double h1 = Grid.GridFixXYZ(datumPar.pXYZGrid2, x, y, ref y02, ref x02, ref h02);
-                        if (h1 != -1)
+                        double fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, x, y, ref gridDy, ref gridDx, ref gridDh);
+                        if (fixResult != -1)
                         {
-                            x51 -= x02;
-                            y51 -= y02;
-                            h51 += h02;
+                            trialX -= gridDx;
+                            trialY -= gridDy;
+                            trialH += gridDh;
                         }
-                        h1 = Grid.GridFixXYZ(datumPar.pXYZGrid2, x51, y51, ref y02, ref x02, ref h02);
-                        if (h1 != -1)
+                        fixResult = Grid.GridFixXYZ(datumPar.pXYZGrid2, trialX, trialY, ref gridDy, ref gridDx, ref gridDh);
+                        if (fixResult != -1)
                         {
-                            x -= x02;
-                            y -= y02;
-                            h += h02;
+                            x -= gridDx;
+                            y -= gridDy;
+                            h += gridDh;
                         }
                     }
                 }
@@ -452,13 +452,13 @@ namespace QUADATIA.CoordLib
                 XtoB(datumPar.SEAxis, datumPar.SEOblate, X84, Y84, Z84, ref B1, ref L1, ref H1);
             else
                 XtoB(tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F, X84, Y84, Z84, ref B1, ref L1, ref H1);
-            double X41 = 0, Y41 = 0, H41 = 0;
+            double planeX = 0, planeY = 0, planeH = 0;
             // Projects the source-datum geodetic point to plane coordinates through the full
             // forward pipeline. The zone number is removed again because xyh2LocalXYZBLH expects
             // it already stripped.
-            BLHtoxyh(datumPar, tempPar, B1, L1, H1, ref X41, ref Y41, ref H41);
-            DeleteReelNumber((ProjectionEnum)datumPar.ProjModel, datumPar.PPs, ref Y41);
-            xyh2LocalXYZBLH(datumPar, tempPar, X41, Y41, H41, ref B, ref L, ref H, ref X, ref Y, ref Z);
+            BLHtoxyh(datumPar, tempPar, B1, L1, H1, ref planeX, ref planeY, ref planeH);
+            DeleteReelNumber((ProjectionEnum)datumPar.ProjModel, datumPar.PPs, ref planeY);
+            xyh2LocalXYZBLH(datumPar, tempPar, planeX, planeY, planeH, ref B, ref L, ref H, ref X, ref Y, ref Z);
         }
     }
 }
