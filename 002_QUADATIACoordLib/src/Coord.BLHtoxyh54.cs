@@ -73,25 +73,25 @@ namespace QUADATIA.CoordLib
             }
 
             double XX = 0, YY = 0, ZZ = 0;
-            // R keeps the original ellipsoidal height. The height-grid and plane-fix corrections
+            // inputH keeps the original ellipsoidal height. The height-grid and plane-fix corrections
             // further down start from it, not from the partly converted h.
-            double R = H;
+            double inputH = H;
 
             
             double xx = 0, yy = 0;
-            double xx65 = 0, yy65 = 0;
+            double srcX = 0, srcY = 0;
             //返回
             h = H;
 
-            // BBL and LL keep the input latitude and longitude. Later steps overwrite B and L
+            // inputB and inputL keep the input latitude and longitude. Later steps overwrite B and L
             // through out parameters, but the grid lookups must still use the original position.
-            double BBL = B;
+            double inputB = B;
 
-            double LL = L;
+            double inputL = L;
 
             //源数据的经纬度
-            B54 = BBL;
-            L54 = LL;
+            B54 = inputB;
+            L54 = inputL;
 
 
 
@@ -120,12 +120,12 @@ namespace QUADATIA.CoordLib
                 }
 
                 //计算格网改正值
-                double BBLCorrect = Grid.GridFixHeight(datumPar.pBFixGrid, BBL, LL);
+                double BCorrect = Grid.GridFixHeight(datumPar.pBFixGrid, inputB, inputL);
 
 
                 //将格网改正值交给电文
-                BBLCorrect = BBLCorrect / 10000 / 3600 / 180 * Math.PI;//单位：度
-                B54 = BBL - BBLCorrect;
+                BCorrect = BCorrect / 10000 / 3600 / 180 * Math.PI;//单位：度
+                B54 = inputB - BCorrect;
 
 
 
@@ -142,9 +142,9 @@ namespace QUADATIA.CoordLib
                     datumPar.pLFixGrid.FilePath = Path.Combine(AppPath, "data", datumPar.LGridFile);
                 }
 
-                double LLCorrect = Grid.GridFixHeight(datumPar.pLFixGrid, BBL, LL);
-                LLCorrect = LLCorrect / 10000 / 3600 / 180 * Math.PI;
-                L54 = LL - LLCorrect;
+                double LCorrect = Grid.GridFixHeight(datumPar.pLFixGrid, inputB, inputL);
+                LCorrect = LCorrect / 10000 / 3600 / 180 * Math.PI;
+                L54 = inputL - LCorrect;
 
 
 					// Parameter files before version 17 select the ellipsoid by index into
@@ -170,16 +170,16 @@ namespace QUADATIA.CoordLib
             //各种解算，这里始终不改变WGS84坐标系下的btoxyh
 		    if (datumPar.nVersion < 17)
 			{
-                // xx65 and yy65 are always the projection of the raw input on the source
+                // srcX and srcY are always the projection of the raw input on the source
                 // ellipsoid. The plane-fix height correction depends on them being unaffected by
                 // any datum step.
                 Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.SouceEllips].A, tempPar.pEllipser[datumPar.SouceEllips].F,
-                        datumPar.PPs, B, L, ref h, ref xx65, ref yy65, datumPar.PPs.North, datumPar.PPs.Eath);
+                        datumPar.PPs, B, L, ref h, ref srcX, ref srcY, datumPar.PPs.North, datumPar.PPs.Eath);
 			}
 		    else
 			{
 	            Btox((ProjectionEnum)datumPar.ProjModel, datumPar.SEAxis, datumPar.SEOblate,
-                        datumPar.PPs, B, L, ref h, ref xx65, ref yy65, datumPar.PPs.North, datumPar.PPs.Eath);
+                        datumPar.PPs, B, L, ref h, ref srcX, ref srcY, datumPar.PPs.North, datumPar.PPs.Eath);
             }
 
             if (!IsGeodentric)
@@ -438,20 +438,20 @@ namespace QUADATIA.CoordLib
                             }
 						}
 
-                        double HH1 = 0;//临时大地高
+                        double droppedH = 0;//临时大地高
                         //平面入库坐标也依照目标参考系进行计算
                         if (datumPar.nVersion >= 17)
                         {
                             // B54 and L54 are recomputed from the corrected plane values, so the
-                            // stored geographic position matches the final x and y. HH1 is
+                            // stored geographic position matches the final x and y. droppedH is
                             // discarded.
                             xtoB((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate,
-                                                        datumPar.PPs, x, y, h, ref B54, ref L54, ref HH1, datumPar.PPs.North, datumPar.PPs.Eath);
+                                                        datumPar.PPs, x, y, h, ref B54, ref L54, ref droppedH, datumPar.PPs.North, datumPar.PPs.Eath);
                         }
                         else
                         {
                             xtoB((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
-                                                        datumPar.PPs, x, y, h, ref B54, ref L54, ref HH1, datumPar.PPs.North, datumPar.PPs.Eath);
+                                                        datumPar.PPs, x, y, h, ref B54, ref L54, ref droppedH, datumPar.PPs.North, datumPar.PPs.Eath);
                         }
                     }
 
@@ -461,19 +461,19 @@ namespace QUADATIA.CoordLib
                         if (processingmode == 0)
                         {
                             // In this mode, the height restarts from the original ellipsoidal
-                            // height R, and any height set by the datum step is discarded.
-                            h = R;
+                            // height inputH, and any height set by the datum step is discarded.
+                            h = inputH;
                             if (datumPar.HFixModel == (int)HFixEnum.Pane)
                             {
                                 // For the plane fix, coordinates are rounded to 0.1 mm before
                                 // evaluation. For example, 3456789.123456 becomes 3456789.1235.
-                                double xx1 = Math.Round(xx65, 4);
-                                double yy1 = Math.Round(yy65, 4);
-                                h = h - HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, xx1, yy1);
+                                double roundedX = Math.Round(srcX, 4);
+                                double roundedY = Math.Round(srcY, 4);
+                                h = h - HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, roundedX, roundedY);
                             }
                             else
                             {
-                                h = h - HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, xx65, yy65);
+                                h = h - HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, srcX, srcY);
                             }
                         }
                         else
@@ -578,7 +578,7 @@ namespace QUADATIA.CoordLib
             }
 
 
-            // The height grid overrides every height computed above with R minus the grid value,
+            // The height grid overrides every height computed above with inputH minus the grid value,
             // evaluated at the original latitude and longitude.
             if (datumPar.HeightModel == (int)HighEnum.Grid && datumPar.UserType <= UserType_General)
             {
@@ -629,9 +629,9 @@ namespace QUADATIA.CoordLib
                     if (File.Exists(datumPar.pHFixGrid.FilePath))
                     {
                         
-                        double pCorrect = Grid.GridFixHeight(datumPar.pHFixGrid, BBL, LL);
+                        double pCorrect = Grid.GridFixHeight(datumPar.pHFixGrid, inputB, inputL);
 
-                        h =R - pCorrect;
+                        h =inputH - pCorrect;
                     }
                 }
             }
