@@ -291,9 +291,9 @@ namespace QUADATIA.CoordLib
             double xx = 0;
             double yy = 0;
             double zz = 0;
-            // N keeps the input height; the field and geoid-grid height paths use it after H has
+            // inputH keeps the input height; the field and geoid-grid height paths use it after H has
             // been changed.
-            double N = H;
+            double inputH = H;
             //计算
             double pX = 0;
             double pY = 0;
@@ -302,8 +302,8 @@ namespace QUADATIA.CoordLib
             double Bx = B;
             double Lx = L;
             double Hx = H;
-            double Bdel = 0;
-            double Ldel = 0;
+            double correctedB = 0;
+            double correctedL = 0;
             h = H;
             // With both B and L correction grids enabled, x and y come from the grid-shifted
             // position, and the parameter transforms are skipped through IsNotShift.
@@ -330,7 +330,7 @@ namespace QUADATIA.CoordLib
                 // The grid value is in units of 1/10000 arc second and is turned into radians. For
                 // example, 36000 becomes 3.6 seconds, or about 1.745e-5 rad.
                 delB = delB / 10000 / 3600 / 180 * Math.PI;
-                Bdel = Bx - delB;
+                correctedB = Bx - delB;
                 datumPar.pLFixGrid.Model = 4;
                 if (System.IO.File.Exists(System.IO.Path.Combine(path, "GeoPath", datumPar.LGridFile)))
                 {
@@ -349,16 +349,16 @@ namespace QUADATIA.CoordLib
 
                 delL = delL / 10000 / 3600 / 180 * Math.PI;
 
-                Ldel = Lx - delL;
+                correctedL = Lx - delL;
                 if (datumPar.nVersion >= 17)
                 {
                     // From version 17 on, the ellipsoid axis and flattening come straight from
                     // datumPar; older files look them up in tempPar by index.
-                    Btox((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, Bdel, Ldel, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                    Btox((ProjectionEnum)datumPar.ProjModel, datumPar.LEAxis, datumPar.LEOblate, datumPar.PPs, correctedB, correctedL, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                 }
                 else
                 {
-                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, Bdel, Ldel, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
+                    Btox((ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, correctedB, correctedL, ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                 }
 
                 IsNotShift = true;
@@ -637,7 +637,7 @@ namespace QUADATIA.CoordLib
                         {
                             //野外
 
-                            h = N;
+                            h = inputH;
                             h = h - HFixCalus((HFixEnum)datumPar.HFixModel, datumPar.HPs, pX, pY);
                         }
                         else
@@ -768,7 +768,7 @@ namespace QUADATIA.CoordLib
                     if (System.IO.File.Exists(datumPar.pHFixGrid.FilePath))
                     {
                         double dlt = Grid.GridFixHeight(datumPar.pHFixGrid, Bx, Lx);
-                        h = N - dlt;
+                        h = inputH - dlt;
                     }
                 }
 
