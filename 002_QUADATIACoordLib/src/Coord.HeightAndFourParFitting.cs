@@ -739,8 +739,8 @@ namespace QUADATIA.CoordLib
             f = Math.Sqrt(tempG * tempG + tempH * tempH) / tempS;
 
             double[] nA = new double[tNum * 2 * 2];
-            double[] inblT = new double[tNum * 2];
-            double[] inbltT = new double[tNum * 2 * tNum * 2];
+            double[] nL = new double[tNum * 2];
+            double[] nP = new double[tNum * 2 * tNum * 2];
             // Each point adds the identity rows [1 0] and [0 1]. The least-squares shift is
             // therefore the mean of destination minus rotated and scaled source.
             for (int i = 0; i < tNum; i++)
@@ -753,19 +753,19 @@ namespace QUADATIA.CoordLib
                 nA[i * 4 + k * 2] = 0.0;
                 nA[i * 4 + 1 + k * 2] = 1.0;
 
-                inblT[i * 2] = pFourArray[i].DX - pFourArray[i].SX * Math.Cos(fangle) * f + pFourArray[i].SY * Math.Sin(fangle) * f;
-                inblT[i * 2 + 1] = pFourArray[i].DY - pFourArray[i].SY * Math.Cos(fangle) * f - pFourArray[i].SX * Math.Sin(fangle) * f;
+                nL[i * 2] = pFourArray[i].DX - pFourArray[i].SX * Math.Cos(fangle) * f + pFourArray[i].SY * Math.Sin(fangle) * f;
+                nL[i * 2 + 1] = pFourArray[i].DY - pFourArray[i].SY * Math.Cos(fangle) * f - pFourArray[i].SX * Math.Sin(fangle) * f;
             }
             int iRow = tNum * 2;
             int iCol = 2;
 
-            int info11 = Agmqr(nA, iRow, iCol, inblT, inbltT);
+            int info = Agmqr(nA, iRow, iCol, nL, nP);
             // fPar is written only when Agmqr succeeds. The NaN check then catches results that
             // are not usable.
-            if (info11 != 0)
+            if (info != 0)
             {
-                fPar.DX = inblT[0];
-                fPar.DY = inblT[1];
+                fPar.DX = nL[0];
+                fPar.DY = nL[1];
                 fPar.T = fangle;
                 fPar.K = f;
             }
@@ -958,8 +958,8 @@ namespace QUADATIA.CoordLib
             K = Math.Sqrt(tempG * tempG + tempH * tempH) / tempS;
 
             double[] nA = new double[tNum * 2 * 2];
-            double[] inblT = new double[tNum * 2];
-            double[] inbltT = new double[tNum * 2 * tNum * 2];
+            double[] nL = new double[tNum * 2];
+            double[] nP = new double[tNum * 2 * tNum * 2];
             for (int i = 0; i < tNum; i++)
             {
 
@@ -970,17 +970,17 @@ namespace QUADATIA.CoordLib
                 nA[i * 4 + k * 2] = 0.0;
                 nA[i * 4 + 1 + k * 2] = 1.0;
 
-                inblT[i * 2] = pKoreaEightArray[i].DX - pKoreaEightArray[i].SX * Math.Cos(T) * K + pKoreaEightArray[i].SY * Math.Sin(T) * K;
-                inblT[i * 2 + 1] = pKoreaEightArray[i].DY - pKoreaEightArray[i].SY * Math.Cos(T) * K - pKoreaEightArray[i].SX * Math.Sin(T) * K;
+                nL[i * 2] = pKoreaEightArray[i].DX - pKoreaEightArray[i].SX * Math.Cos(T) * K + pKoreaEightArray[i].SY * Math.Sin(T) * K;
+                nL[i * 2 + 1] = pKoreaEightArray[i].DY - pKoreaEightArray[i].SY * Math.Cos(T) * K - pKoreaEightArray[i].SX * Math.Sin(T) * K;
             }
             int iRow = tNum * 2;
             int iCol = 2;
 
-            int info11 = Agmqr(nA, iRow, iCol, inblT, inbltT);
-            if (info11 != 0)
+            int info = Agmqr(nA, iRow, iCol, nL, nP);
+            if (info != 0)
             {
-                kPar.DX = inblT[0];
-                kPar.DY = inblT[1];
+                kPar.DX = nL[0];
+                kPar.DY = nL[1];
                 kPar.T = T;
                 kPar.K = K;
             }
@@ -1136,8 +1136,8 @@ namespace QUADATIA.CoordLib
             f = Math.Sqrt(tempG * tempG + tempH * tempH) / tempS;
 
             double[] nA = new double[tNum * 2 * 2];
-            double[] inblT = new double[tNum * 2];
-            double[] inbltT = new double[tNum * 2 * tNum * 2];
+            double[] nL = new double[tNum * 2];
+            double[] nP = new double[tNum * 2 * tNum * 2];
             for (int i = 0; i < tNum; i++)
             {
 
@@ -1148,16 +1148,16 @@ namespace QUADATIA.CoordLib
                 nA[i * 4 + k * 2] = 0.0;
                 nA[i * 4 + 1 + k * 2] = 1.0;
 
-                inblT[i * 2] = pFourArray[i].DX - pFourArray[i].SX * Math.Cos(fangle) * f + pFourArray[i].SY * Math.Sin(fangle) * f;
-                inblT[i * 2 + 1] = pFourArray[i].DY - pFourArray[i].SY * Math.Cos(fangle) * f - pFourArray[i].SX * Math.Sin(fangle) * f;
+                nL[i * 2] = pFourArray[i].DX - pFourArray[i].SX * Math.Cos(fangle) * f + pFourArray[i].SY * Math.Sin(fangle) * f;
+                nL[i * 2 + 1] = pFourArray[i].DY - pFourArray[i].SY * Math.Cos(fangle) * f - pFourArray[i].SX * Math.Sin(fangle) * f;
             }
             int iRow = tNum * 2;
             int iCol = 2;
 
-            int info11 = Agmqr(nA, iRow, iCol, inblT, inbltT);
-            // The least-squares result in inblT is not used. fPar takes the centroid shift and
+            int info = Agmqr(nA, iRow, iCol, nL, nP);
+            // The least-squares result in nL is not used. fPar takes the centroid shift and
             // origin once Agmqr succeeds.
-            if (info11 != 0)
+            if (info != 0)
             {
                 fPar.DX = dx;
                 fPar.DY = dy;

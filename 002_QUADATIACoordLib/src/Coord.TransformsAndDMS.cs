@@ -46,13 +46,13 @@ namespace QUADATIA.CoordLib
 
             int m = 3;
             int n = 3;
-            // Agmqr solves for X1 in place. The result is taken only when io is non-zero, so on
+            // Agmqr solves for X1 in place. The result is taken only when info is non-zero, so on
             // failure the shifted and scaled values set above stay in X, Y, Z.
-            int io = Agmqr(Rxyz, m, n, X1, Rxyzinv);
+            int info = Agmqr(Rxyz, m, n, X1, Rxyzinv);
 
 
 
-            if (io != 0)
+            if (info != 0)
             {
                 X = X1[0];
                 Y = X1[1];
