@@ -1064,11 +1064,11 @@ namespace QUADATIA.CoordLib
             mC = new Matrix(dzC);
             mL = new Matrix(3, 1, dzL);
 
-            Algorithm.LEquations lexiaochengts  = new Algorithm.LEquations(mC,mL);
+            Algorithm.LEquations equations = new Algorithm.LEquations(mC,mL);
 
             // The rotation system R·p = L is solved through a generalized inverse with a tolerance
             // of 1e-10, rather than by transposing R.
-            lexiaochengts.GetRootsetGinv(X_jieguo, Xstar, NxxL, NxxC, 1e-10);
+            equations.GetRootsetGinv(X_jieguo, Xstar, NxxL, NxxC, 1e-10);
             dzX = X_jieguo.GetData();
             X = dzX[0];
             Y = dzX[1];
