@@ -21,7 +21,7 @@ namespace QUADATIA.CoordLib
         /// <param name="y"></param>
         public static void BLHtoxyh(QUADATIADatumPar datumPar, QUADATIATempPar tempPar, double B, double L, double H, ref double x, ref double y, ref double h,ref double Hellip  )
         {
-            bool bFlag=false;
+            bool usedBLGrid=false;
             // IsEncrypted is a static shared by XtoX and the seven-parameter routines, which
             // decrypt and re-encrypt parameters based on it. It must be set from this datum before
             // any of them run.
@@ -154,7 +154,7 @@ namespace QUADATIA.CoordLib
                                                 , ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                     }
                     //记住！！！
-                    bFlag = true;
+                    usedBLGrid = true;
                 }
             }
 
@@ -176,9 +176,9 @@ namespace QUADATIA.CoordLib
             }
             
 
-            // bFlag is set only after the grid-corrected projection, so skipping here keeps x and
+            // usedBLGrid is set only after the grid-corrected projection, so skipping here keeps x and
             // y from that projection. The second XY grid and the height grid below still apply.
-            if (!bFlag)
+            if (!usedBLGrid)
             {
                 if (datumPar.ConvertModel != (int)ConvertEnum.Onetouch)  //不等于一步法
                 {

@@ -731,26 +731,26 @@ namespace QUADATIA.CoordLib
             {
                 par.Decrypt(par.EncryptionPWD);
             }
-            bool bFlag = false;
+            bool isGaussZone = false;
             switch (nModel)
             {
                 // Only the 3° and 6° Gauss modes set a zone number; for any other mode dy is left
                 // unchanged.
                 case ProjectionEnum.Guas3:
-                    bFlag = true;
+                    isGaussZone = true;
                     // For a 3° zone the number is the central meridian in degrees over 3, cut to
                     // an integer; Lo = 117° gives 39. The degrees are first rounded to 1e-8°, as
                     // 120° in radians comes back as 119.99999999999999°.
                     par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) / 3);
                     break;
                 case ProjectionEnum.Guass6:
-                    bFlag = true;
+                    isGaussZone = true;
                     // For a 6° zone, (117 + 3) / 6 = 20; the integer cast happens before the
                     // division, so this is integer division.
                     par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) + 3) / 6;
                     break;
             }
-            if (bFlag && par.bAdd) //3度带和6度带自动添加带号
+            if (isGaussZone && par.bAdd) //3度带和6度带自动添加带号
             {
                 // The number is written as digits before the easting; with zone 39, dy =
                 // 500000.12345 becomes 39500000.12345, and five decimals are kept.
@@ -788,19 +788,19 @@ namespace QUADATIA.CoordLib
             {
                 par.Decrypt(par.EncryptionPWD);
             }
-            bool bFlag = false;
+            bool isGaussZone = false;
             switch (nModel)
             {
                 case ProjectionEnum.Guas3:
-                    bFlag = true;
+                    isGaussZone = true;
                     par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) / 3);
                     break;
                 case ProjectionEnum.Guass6:
-                    bFlag = true;
+                    isGaussZone = true;
                     par.Add = (int)(Math.Round(par.Lo * 180 / Math.PI, 8) + 3) / 6;
                     break;
             }
-            if (bFlag && par.bAdd) //3度带和6度带去带号
+            if (isGaussZone && par.bAdd) //3度带和6度带去带号
             {
                 // A zone number of 0 has no prefix to remove, so dy is left unchanged.
                 if (par.Add != 0)
