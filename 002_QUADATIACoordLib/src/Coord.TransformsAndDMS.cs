@@ -46,13 +46,13 @@ namespace QUADATIA.CoordLib
 
             int m = 3;
             int n = 3;
-            // Agmqr solves for X1 in place. The result is taken only when io is non-zero, so on
+            // Agmqr solves for X1 in place. The result is taken only when info is non-zero, so on
             // failure the shifted and scaled values set above stay in X, Y, Z.
-            int io = Agmqr(Rxyz, m, n, X1, Rxyzinv);
+            int info = Agmqr(Rxyz, m, n, X1, Rxyzinv);
 
 
 
-            if (io != 0)
+            if (info != 0)
             {
                 X = X1[0];
                 Y = X1[1];
@@ -517,7 +517,6 @@ namespace QUADATIA.CoordLib
                         return Symbol * dD / 180 * Math.PI;
 
                     case 6://DDDmm.mm   
-                        String sss = (String)strDMS;
                         String[] sArr;
                         String s2;
                         String s3;
@@ -525,7 +524,7 @@ namespace QUADATIA.CoordLib
                         String s5;
                         // Requires a '.' and at least two digits before it. The last two integer
                         // digits are the minutes; for 12030.5, that is 120° plus 30.5′.
-                        sArr = sss.Split(new Char[] { '.' });
+                        sArr = strDMS.Split(new Char[] { '.' });
                         s2 = sArr[1];
                         s3 = sArr[0];
                         s4 = s3.Substring(s3.Length - 2, 2);

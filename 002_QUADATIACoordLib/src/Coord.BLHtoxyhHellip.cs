@@ -21,7 +21,7 @@ namespace QUADATIA.CoordLib
         /// <param name="y"></param>
         public static void BLHtoxyh(QUADATIADatumPar datumPar, QUADATIATempPar tempPar, double B, double L, double H, ref double x, ref double y, ref double h,ref double Hellip  )
         {
-            bool bFlag=false;
+            bool usedBLGrid=false;
             // IsEncrypted is a static shared by XtoX and the seven-parameter routines, which
             // decrypt and re-encrypt parameters based on it. It must be set from this datum before
             // any of them run.
@@ -154,7 +154,7 @@ namespace QUADATIA.CoordLib
                                                 , ref H, ref x, ref y, datumPar.PPs.North, datumPar.PPs.Eath);
                     }
                     //记住！！！
-                    bFlag = true;
+                    usedBLGrid = true;
                 }
             }
 
@@ -176,9 +176,9 @@ namespace QUADATIA.CoordLib
             }
             
 
-            // bFlag is set only after the grid-corrected projection, so skipping here keeps x and
+            // usedBLGrid is set only after the grid-corrected projection, so skipping here keeps x and
             // y from that projection. The second XY grid and the height grid below still apply.
-            if (!bFlag)
+            if (!usedBLGrid)
             {
                 if (datumPar.ConvertModel != (int)ConvertEnum.Onetouch)  //不等于一步法
                 {
@@ -657,7 +657,7 @@ namespace QUADATIA.CoordLib
             double W, N, et2;
             // f is the inverse flattening here, so e² = 1 - (1 - 1/f)². B and L are in radians.
             double e2 = 1 - Math.Pow(1 - 1 / f, 2);
-            double e2n;
+            double semiMinor;
             // With e2formula 1, three ellipsoids matched by exact a and f use fixed e² constants.
             // Any other ellipsoid derives b = a(f-1)/f and e² = (a² - b²)/a².
             if(e2formula == 1)
@@ -676,8 +676,8 @@ namespace QUADATIA.CoordLib
                 }
                 else
                 {
-                    e2n = a * ((f - 1) /f);
-                    e2 = (a*a - e2n*e2n)/(a*a);
+                    semiMinor = a * ((f - 1) /f);
+                    e2 = (a*a - semiMinor*semiMinor)/(a*a);
                 }
             }
             // N is the prime vertical radius. For WGS84 at B = 0, N equals a, 6378137 m.
@@ -704,7 +704,7 @@ namespace QUADATIA.CoordLib
         public static void XtoB(double A, double f, double X, double Y, double Z, ref double B, ref double L, ref double H)
         {
             double B0, E, B1, N, E_2;
-            double a, e2n;
+            double a, semiMinor;
             // a here is the semi-minor axis b = A - A/f, giving the same e² as BtoX.
             a = A - A / f;
             E_2 = (A * A - a * a) / (A * A);
@@ -724,8 +724,8 @@ namespace QUADATIA.CoordLib
                 }
                 else
                 {
-                    e2n = A * ((f - 1) / f);
-                    E_2 = (A * A - e2n * e2n) / (A * A);
+                    semiMinor = A * ((f - 1) / f);
+                    E_2 = (A * A - semiMinor * semiMinor) / (A * A);
                 }
             }
             // Longitude comes out in the range -π to π.
@@ -1064,11 +1064,11 @@ namespace QUADATIA.CoordLib
             mC = new Matrix(dzC);
             mL = new Matrix(3, 1, dzL);
 
-            Algorithm.LEquations lexiaochengts  = new Algorithm.LEquations(mC,mL);
+            Algorithm.LEquations equations = new Algorithm.LEquations(mC,mL);
 
             // The rotation system R·p = L is solved through a generalized inverse with a tolerance
             // of 1e-10, rather than by transposing R.
-            lexiaochengts.GetRootsetGinv(X_jieguo, Xstar, NxxL, NxxC, 1e-10);
+            equations.GetRootsetGinv(X_jieguo, Xstar, NxxL, NxxC, 1e-10);
             dzX = X_jieguo.GetData();
             X = dzX[0];
             Y = dzX[1];
