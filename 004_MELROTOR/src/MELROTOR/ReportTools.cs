@@ -15,11 +15,11 @@ namespace MELROTOR
         /// </summary>
         public static bool ExportDynamicInfo(string outputPath, PostProcess.DynamicLine line)
         {
-            StreamWriter sr = null;
+            StreamWriter sw = null;
             try
             {
-                sr = new StreamWriter(outputPath, false);
-                sr.WriteLine("Ver:1.0");
+                sw = new StreamWriter(outputPath, false);
+                sw.WriteLine("Ver:1.0");
 
                 if (line.SolveResultManage.SolveMode == PostProcess.DynamicSloveMode.RTD &&
                     line.SolveResultManage.DynamicResultList.Count > 0)
@@ -46,7 +46,7 @@ namespace MELROTOR
                             str = t.ToString().PadLeft(5) + epoch.Gt.datetime.ToString(",yyyyMMdd,HHmmssff") +
                                   string.Format(",{0,14},{1,14},{2,8:f3},{3,16:f3},{4,16:f3},{5,8:f3},{6,8:f3},",
                                       lat, lon, epoch.h, epoch.N, epoch.E, epoch.U, epoch.Rms/10/1000.0);
-                            sr.WriteLine(str);
+                            sw.WriteLine(str);
                         }
                     }
                 }
@@ -68,7 +68,7 @@ namespace MELROTOR
                             str = t.ToString().PadLeft(5) + rtk.Gt.datetime.ToString(",yyyyMMdd,HHmmssff") +
                                   string.Format(",{0,14},{1,14},{2,8:f3},{3,16:f3},{4,16:f3},{5,8:f3},{6,8:f3},",
                                       lat, lon, rtk.h, rtk.N, rtk.E, rtk.U, rtk.Rms/10/1000.0);
-                            sr.WriteLine(str);
+                            sw.WriteLine(str);
                         }
                     }
                 }
@@ -91,16 +91,16 @@ namespace MELROTOR
                                   string.Format(",{0,14},{1,14},{2,8:f3},{3,16:f3},{4,16:f3},{5,8:f3},{6,8:f3},",
                                       lat, lon, rtk.h, rtk.N, rtk.E, rtk.U,
                                       Math.Sqrt((double)rtk.Std_Hori*(double)rtk.Std_Hori + (double)rtk.Std_Ver*(double)rtk.Std_Ver)/10/1000.0);
-                            sr.WriteLine(str);
+                            sw.WriteLine(str);
                         }
                     }
                 }
                 
-                sr.Close();
+                sw.Close();
             }
             catch (Exception ex)
             {
-                if (sr != null) sr.Close();
+                if (sw != null) sw.Close();
                 return false;
             }
             return true;
@@ -118,9 +118,9 @@ namespace MELROTOR
             {
                 // Overwrites any existing file, so a failed export still leaves a file holding at
                 // least the header.
-                StreamWriter sr = new StreamWriter(outputPath, false);
-                sr.WriteLine("Ver:1.1");
-                sr.Close();
+                StreamWriter sw = new StreamWriter(outputPath, false);
+                sw.WriteLine("Ver:1.1");
+                sw.Close();
                 // The header is written as text through a StreamWriter, then the file is reopened
                 // in append mode, so binary records follow the header line and its line
                 // terminator.
@@ -340,12 +340,12 @@ namespace MELROTOR
         /// </summary>
         public static void OutputLogFile(string path, string resource, GPSData.SinglePosResult sppre)
         {
-            StreamWriter sr = new StreamWriter(path, false);
+            StreamWriter sw = new StreamWriter(path, false);
 
-            sr.WriteLine("             FileName: " + resource);
-            sr.WriteLine("            StartTime: " + sppre.StartTime.datetime.ToString("yyyy/MM/dd HH:mm:ss"));
-            sr.WriteLine("              EndTime: " + sppre.EndTime.datetime.ToString("yyyy/MM/dd HH:mm:ss"));
-            sr.WriteLine("     Total Epochs num: " + sppre.EpochPosResultList.Count.ToString());
+            sw.WriteLine("             FileName: " + resource);
+            sw.WriteLine("            StartTime: " + sppre.StartTime.datetime.ToString("yyyy/MM/dd HH:mm:ss"));
+            sw.WriteLine("              EndTime: " + sppre.EndTime.datetime.ToString("yyyy/MM/dd HH:mm:ss"));
+            sw.WriteLine("     Total Epochs num: " + sppre.EpochPosResultList.Count.ToString());
             string str = "";
             // UsedSystem must hold at least four flags in the order GPS, GLONASS, BDS, GALILEO. A
             // flag counts only when it equals 1.
@@ -353,7 +353,7 @@ namespace MELROTOR
             if (sppre.UsedSystem[1] == 1) str += "  GLONASS ";
             if (sppre.UsedSystem[2] == 1) str += "  BDS ";
             if (sppre.UsedSystem[3] == 1) str += "  GALILEO ";
-            sr.WriteLine("         Used Systems: " + str);
+            sw.WriteLine("         Used Systems: " + str);
 
 
             // Average and per-epoch geodetic results are converted to spatial X/Y/Z before
@@ -361,13 +361,13 @@ namespace MELROTOR
             Position.SpatialPosition pos =
                 (new Position.GeoPosition(sppre.AverageResult.b, sppre.AverageResult.l,
                     sppre.AverageResult.h)).ConvertToSpatialPosition();
-            sr.WriteLine("Average Position X(" + Graphic.Unit.GetLabel("m") + "): " +
+            sw.WriteLine("Average Position X(" + Graphic.Unit.GetLabel("m") + "): " +
                          Graphic.Unit.Convert("m", pos.x).ToString("f4").PadLeft(14));
-            sr.WriteLine("Average Position Y(" + Graphic.Unit.GetLabel("m") + "): " +
+            sw.WriteLine("Average Position Y(" + Graphic.Unit.GetLabel("m") + "): " +
                          Graphic.Unit.Convert("m", pos.y).ToString("f4").PadLeft(14));
-            sr.WriteLine("Average Position Z(" + Graphic.Unit.GetLabel("m") + "): " +
+            sw.WriteLine("Average Position Z(" + Graphic.Unit.GetLabel("m") + "): " +
                          Graphic.Unit.Convert("m", pos.z).ToString("f4").PadLeft(14));
-            sr.WriteLine("");
+            sw.WriteLine("");
 
             string head = "   Time(GPS Time)      SateNum     PDOP            X" + Graphic.Unit.GetLabel("(m)") +
                           "          Y" + Graphic.Unit.GetLabel("(m)") +
@@ -377,7 +377,7 @@ namespace MELROTOR
                           "  stdY" + Graphic.Unit.GetLabel("(m)") +
                           " stdZ" + Graphic.Unit.GetLabel("(m)") +
                           " stdClk" + Graphic.Unit.GetLabel("(m)");
-            sr.WriteLine(head);
+            sw.WriteLine(head);
             // Rows follow the enumeration order of EpochPosResultList's keys.
             foreach (GPSData.GPStime gt in sppre.EpochPosResultList.Keys)
             {
@@ -387,7 +387,7 @@ namespace MELROTOR
                     (new Position.GeoPosition(epoch.b, epoch.l,
                         epoch.h)).ConvertToSpatialPosition();
 
-                sr.WriteLine(gt.datetime.ToString("yyyy/MM/dd HH:mm:ss") + "   " +
+                sw.WriteLine(gt.datetime.ToString("yyyy/MM/dd HH:mm:ss") + "   " +
                              epoch.usedNum.ToString().PadLeft(5) +
                              "        " + epoch.PDOP.ToString("f1").PadLeft(3) + "        " +
                              Graphic.Unit.Convert("m", pos1.x).ToString("f4").PadLeft(14) +
@@ -400,7 +400,7 @@ namespace MELROTOR
                              Graphic.Unit.Convert("m", epoch.StdClk).ToString("###.00").PadLeft(8));
             }
 
-            sr.Close();
+            sw.Close();
         }
     }
 
